@@ -1,0 +1,16 @@
+/*
+ * Empty subclass of BehaviorReference: all behaviour is inherited, and it only gives the task its
+ * own description, icon and help entry.
+ */
+using UnityEngine;
+
+namespace BehaviorDesigner.Runtime.Tasks
+{
+    [TaskDescription("Behavior Tree Reference allows you to run another behavior tree within the current behavior tree.")]
+    [TaskIcon("BehaviorTreeReferenceIcon.png")]
+    [HelpURL("http://www.opsive.com/assets/BehaviorDesigner/documentation.php?id=53")]
+    public class BehaviorTreeReference : BehaviorReference
+    {
+
+    }
+}

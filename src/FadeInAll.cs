@@ -1,0 +1,62 @@
+using UnityEngine;
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks;
+
+[TaskCategory("Welravia")]
+public class FadeInAll : Action
+{
+    public SharedGameObjectList targetList;
+    public float duration;
+    public bool useBoneAnim;
+
+    private Color _color;
+    private float _elapsedTime;
+
+    public override void OnStart()
+    {
+        _elapsedTime = 0.0f;
+    }
+
+    public override TaskStatus OnUpdate()
+    {
+        if (useBoneAnim)
+        {
+            for (int i = 0; i < targetList.Value.Count; i++)
+            {
+                CharacterAutoAction charAction = targetList.Value[i].GetComponent<CharacterAutoAction>();
+
+                if (duration < float.Epsilon)
+                {
+                    charAction.SetVisible();
+                    Debug.Log("visible");
+                }
+                else
+                {
+                    StartCoroutine(charAction.FadeIn(1.5f));
+                }
+            }
+            
+            return TaskStatus.Success;
+        }
+        else
+        {
+            //fade in
+            while (_elapsedTime < duration)
+            {
+                _elapsedTime += Time.deltaTime;
+
+                for (int i = 0; i < targetList.Value.Count; i++)
+                {
+                    SpriteRenderer renderer = targetList.Value[i].GetComponent<SpriteRenderer>();
+                    _color = renderer.color;
+                    _color.a = Mathf.Lerp(0.0f, 1.0f, _elapsedTime / duration);
+                    renderer.color = _color;
+                }
+
+                return TaskStatus.Running;
+            }
+
+            return TaskStatus.Success;
+        }
+    }
+}

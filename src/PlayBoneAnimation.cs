@@ -1,0 +1,41 @@
+using UnityEngine;
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks;
+
+[TaskCategory("Welravia")]
+public class PlayBoneAnimation : Action {
+    public SharedGameObject target;
+    public SharedString animName;
+    private GameObject _oldTarget;
+    private CharacterAutoAction _anim;
+
+    public override void OnAwake() {
+        _oldTarget = target.Value;
+        GetComponentsFromTarget();
+    }
+
+    public override void OnStart() {
+        if (_oldTarget != target.Value) {
+            _oldTarget = target.Value;
+            GetComponentsFromTarget();
+        }
+    }
+
+    public override TaskStatus OnUpdate() {
+        if (_anim == null) {
+            GetComponentsFromTarget();
+            if (_anim == null)
+                return TaskStatus.Failure;
+        }
+        _anim.PlayAnimation(animName.Value);
+        return TaskStatus.Success;
+    }
+
+    private void GetComponentsFromTarget() {
+        if (_oldTarget != null) {
+            _anim = _oldTarget.GetComponent<CharacterAutoAction>();
+            if (_anim == null)
+                _anim = _oldTarget.GetComponentInChildren<CharacterAutoAction>();
+        }
+    }
+}

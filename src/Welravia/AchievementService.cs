@@ -1,0 +1,16 @@
+namespace Welravia
+{
+    using uFrame.Kernel;
+
+    public class AchievementService : AchievementServiceBase
+    {
+        public AchievementService()
+        {
+        }
+        
+        public override void Setup()
+        {
+ 	        base.Setup();
+        }
+    }
+}

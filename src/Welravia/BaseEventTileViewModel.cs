@@ -1,0 +1,22 @@
+// ReSharper disable All
+namespace Welravia {
+    using uFrame.Kernel;
+    using uFrame.Kernel.Serialization;
+    using uFrame.MVVM.ViewModels;
+    using UnityEngine;
+    using uFrame.MVVM;
+    
+    
+    /// <summary>
+    /// This class provides the extendable class for the 'BaseEventTileViewModel' view model.  This class should NOT be modified, any additional methods should extend 'BaseEventTileViewModel'
+    /// </summary>
+    public class BaseEventTileViewModel : BaseEventTileViewModelBase {
+        
+        /// <summary>
+        /// The constructor of the ViewModel.  This is the place where the ViewModel is initialized.
+        /// </summary>
+        public BaseEventTileViewModel(uFrame.Kernel.IEventAggregator aggregator) : 
+                base(aggregator) {
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace Welravia {
+    public class BaseLevelGroup : BaseLevelGroupBase {
+    }
+}

@@ -1,0 +1,4 @@
+namespace Welravia {
+    public class BaseWorldGroup : BaseWorldGroupBase {
+    }
+}

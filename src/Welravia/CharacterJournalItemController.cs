@@ -1,0 +1,9 @@
+using uFrame.MVVM.ViewModels;
+using UniRx;
+
+namespace Welravia
+{
+	public class CharacterJournalItemController : CharacterJournalItemControllerBase
+	{
+	}
+}

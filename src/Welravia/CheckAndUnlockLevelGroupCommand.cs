@@ -1,0 +1,22 @@
+using UnityEngine;
+using uFrame.MVVM.ViewModels;
+using uFrame.MVVM.Services;
+using uFrame.MVVM;
+using uFrame.Kernel;
+using uFrame.Kernel.Serialization;
+using uFrame.Serialization;
+namespace Welravia {
+    public class CheckAndUnlockLevelGroupCommand : ViewModelCommand {
+        
+        private bool _Argument;
+        
+        public bool Argument {
+            get {
+                return this._Argument;
+            }
+            set {
+                this._Argument = value;
+            }
+        }
+    }
+}

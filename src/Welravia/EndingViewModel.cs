@@ -1,0 +1,12 @@
+using Invert.uFrame.MVVM;
+using uFrame.Kernel;
+
+namespace Welravia
+{
+    public class EndingViewModel : EndingViewModelBase
+    {
+        public EndingViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+} 

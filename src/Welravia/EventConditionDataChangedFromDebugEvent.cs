@@ -1,0 +1,9 @@
+namespace Welravia
+{
+    public class EventConditionDataChangedFromDebugEvent : EventConditionDataChangedFromDebugEventBase
+    {
+        public EventConditionDataChangedFromDebugEvent()
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Welravia
+{
+    public partial class EventTileController : EventTileControllerBase
+    {
+        
+        public override void InitializeEventTile(EventTileViewModel viewModel)
+        {
+            base.InitializeEventTile(viewModel);
+        }
+    }
+}

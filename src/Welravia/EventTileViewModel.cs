@@ -1,0 +1,11 @@
+namespace Welravia
+{
+    public partial class EventTileViewModel : EventTileViewModelBase
+    {
+        
+        public EventTileViewModel(uFrame.Kernel.IEventAggregator aggregator) : 
+                base(aggregator)
+        {
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using Welravia;
+using uFrame.Kernel;
+using UnityEngine;
+using UniRx;
+using UnityEngine.EventSystems;
+using uFrame.MVVM;
+
+
+namespace Welravia
+{
+    [uFrame.Kernel.uFrameComponent()]
+    public class FieldCamControlController : FieldCamControlControllerBase
+    {
+        public override void InitializeFieldCamControl(Welravia.FieldCamControlViewModel viewModel)
+        {
+            base.InitializeFieldCamControl(viewModel);
+        }
+    }
+    
+}

@@ -1,0 +1,23 @@
+using Welravia;
+using Invert.uFrame.MVVM;
+using uFrame.Json;
+using uFrame.Kernel;
+using uFrame.MVVM;
+using uFrame.MVVM.Services;
+using uFrame.Services;
+
+namespace Welravia
+{
+    public struct FinishEndingDirectionCommand : IJSonSerializable
+    {
+        public string Serialize()
+        {
+            var node = new JSONClass();
+            return node.ToString();
+        }
+
+        public void Deserialize(string json)
+        {
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using uFrame.MVVM;
+using uFrame.Json;
+
+namespace Welravia
+{
+	public struct FinishStreamerWarningPopupEvent : IJSonSerializable
+	{
+		public string Serialize()
+		{
+			var jsonClass = new JSONClass();
+			return jsonClass.ToString();
+		}
+
+		public void Deserialize(string json)
+		{
+		}
+	}
+}

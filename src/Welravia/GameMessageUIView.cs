@@ -1,0 +1,11 @@
+namespace Welravia
+{
+	using UnityEngine;
+	
+	/// <summary>
+	/// Game message UIView.
+	/// </summary>
+	public class GameMessageUIView : GameMessageUIViewBase
+	{
+	}
+}

@@ -1,0 +1,10 @@
+namespace Welravia
+{
+    public partial class ItemView : ItemViewBase
+    {
+        
+        public ItemView()
+        {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using uFrame.MVVM.ViewModels;
+using UniRx;
+
+namespace Welravia
+{
+	public class LetterCursorController : LetterCursorControllerBase
+	{
+		public override void InitializeLetterCursor(LetterCursorViewModel viewModel)
+		{ 
+			base.InitializeLetterCursor(viewModel);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using uFrame.Kernel;
+
+namespace Welravia
+{
+    public class LoadingSceneRootViewModel : LoadingSceneRootViewModelBase
+    {
+        public LoadingSceneRootViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+} 

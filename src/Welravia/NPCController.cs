@@ -1,0 +1,6 @@
+namespace Welravia
+{
+    public partial class NPCController : NPCControllerBase
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Welravia
+{
+    public partial class NPCView : NPCViewBase
+    {
+        
+        public NPCView()
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Welravia
+{
+    public partial class NPCViewModel : NPCViewModelBase
+    {
+        
+        public NPCViewModel(uFrame.Kernel.IEventAggregator aggregator) : 
+                base(aggregator)
+        {
+        }
+    }
+}

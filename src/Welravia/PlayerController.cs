@@ -1,0 +1,11 @@
+namespace Welravia
+{
+    public partial class PlayerController : PlayerControllerBase
+    {
+        
+        public override void InitializePlayer(PlayerViewModel viewModel)
+        {
+            base.InitializePlayer(viewModel);
+        }
+    }
+}

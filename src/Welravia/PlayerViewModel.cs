@@ -1,0 +1,11 @@
+namespace Welravia
+{
+    public partial class PlayerViewModel : PlayerViewModelBase
+    {
+        
+        public PlayerViewModel(uFrame.Kernel.IEventAggregator aggregator) : 
+                base(aggregator)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Welravia
+{
+    public partial class PortalController : PortalControllerBase
+    {
+        
+        public override void InitializePortal(PortalViewModel viewModel)
+        {
+            base.InitializePortal(viewModel);
+        }
+    }
+}

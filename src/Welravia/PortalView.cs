@@ -1,0 +1,10 @@
+namespace Welravia
+{
+    public partial class PortalView : PortalViewBase
+    {
+        
+        public PortalView()
+        {
+        }
+    }
+}

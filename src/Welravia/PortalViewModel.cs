@@ -1,0 +1,11 @@
+namespace Welravia
+{
+    public partial class PortalViewModel : PortalViewModelBase
+    {
+        
+        public PortalViewModel(uFrame.Kernel.IEventAggregator aggregator) : 
+                base(aggregator)
+        {
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+using uFrame.MVVM.ViewModels;
+using uFrame.MVVM.Services;
+using uFrame.MVVM;
+using uFrame.Kernel;
+using uFrame.Kernel.Serialization;
+using uFrame.Serialization;
+namespace Welravia {
+    public class RunTimeShiftCommand : ViewModelCommand {
+        
+        private string _QuestMainName;
+        
+        public string QuestMainName {
+            get {
+                return this._QuestMainName;
+            }
+            set {
+                this._QuestMainName = value;
+            }
+        }
+    }
+}

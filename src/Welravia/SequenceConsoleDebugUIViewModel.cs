@@ -1,0 +1,21 @@
+namespace Welravia
+{
+	using UnityEngine;
+	using uFrame.IOC;
+	using uFrame.Kernel;
+	using uFrame.MVVM;
+	using uFrame.MVVM.Bindings;
+	using uFrame.MVVM.Services;
+	using uFrame.MVVM.ViewModels;
+	using uFrame.Unity;
+	using uFrame.Kernel.Serialization;
+	
+	
+	public partial class SequenceConsoleDebugUIViewModel : SequenceConsoleDebugUIViewModelBase
+	{
+		public SequenceConsoleDebugUIViewModel(uFrame.Kernel.IEventAggregator aggregator) : 
+				base(aggregator)
+		{
+		}
+	}
+}
