@@ -1,7 +1,7 @@
 using PixelCrushers.DialogueSystem;
 using uFrame.Kernel;
 using System.Collections;
-using MMTools;
+using static MMTools;
 using System;
 using UnityEngine;
 

@@ -7,6 +7,7 @@ using BehaviorDesigner;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
 using AlvoLin;
+using static MMTools;
 
 [TaskCategory("Welravia")]
 public class DisablePlayerContol : BehaviorDesigner.Runtime.Tasks.Action

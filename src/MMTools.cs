@@ -66,6 +66,11 @@ public static class MMTools
         }
     }
 
+    /// <summary>The project's Debug look-alike, reached through "using Debug = MMTools.MMDebug;".</summary>
+    public static class MMDebug
+    {
+    }
+
     #region String Tools
 
     /// <summary>
@@ -516,6 +521,60 @@ public static class MMTools
     public static string GetGameVersion(){
         TextAsset ta = Resources.Load<TextAsset>("Version");
         return ta.text;
+    }
+
+    public static int GetEndingCount(){
+        return AutoSingletonManager<GDEHelper>.Instance.GetData<GDEGame_SaveDataData>(GDEItemKeys.Game_SaveData_SaveData).endingCount;
+    }
+
+    /// <summary>
+    /// Compares dotted version numbers part by part ("1.3.10" is above "1.3.9"); a missing part counts
+    /// as 0. Returns 1, 0 or -1 as version1 is above, equal to or below version2.
+    /// </summary>
+    public static int CompareVersion(string version1, string version2){
+        string[] parts1 = version1.Split('.');
+        string[] parts2 = version2.Split('.');
+        for(int i=0; i<Math.Max(parts1.Length, parts2.Length); i++){
+            int part1 = i < parts1.Length ? int.Parse(parts1[i]) : 0;
+            int part2 = i < parts2.Length ? int.Parse(parts2[i]) : 0;
+            if(part1 != part2){
+                return part1 > part2 ? 1 : -1;
+            }
+        }
+        return 0;
+    }
+
+    /// <summary>
+    /// Records the running game version in the user's GDE info. When it is newer than the recorded one,
+    /// the recorded one becomes prevVersion and the player may be asked to rate the app again.
+    /// </summary>
+    public static void CheckAndUpdateVersion(){
+        GDEUser_InfoData userInfo = AutoSingletonManager<GDEHelper>.Instance.GetData<GDEUser_InfoData>(GDEItemKeys.User_Info_User);
+        string sourceVersion = GetGameVersion();
+        if(!string.IsNullOrEmpty(userInfo.version) && CompareVersion(sourceVersion, userInfo.version) > 0){
+            Debug.LogFormat("version changed {0} -> {1}", userInfo.version, sourceVersion);
+            userInfo.prevVersion = userInfo.version;
+            userInfo.didRateApp = false;
+        }
+        userInfo.version = sourceVersion;
+        GDEDataManager.Save();
+    }
+
+    /// <summary>Opens the game's store page and remembers that the player went there.</summary>
+    public static void GoToRateApp(){
+        Application.OpenURL("market://details?id=" + Application.identifier);
+        AutoSingletonManager<GDEHelper>.Instance.GetData<GDEUser_InfoData>(GDEItemKeys.User_Info_User).didRateApp = true;
+        GDEDataManager.Save();
+    }
+
+    public static bool IsInternetConnected(){
+        return Application.internetReachability != NetworkReachability.NotReachable;
+    }
+
+    /// <summary>The time left of a period of periodMinute minutes that began at startDateTime; zero once it is over.</summary>
+    public static TimeSpan GetTimeRemainingTimespan(DateTime startDateTime, double periodMinute){
+        TimeSpan remaining = startDateTime.AddMinutes(periodMinute) - DateTime.Now;
+        return remaining > TimeSpan.Zero ? remaining : TimeSpan.Zero;
     }
 
     public static bool IsCharacterInField(string characterName){

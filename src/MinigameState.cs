@@ -4,7 +4,6 @@ using UniRx;
 using uFrame.Kernel;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
-using MMTools.GameManager;
 using Welravia;
 
 	[TaskCategory("Welravia/Minigame")]

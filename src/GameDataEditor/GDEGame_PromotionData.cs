@@ -1,6 +1,6 @@
 /*
- * Holds one saveable store-promotion record: a period in minutes and five string values, most of
- * them store product IDs. Each value is kept in a private field and mirrored in GDEDataManager
+ * Holds one saveable store-promotion record: a period in minutes, a list of compatible store
+ * product IDs and six string values (store product IDs, prefs keys and a Lua condition). Each value is kept in a private field and mirrored in GDEDataManager
  * under the item key _key. Setters write through only when a value changes, and the load methods
  * take schema values first and saved values second. Per-field resets and ResetAll restore the
  * manager's defaults and read them back into the fields. SaveToDict exports the current fields,
@@ -38,6 +38,8 @@ namespace GameDataEditor
         private static string compatibilityStoreProductIDKey = "compatibilityStoreProductID";
         private static string productIDKey = "productID";
         private static string promotionStartDateOPKeyKey = "promotionStartDateOPKey";
+        private static string IsPromotionOverOPKeyKey = "IsPromotionOverOPKey";
+        private static string conditionKey = "condition";
                 
         private int _periodMinute;
         
@@ -88,18 +90,15 @@ namespace GameDataEditor
             }
         }
         
-        private string _compatibilityStoreProductID;
+        private List<string> _compatibilityStoreProductID;
         
-        public string compatibilityStoreProductID
+        public List<string> compatibilityStoreProductID
         {
             get { return _compatibilityStoreProductID; }
             set
             {
-                if(_compatibilityStoreProductID != value)
-                {
-                    _compatibilityStoreProductID = value; 
-                    GDEDataManager.SetString( _key, compatibilityStoreProductIDKey, _compatibilityStoreProductID); 
-                }
+                _compatibilityStoreProductID = value; 
+                GDEDataManager.SetStringList( _key, compatibilityStoreProductIDKey, _compatibilityStoreProductID); 
             }
         }
         
@@ -133,6 +132,36 @@ namespace GameDataEditor
             }
         }
         
+        private string _IsPromotionOverOPKey;
+        
+        public string IsPromotionOverOPKey
+        {
+            get { return _IsPromotionOverOPKey; }
+            set
+            {
+                if(_IsPromotionOverOPKey != value)
+                {
+                    _IsPromotionOverOPKey = value; 
+                    GDEDataManager.SetString( _key, IsPromotionOverOPKeyKey, _IsPromotionOverOPKey); 
+                }
+            }
+        }
+        
+        private string _condition;
+        
+        public string condition
+        {
+            get { return _condition; }
+            set
+            {
+                if(_condition != value)
+                {
+                    _condition = value; 
+                    GDEDataManager.SetString( _key, conditionKey, _condition); 
+                }
+            }
+        }
+        
         /// <summary>
         /// The result reflects the in-memory fields as they are now. Values changed directly in the
         /// manager but not yet loaded are not included.
@@ -149,6 +178,8 @@ namespace GameDataEditor
             dict.Merge(true,compatibilityStoreProductID.ToGDEDict(compatibilityStoreProductIDKey));
             dict.Merge(true,productID.ToGDEDict(productIDKey));
             dict.Merge(true,promotionStartDateOPKey.ToGDEDict(promotionStartDateOPKeyKey));
+            dict.Merge(true,IsPromotionOverOPKey.ToGDEDict(IsPromotionOverOPKeyKey));
+            dict.Merge(true,condition.ToGDEDict(conditionKey));
     
             return dict;
         }
@@ -177,9 +208,11 @@ namespace GameDataEditor
                 dict.TryGetInt(periodMinuteKey, out _periodMinute);
                 dict.TryGetString(comparisonStoreProductIDKey, out _comparisonStoreProductID);
                 dict.TryGetString(promotionStoreProductIDKey, out _promotionStoreProductID);
-                dict.TryGetString(compatibilityStoreProductIDKey, out _compatibilityStoreProductID);
+                dict.TryGetStringList(compatibilityStoreProductIDKey, out _compatibilityStoreProductID);
                 dict.TryGetString(productIDKey, out _productID);
                 dict.TryGetString(promotionStartDateOPKeyKey, out _promotionStartDateOPKey);
+                dict.TryGetString(IsPromotionOverOPKeyKey, out _IsPromotionOverOPKey);
+                dict.TryGetString(conditionKey, out _condition);
                 //load any saved data for this key
                 LoadFromSavedData(dataKey);
             }
@@ -195,9 +228,11 @@ namespace GameDataEditor
             _periodMinute = GDEDataManager.GetInt(_key, periodMinuteKey, _periodMinute);
             _comparisonStoreProductID = GDEDataManager.GetString(_key, comparisonStoreProductIDKey, _comparisonStoreProductID);
             _promotionStoreProductID = GDEDataManager.GetString(_key, promotionStoreProductIDKey, _promotionStoreProductID);
-            _compatibilityStoreProductID = GDEDataManager.GetString(_key, compatibilityStoreProductIDKey, _compatibilityStoreProductID);
+            _compatibilityStoreProductID = GDEDataManager.GetStringList(_key, compatibilityStoreProductIDKey, _compatibilityStoreProductID);
             _productID = GDEDataManager.GetString(_key, productIDKey, _productID);
             _promotionStartDateOPKey = GDEDataManager.GetString(_key, promotionStartDateOPKeyKey, _promotionStartDateOPKey);
+            _IsPromotionOverOPKey = GDEDataManager.GetString(_key, IsPromotionOverOPKeyKey, _IsPromotionOverOPKey);
+            _condition = GDEDataManager.GetString(_key, conditionKey, _condition);
         }
         
         /// <summary>
@@ -215,18 +250,22 @@ namespace GameDataEditor
             
             newGDEData.promotionStoreProductID = promotionStoreProductID;
             
-            newGDEData.compatibilityStoreProductID = compatibilityStoreProductID;
+            newGDEData.compatibilityStoreProductID = compatibilityStoreProductID == null ? null : new List<string>(compatibilityStoreProductID);
             
             newGDEData.productID = productID;
             
             newGDEData.promotionStartDateOPKey = promotionStartDateOPKey;
             
+            newGDEData.IsPromotionOverOPKey = IsPromotionOverOPKey;
+            
+            newGDEData.condition = condition;
+            
             return newGDEData;
         }
     
         /// <summary>
-        /// Identical to ShallowClone. All fields are strings or an int, so a value copy already
-        /// leaves the two items independent.
+        /// Identical to ShallowClone, which already copies the one list field, so the two items
+        /// stay independent.
         /// </summary>
         public GDEGame_PromotionData DeepClone()
         {
@@ -269,7 +308,7 @@ namespace GameDataEditor
             GDEDataManager.ResetToDefault(_key, compatibilityStoreProductIDKey);
             Dictionary<string, object> dict;
             GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(compatibilityStoreProductIDKey, out _compatibilityStoreProductID);
+            dict.TryGetStringList(compatibilityStoreProductIDKey, out _compatibilityStoreProductID);
         }
         
         public void Reset_productID()
@@ -288,8 +327,24 @@ namespace GameDataEditor
             dict.TryGetString(promotionStartDateOPKeyKey, out _promotionStartDateOPKey);
         }
         
+        public void Reset_IsPromotionOverOPKey()
+        {
+            GDEDataManager.ResetToDefault(_key, IsPromotionOverOPKeyKey);
+            Dictionary<string, object> dict;
+            GDEDataManager.Get(_key, out dict);
+            dict.TryGetString(IsPromotionOverOPKeyKey, out _IsPromotionOverOPKey);
+        }
+        
+        public void Reset_condition()
+        {
+            GDEDataManager.ResetToDefault(_key, conditionKey);
+            Dictionary<string, object> dict;
+            GDEDataManager.Get(_key, out dict);
+            dict.TryGetString(conditionKey, out _condition);
+        }
+        
         /// <summary>
-        /// Resets all six names in the manager; their order has no effect, since each reset touches
+        /// Resets all eight names in the manager; their order has no effect, since each reset touches
         /// a different name. The reload through LoadFromDict then reads the refreshed dictionary
         /// followed by any saved data.
         /// </summary>
@@ -300,6 +355,8 @@ namespace GameDataEditor
             GDEDataManager.ResetToDefault(_key, compatibilityStoreProductIDKey);
             GDEDataManager.ResetToDefault(_key, productIDKey);
             GDEDataManager.ResetToDefault(_key, promotionStartDateOPKeyKey);
+            GDEDataManager.ResetToDefault(_key, IsPromotionOverOPKeyKey);
+            GDEDataManager.ResetToDefault(_key, conditionKey);
             GDEDataManager.ResetToDefault(_key, periodMinuteKey);
             Dictionary<string, object> dict;
             GDEDataManager.Get(_key, out dict);

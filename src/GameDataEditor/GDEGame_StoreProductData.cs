@@ -1,5 +1,5 @@
 /*
- * Wraps one keyed store item whose three fields are cached locally and written through to
+ * Wraps one keyed store item whose four fields are cached locally and written through to
  * GDEDataManager under the item's key plus a per-field key. Each property setter stores a new
  * value and persists it only when it differs from the cached one. LoadFromDict fills the cache
  * from a supplied dictionary and then calls LoadFromSavedData, which passes each cached value as
@@ -20,9 +20,11 @@ namespace GameDataEditor
 		private static string crownAmountKey = "crownAmount";
 		private static string storeProductIDKey = "storeProductID";
 		private static string IAPProductIDKey = "IAPProductID";
+		private static string originStoreProductIDKey = "originStoreProductID";
 		private int _crownAmount;
 		private string _storeProductID;
 		private string _IAPProductID;
+		private string _originStoreProductID;
 
 		#endregion
 		
@@ -88,6 +90,22 @@ namespace GameDataEditor
 				}
 			}
 		}
+		
+		public string originStoreProductID
+		{
+			get
+			{
+				return _originStoreProductID;
+			}
+			set
+			{
+				if(_originStoreProductID != value)
+				{
+					_originStoreProductID = value;
+					GDEDataManager.SetString(_key, originStoreProductIDKey, _originStoreProductID);
+				}
+			}
+		}
 		#endregion
 		
 		
@@ -102,6 +120,7 @@ namespace GameDataEditor
 			retVal.Merge(true, crownAmount.ToGDEDict(crownAmountKey));
 			retVal.Merge(true, storeProductID.ToGDEDict(storeProductIDKey));
 			retVal.Merge(true, IAPProductID.ToGDEDict(IAPProductIDKey));
+			retVal.Merge(true, originStoreProductID.ToGDEDict(originStoreProductIDKey));
 			
 			return retVal;
 		}
@@ -123,6 +142,7 @@ namespace GameDataEditor
 			dict.TryGetInt(crownAmountKey, out _crownAmount);
 			dict.TryGetString(storeProductIDKey, out _storeProductID);
 			dict.TryGetString(IAPProductIDKey, out _IAPProductID);
+			dict.TryGetString(originStoreProductIDKey, out _originStoreProductID);
 
 			
 			// Running this after the dictionary reads means the dictionary values are what each
@@ -136,6 +156,7 @@ namespace GameDataEditor
 			_crownAmount = GDEDataManager.GetInt(_key, crownAmountKey, _crownAmount);
 			_storeProductID = GDEDataManager.GetString(_key, storeProductIDKey, _storeProductID);
 			_IAPProductID = GDEDataManager.GetString(_key, IAPProductIDKey, _IAPProductID);
+			_originStoreProductID = GDEDataManager.GetString(_key, originStoreProductIDKey, _originStoreProductID);
 		}
 
 		#endregion
@@ -155,6 +176,7 @@ namespace GameDataEditor
 			data.crownAmount = crownAmount;
 			data.storeProductID = storeProductID;
 			data.IAPProductID = IAPProductID;
+			data.originStoreProductID = originStoreProductID;
 
 			return data;
 		}
@@ -164,7 +186,7 @@ namespace GameDataEditor
 		/// </summary>
 		public GDEGame_StoreProductData DeepClone()
 		{
-			// The fields are an int and two strings, so the shallow copy is returned as it stands.
+			// The fields are an int and three strings, so the shallow copy is returned as it stands.
 			var data = ShallowClone();
 			
 			return data;
@@ -197,6 +219,14 @@ namespace GameDataEditor
 				data.TryGetString(IAPProductIDKey, out _IAPProductID);
 			}
 
+			public void Reset_originStoreProductID()
+			{
+				GDEDataManager.ResetToDefault(_key, originStoreProductIDKey);
+				Dictionary<string, object> data;
+				GDEDataManager.Get (_key, out data);
+				data.TryGetString(originStoreProductIDKey, out _originStoreProductID);
+			}
+
 
 
 		public void ResetAll()
@@ -204,10 +234,11 @@ namespace GameDataEditor
 			GDEDataManager.ResetToDefault(_key, storeProductIDKey);
 			GDEDataManager.ResetToDefault(_key, IAPProductIDKey);
 			GDEDataManager.ResetToDefault(_key, crownAmountKey);
+			GDEDataManager.ResetToDefault(_key, originStoreProductIDKey);
 
 
 			Dictionary<string, object> dict;
-			// After all three resets, LoadFromDict refreshes every cached field in one pass,
+			// After all four resets, LoadFromDict refreshes every cached field in one pass,
 			// including its saved-data step.
 			GDEDataManager.Get (_key, out dict);
 			LoadFromDict(_key, dict);		}

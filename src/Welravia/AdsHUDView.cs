@@ -168,9 +168,9 @@ namespace Welravia
                 Header = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Ads),
                 Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_AdsPopup_Desc),
                 Footer1 = string.Format(ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_RewardWithCrownIcon), _rewardCrown),
-                Button1Callback = RequestAds,
-                Button1Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_WatchAds),
-                Button2Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
+                YesCallback = RequestAds,
+                YesDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_WatchAds),
+                NoDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
             });
 
         }

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Welravia.MenuControl.Settings;
-using MMTools;
+using static MMTools;
 
 using UniRx;
 using uFrame.Kernel;

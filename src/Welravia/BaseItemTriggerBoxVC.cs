@@ -1,11 +1,11 @@
 using System.Collections.Generic;
-using MMTools;
+using static MMTools;
 using PixelCrushers.DialogueSystem;
 using uFrame.Kernel;
 using UniRx;
 using UnityEngine;
 using UnityEngine.Events;
-using EncryptedStorage;
+using static Welravia.EncryptedStorage;
 
 namespace Welravia
 {

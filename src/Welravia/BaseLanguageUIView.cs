@@ -116,7 +116,7 @@ namespace Welravia
                     .Instance.GetData<GameDataEditor.GDEUser_InfoData>(GameDataEditor.GDEItemKeys.User_Info_User)
                     .Language =
                 Localization.Language;
-            this.Publish(new LanguageChangedEvent());
+            this.Publish(new LanguageChangedEvent { Language = Localization.Language });
         }
 
         private void OnEnglishToggleSelected(bool active)
@@ -128,7 +128,7 @@ namespace Welravia
                     .Instance.GetData<GameDataEditor.GDEUser_InfoData>(GameDataEditor.GDEItemKeys.User_Info_User)
                     .Language =
                 Localization.Language;
-            this.Publish(new LanguageChangedEvent());
+            this.Publish(new LanguageChangedEvent { Language = Localization.Language });
         }
 
         private void OnJapaneseToggleSelected(bool active)
@@ -140,7 +140,7 @@ namespace Welravia
                     .Instance.GetData<GameDataEditor.GDEUser_InfoData>(GameDataEditor.GDEItemKeys.User_Info_User)
                     .Language =
                 Localization.Language;
-            this.Publish(new LanguageChangedEvent());
+            this.Publish(new LanguageChangedEvent { Language = Localization.Language });
         }
 
         private void OnGermanToggleSelected(bool active)
@@ -152,7 +152,7 @@ namespace Welravia
                     .Instance.GetData<GameDataEditor.GDEUser_InfoData>(GameDataEditor.GDEItemKeys.User_Info_User)
                     .Language =
                 Localization.Language;
-            this.Publish(new LanguageChangedEvent());
+            this.Publish(new LanguageChangedEvent { Language = Localization.Language });
         }
 
         private void OnFrenchToggleSelected(bool active)
@@ -164,7 +164,7 @@ namespace Welravia
                     .Instance.GetData<GameDataEditor.GDEUser_InfoData>(GameDataEditor.GDEItemKeys.User_Info_User)
                     .Language =
                 Localization.Language;
-            this.Publish(new LanguageChangedEvent());
+            this.Publish(new LanguageChangedEvent { Language = Localization.Language });
         }
     }
 }

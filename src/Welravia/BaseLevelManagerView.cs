@@ -142,7 +142,7 @@ namespace Welravia
         {
             // A type is published only when Settings exist and name a type other than None;
             // otherwise the current player character type is left unchanged.
-            if (((this._levelScene.Settings != null) && (this._levelScene.Settings.playerCharacterType != Welravia.CharacterType.None)))
+            if (((this._levelScene.Settings != null) && (this._levelScene.Settings.playerCharacterType != Welravia.FellowName.None)))
             {
                 Welravia.SetPlayerCharacterTypeCommand setActiveCharacterTypeCommand = new Welravia.SetPlayerCharacterTypeCommand();
                 setActiveCharacterTypeCommand.CharacterType = this._levelScene.Settings.playerCharacterType;
@@ -265,7 +265,7 @@ namespace Welravia
             for (int i = 0; i < levelObjectSettingKeyList.Count; i++)
             {
                 UnityEngine.Debug.Log((object)("key : " + levelObjectSettingKeyList[i]), (UnityEngine.Object)(base.gameObject));
-                levelObjectSettingData = Welravia.AutoSingletonManager<Welravia.GDEHelper>.Instance.GetData<GameDataEditor.GDEGame_LevelObjectSettingData>(levelObjectSettingKeyList[i]);
+                levelObjectSettingData = AutoSingletonManager<GDEHelper>.Instance.GetData<GameDataEditor.GDEGame_LevelObjectSettingData>(levelObjectSettingKeyList[i]);
                 UnityEngine.Debug.Log((object)("condition : " + levelObjectSettingData.condition), (UnityEngine.Object)(base.gameObject));
                 if ((PixelCrushers.DialogueSystem.Lua.IsTrue(levelObjectSettingData.condition) == true))
                 {
@@ -382,7 +382,7 @@ namespace Welravia
                     // returned.
                     for (int i = 0; i < chapterDirectionKeyList.Count; i++)
                     {
-                        GameDataEditor.GDEGame_ChapterDirectionData chapterDirectionData = Welravia.AutoSingletonManager<Welravia.GDEHelper>.Instance.GetData<GameDataEditor.GDEGame_ChapterDirectionData>(chapterDirectionKeyList[i]);
+                        GameDataEditor.GDEGame_ChapterDirectionData chapterDirectionData = AutoSingletonManager<GDEHelper>.Instance.GetData<GameDataEditor.GDEGame_ChapterDirectionData>(chapterDirectionKeyList[i]);
                         UnityEngine.Debug.LogFormat(this.gameObject, "key : {0}, condition : {1}", new object[] {
                             chapterDirectionData.Key,
                             chapterDirectionData.condition});

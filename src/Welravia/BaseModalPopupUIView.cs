@@ -202,7 +202,8 @@ namespace Welravia
         {
             switch (command.PredefinedPopupType)
             {
-                case ShowPredefinedPopupCommand.PopupType.NotEnoughGoToIAPShop:
+                case PredefinedPopupType.NoEnoughGoToIAPShop:
+                case PredefinedPopupType.ShortageOfCurrency:
                     this.Publish(new ShowModalPopupCommand()
                     {
                         Header = AutoSingletonManager<ResourceManager>.Instance.GetLocalizedText(
@@ -217,6 +218,17 @@ namespace Welravia
                         {
                             this.Publish(new OpenIAPShopCommand());
                         }
+                    });
+                    break;
+
+                case PredefinedPopupType.Warning:
+                    this.Publish(new ShowModalPopupCommand()
+                    {
+                        Header = AutoSingletonManager<ResourceManager>.Instance.GetLocalizedText(
+                            GameDataEditor.GDEItemKeys.Game_LocalizedText_Local_Guide),
+                        Description = command.Description,
+                        YesDescription = AutoSingletonManager<ResourceManager>.Instance.GetLocalizedText(
+                            GameDataEditor.GDEItemKeys.Game_LocalizedText_Local_UI_Popup_Button_Close)
                     });
                     break;
             }

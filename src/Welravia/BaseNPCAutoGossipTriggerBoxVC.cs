@@ -2,6 +2,7 @@ using PixelCrushers.DialogueSystem;
 using uFrame.Kernel;
 using UniRx;
 using UnityEngine;
+using static MMTools;
 
 namespace Welravia
 {

@@ -248,7 +248,7 @@ namespace Welravia
         {
             base.OnLevelEndReady(data);
             Debug.Log("[OnLevelEndReadyEventHandler] " + data.State, gameObject);
-            if (data.State == LoadingState.Pre)
+            if (data.State == LevelEndReadyEventState.Start)
             {
                 StopMove();
                 BasePlayer.BlockControl = true;

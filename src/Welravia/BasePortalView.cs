@@ -120,7 +120,7 @@ namespace Welravia
         public override void OnLevelStartReady(LevelStartReadyEvent data)
         {
             base.OnLevelStartReady(data);
-            if (data.State == LoadingState.Pre)
+            if (data.State == LevelStartReadyEventState.Start)
             {
                 BasePortal.IsUnlocked = Lua.IsTrue(DialogueLua.GetActorField(BasePortal.Name, "PortalUnlockCondition").AsString);
             }

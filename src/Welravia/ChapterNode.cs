@@ -48,9 +48,9 @@ namespace Welravia
 					{
 						Header = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Guide),
 						Description = string.Format(ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Timeline_Popup_DoYouMoveToThisChapter_Description), _chapterNum + 1),
-						Button1Callback = () => uFrameKernel.Instance.Publish(new RunTimeShiftCommand(){QuestMainName = _questMainName}),
-						Button1Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Move),
-						Button2Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
+						YesCallback = () => uFrameKernel.Instance.Publish(new RunTimeShiftCommand(){QuestMainName = _questMainName}),
+						YesDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Move),
+						NoDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
 					});
 					
 				}
@@ -60,7 +60,7 @@ namespace Welravia
 					{
 						Header = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Guide),
 						Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Timeline_Popup_CanMoveToThisChapterAfterFirstEnding_Description),
-						Button1Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
+						YesDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
 					});
 				}
 			}
@@ -70,7 +70,7 @@ namespace Welravia
 				{
 					Header = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Guide),
 					Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Timeline_Popup_ThisChapterHasNotBeenStarted_Description),
-					Button1Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
+					YesDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
 				});
 			}
 		}

@@ -50,7 +50,7 @@ namespace Welravia
                 {
                     Header = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_CloudService),
                     Description = string.Format("Data Conflict!. reason : {0}, changedKey : {1}", _reason, string.Join(",", _changedKeys)),
-                    Button1Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
+                    YesDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
                 });
             }
 

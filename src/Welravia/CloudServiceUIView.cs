@@ -119,8 +119,8 @@ namespace Welravia
                             {
                                 Header = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_CloudService),
                                 Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_SyncWasSuccessful),
-                                Button1Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close),
-                                Button1Callback = ShowCloudDataInfoAndLocalDataInfo
+                                YesDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close),
+                                YesCallback = ShowCloudDataInfoAndLocalDataInfo
                             });
                 }
             }
@@ -132,7 +132,7 @@ namespace Welravia
                     {
                         Header = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_CloudService),
                         Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_SyncWasFailed),
-                        Button1Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
+                        YesDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
                     });
                 }
             }
@@ -233,8 +233,8 @@ namespace Welravia
                     {
                         Header = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_CloudService),
                         Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Connecting),
-                        Button1Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close),
-                        Button1Callback = () => StopCoroutine(_connectCloudServiceCoroutine)
+                        YesDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close),
+                        YesCallback = () => StopCoroutine(_connectCloudServiceCoroutine)
                     });
 
             while (true)
@@ -296,7 +296,7 @@ namespace Welravia
                         {
                             Header = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Notification),
                             Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_InternetConnectionFailed),
-                            Button1Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
+                            YesDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
                         });
             }
         }
@@ -315,8 +315,8 @@ namespace Welravia
                     {
                         Header = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_CloudService),
                         Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_SyncWasSuccessful),
-                        Button1Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close),
-                        Button1Callback = ShowCloudDataInfoAndLocalDataInfo
+                        YesDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close),
+                        YesCallback = ShowCloudDataInfoAndLocalDataInfo
                     });
         }
 
@@ -341,7 +341,7 @@ namespace Welravia
                         {
                             Header = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Notification),
                             Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_InternetConnectionFailed),
-                            Button1Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
+                            YesDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
                         });
             }
         }
@@ -352,9 +352,9 @@ namespace Welravia
                     {
                         Header = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_CloudService),
                         Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_CloudService_BackupWarning),
-                        Button1Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Backup),
-                        Button1Callback = () => StartCoroutine(RequestBackupToCloud()),
-                        Button2Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
+                        YesDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Backup),
+                        YesCallback = () => StartCoroutine(RequestBackupToCloud()),
+                        NoDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
                     });
         }
 
@@ -372,9 +372,9 @@ namespace Welravia
                         {
                             Header = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_CloudService),
                             Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_CloudService_RestoreWarning),
-                            Button1Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Restore),
-                            Button1Callback = () => StartCoroutine(RequestRestoreFromCloud()),
-                            Button2Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
+                            YesDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Restore),
+                            YesCallback = () => StartCoroutine(RequestRestoreFromCloud()),
+                            NoDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
                         });
             }
             else

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using Doozy.Engine.UI;
 using UnityEngine.SceneManagement;
 using TMPro;
-using Welravia.MMTools;
 using Welravia.BezierSystem;
 using uFrame.Kernel;
 using uFrame.MVVM;

@@ -4,7 +4,6 @@ using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using TMPro;
 using Welravia;
-using Welravia.MMTools;
 using PixelCrushers.DialogueSystem;
 using Cysharp.Threading.Tasks;
 

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using TMPro;
-using Welravia.MMTools;
 using Welravia.BezierSystem;
 using PixelCrushers.DialogueSystem;
 using uFrame.Kernel;

@@ -82,7 +82,7 @@ namespace Welravia
         {
             base.OnLevelEndReady(data);
 
-            if (data.State == GameEndState.Game_Verdict)
+            if (data.State == LevelEndReadyEventState.Start)
                 CurrencyUI.ExecuteClose();
         }
     }

@@ -360,18 +360,39 @@ namespace Welravia
         }
     }
     /// <summary>
-    /// Its type is the whole message: there are no fields, and its JSON is an empty object.
+    /// Tells that the player chose another language; Language is its code, as in
+    /// Localization.Language.
     /// </summary>
     public struct LanguageChangedEvent : uFrame.MVVM.IJSonSerializable
     {
+        private string _Language;
+
+        public string Language
+        {
+            get
+            {
+                return _Language;
+            }
+            set
+            {
+                _Language = value;
+            }
+        }
+
         public string Serialize()
         {
             uFrame.Json.JSONClass jsonObject = new uFrame.Json.JSONClass();
+            jsonObject.Add("Language", new uFrame.Json.JSONData(Language));
             return jsonObject.ToString();
         }
 
         public void Deserialize(string json)
         {
+            uFrame.Json.JSONNode jsonObject = uFrame.Json.JSON.Parse(json);
+            if (jsonObject["Language"] != null)
+            {
+                Language = jsonObject["Language"].AsString;
+            }
         }
     }
     /// <summary>
@@ -507,11 +528,25 @@ namespace Welravia
     }
     /// <summary>
     /// Names one popup from the PredefinedPopupType enum, stored in JSON by its integer value like
-    /// GameMessageInfo.MessageType.
+    /// GameMessageInfo.MessageType, with the Description a Warning popup shows.
     /// </summary>
     public struct ShowPredefinedPopupCommand : uFrame.MVVM.IJSonSerializable
     {
         private Welravia.PredefinedPopupType _PredefinedPopupType;
+
+        private string _Description;
+
+        public string Description
+        {
+            get
+            {
+                return _Description;
+            }
+            set
+            {
+                _Description = value;
+            }
+        }
         
         public PredefinedPopupType PredefinedPopupType
         {
@@ -528,6 +563,7 @@ namespace Welravia
         {
             uFrame.Json.JSONClass jsonObject = new uFrame.Json.JSONClass();
             jsonObject.Add("PredefinedPopupType", new uFrame.Json.JSONData((Int32)PredefinedPopupType));
+            jsonObject.Add("Description", new uFrame.Json.JSONData(Description));
             return jsonObject.ToString();
         }
 
@@ -538,6 +574,10 @@ namespace Welravia
             // Deserialize agree only as long as the enum's member values are not renumbered
             // between the two.
             PredefinedPopupType = (PredefinedPopupType)jsonObject["PredefinedPopupType"].AsInt;
+            if (jsonObject["Description"] != null)
+            {
+                Description = jsonObject["Description"].AsString;
+            }
         }
     }
     /// <summary>

@@ -353,7 +353,7 @@ namespace Welravia
 		{
 			base.OnLevelStartReady(data);
 			
-			if (data.State == LevelState.Beginning)
+			if (data.State == LevelStartReadyEventState.Start)
 			{
 				var levelName    = DialogueLua.GetVariable("CurLevelName").AsString;
 				var isGate       = DialogueLua.GetLocationField(levelName, "IsGate").AsBool;
@@ -365,7 +365,7 @@ namespace Welravia
 		{
 			base.OnLevelEndReady(data);
 			
-			if (data.State == LevelState.Beginning)
+			if (data.State == LevelEndReadyEventState.Start)
 			{
 				ExecuteHidden();
 			}			

@@ -11,7 +11,7 @@ namespace Welravia
 	/// </summary>
 	public class GameMessagePieceView : GameMessagePieceViewBase
 	{
-		public void Initialize()
+		public override void Initialize()
 		{
 			Debug.Log("[GameMessagePiece - Initailize]");
 			

@@ -1,7 +1,7 @@
 using DG.Tweening;
-using EncryptedStorage;
+using static Welravia.EncryptedStorage;
 using GameDataEditor;
-using MMTools;
+using static MMTools;
 using PixelCrushers.DialogueSystem;
 using System.Collections;
 using System.Collections.Generic;

@@ -3,13 +3,12 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 using TMPro;
 using Doozy.Engine.UI;
-using Welravia.MMTools;
 using UniRx;
 using System;
 using uFrame.IOC;
 using uFrame.Kernel;
 using Random = UnityEngine.Random;
-using Debug = Welravia.MMTools.MMDebug;
+using Debug = MMTools.MMDebug;
 namespace Welravia {
     public class IntroRootController : IntroRootControllerBase {
         public IntroRootController() { }

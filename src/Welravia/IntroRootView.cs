@@ -265,8 +265,8 @@ namespace Welravia
 
         void CreateObjectPool()
         {
-            ObjectPoolingManager.Instance.CreatePool("Player", ResourceManager.Load<GameObject>("Prefabs/Characters/Parents/", "Player", ResourceManager.CacheLifeTime.None), 1, 1, false);
-            ObjectPoolingManager.Instance.CreatePool("NPC", ResourceManager.Load<GameObject>("Prefabs/Characters/Parents/", "NPC", ResourceManager.CacheLifeTime.All), 15, 30, false);            
+            ObjectPoolingManager.Instance.CreatePool("Player", ResourceManager.Instance.Load<GameObject>("Prefabs/Characters/Parents/", "Player", ResourceManager.CacheLifeTime.None), 1, 1, false);
+            ObjectPoolingManager.Instance.CreatePool("NPC", ResourceManager.Instance.Load<GameObject>("Prefabs/Characters/Parents/", "NPC", ResourceManager.CacheLifeTime.All), 15, 30, false);            
         }
 
         void InstantiateDebugUI()

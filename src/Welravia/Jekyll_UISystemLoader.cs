@@ -877,6 +877,19 @@ namespace Welravia
         public override void Load()
         {
             base.Load();
+            // Screens that no generated loader registers: their view-model managers and controllers.
+            this.Container.RegisterViewModelManager<global::Welravia.CloudServiceUIViewModel>(new uFrame.MVVM.ViewModels.ViewModelManager<global::Welravia.CloudServiceUIViewModel>());
+            this.Container.RegisterController<global::Welravia.CloudServiceUIController>(this.Container.CreateInstance(typeof(global::Welravia.CloudServiceUIController)) as global::Welravia.CloudServiceUIController);
+            this.Container.RegisterViewModelManager<global::Welravia.CrownEventPopupUIViewModel>(new uFrame.MVVM.ViewModels.ViewModelManager<global::Welravia.CrownEventPopupUIViewModel>());
+            this.Container.RegisterController<global::Welravia.CrownEventPopupUIController>(this.Container.CreateInstance(typeof(global::Welravia.CrownEventPopupUIController)) as global::Welravia.CrownEventPopupUIController);
+            this.Container.RegisterViewModelManager<global::Welravia.OperaPromotionUIViewModel>(new uFrame.MVVM.ViewModels.ViewModelManager<global::Welravia.OperaPromotionUIViewModel>());
+            this.Container.RegisterController<global::Welravia.OperaPromotionUIController>(this.Container.CreateInstance(typeof(global::Welravia.OperaPromotionUIController)) as global::Welravia.OperaPromotionUIController);
+            this.Container.RegisterViewModelManager<global::Welravia.OptionUIViewModel>(new uFrame.MVVM.ViewModels.ViewModelManager<global::Welravia.OptionUIViewModel>());
+            this.Container.RegisterController<global::Welravia.OptionUIController>(this.Container.CreateInstance(typeof(global::Welravia.OptionUIController)) as global::Welravia.OptionUIController);
+            this.Container.RegisterViewModelManager<global::Welravia.PromotionPopupUIViewModel>(new uFrame.MVVM.ViewModels.ViewModelManager<global::Welravia.PromotionPopupUIViewModel>());
+            this.Container.RegisterController<global::Welravia.PromotionPopupUIController>(this.Container.CreateInstance(typeof(global::Welravia.PromotionPopupUIController)) as global::Welravia.PromotionPopupUIController);
+            this.Container.RegisterViewModelManager<global::Welravia.SharingUIViewModel>(new uFrame.MVVM.ViewModels.ViewModelManager<global::Welravia.SharingUIViewModel>());
+            this.Container.RegisterController<global::Welravia.SharingUIController>(this.Container.CreateInstance(typeof(global::Welravia.SharingUIController)) as global::Welravia.SharingUIController);
         }
     }
 }

@@ -157,7 +157,7 @@ namespace Welravia
         private void SetMakeDrugMinigame(StartMinigameCommand cmd)
         {
             // 미니게임 시작시 조종조작 막기
-            Welravia.MMTools.Player.BasePlayer.ForceBlockControl = true;
+            MMTools.Player.BasePlayer.ForceBlockControl = true;
 
             _timer = cmd.Timer;
             _minigameNumber = cmd.MinigameNumber;
@@ -415,7 +415,7 @@ namespace Welravia
                 EasyTouch.SetUICompatibily(true);
 
                 // 미니게임 종료시 조종조작 풀기
-                Welravia.MMTools.Player.BasePlayer.ForceBlockControl = false;
+                MMTools.Player.BasePlayer.ForceBlockControl = false;
             }
             yield return new WaitForSeconds(IMAGE_FADE_TIME);
 

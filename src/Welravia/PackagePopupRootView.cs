@@ -65,7 +65,7 @@ namespace Welravia
 
             Publish(new HideCurrencyUICommand());
 
-            Publish(new UIDepthChangedEvent(UIDepthChangeType.Push, new UnityAction(() =>
+            Publish(new UIDepthChangeEvent(UIDepthChangeType.Push, new UnityAction(() =>
             {
                 ExecuteClose();
             })));
@@ -87,7 +87,7 @@ namespace Welravia
             }
 
             Publish(new ShowCurrencyUICommand());
-            Publish(new UIDepthChangedEvent(UIDepthChangeType.Pop, null));
+            Publish(new UIDepthChangeEvent(UIDepthChangeType.Pop, null));
         }
     }
 }

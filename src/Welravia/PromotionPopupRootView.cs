@@ -25,7 +25,7 @@ namespace Welravia
                .Subscribe((OpenPromotionPopupUICommand args) =>
                {
                    // The key is stored before ExecuteShow so that OnActive sees the new key.
-                   _curPromotionGDEKey = args.PromotionGDEKey;
+                   _curPromotionGDEKey = args.PromotionGDEData.Key;
 
                    ExecuteShow();
                })

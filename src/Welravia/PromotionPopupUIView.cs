@@ -22,6 +22,8 @@ namespace Welravia
 {
     public class PromotionPopupUIView : PromotionPopupUIViewBase 
     {
+        /// <summary>The Game_Promotion key this popup shows; PromotionPopupRootView activates the matching one.</summary>
+        public string promotionGDEKey;
 		private StringBuilder _updateTimerStringBuilder = new StringBuilder();
         private Button _purchaseButton;
         private Button _closeButton;

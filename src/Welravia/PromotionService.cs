@@ -132,7 +132,7 @@ namespace Welravia
         {
             Debug.Log("start promotion : " + gdePromotionKey);
             _curPromotionGDEData = _gdePromotionDict[gdePromotionKey];
-            this.Publish<ShowPromotionHUDCommand>(new ShowPromotionHUDCommand() { PromotionGDEKey = gdePromotionKey });
+            this.Publish<ShowPromotionHUDCommand>(new ShowPromotionHUDCommand() { PromotionGDEData = _gdePromotionDict[gdePromotionKey] });
 
             if (!ObscuredPrefs.HasKey(_curPromotionGDEData.promotionStartDateOPKey))
             {
@@ -142,7 +142,7 @@ namespace Welravia
 
                 var normalStatusActionInfo = new NormalStatusActionInfo();
                 normalStatusActionInfo.NormalStatusActionType = NormalStatusActionType.PromotionPopup;
-                normalStatusActionInfo.Action = () => { this.Publish<OpenPromotionPopupUICommand>(new OpenPromotionPopupUICommand() { PromotionGDEKey = gdePromotionKey }); };
+                normalStatusActionInfo.Action = () => { this.Publish<OpenPromotionPopupUICommand>(new OpenPromotionPopupUICommand() { PromotionGDEData = _gdePromotionDict[gdePromotionKey] }); };
 
                 this.Publish(new AddActionToNormalStatusActionCommand() { NormalStatusActionInfo = normalStatusActionInfo });
 

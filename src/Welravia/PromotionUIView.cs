@@ -1,6 +1,4 @@
 using DG.Tweening;
-using MMTools;
-using MMTools.UI;
 using System;
 using System.Collections;
 using System.Collections.Generic;

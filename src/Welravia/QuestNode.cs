@@ -66,7 +66,7 @@ namespace Welravia
 			{
 				_iapProductID = "IAP_" + _questMainName;
 				_isPurchased = EncryptedStorage.IsNCIAPProductPurchased(_iapProductID);
-				GDEGame_NonConsumableIAPProductData nciapProductInfo = EncryptedStorage.GetNCIAPProductInfo(_iapProductID);
+				GDEGame_NonConsumableIAPProductData nciapProductInfo = EncryptedStorage.Instance.GetNCIAPProductInfo(_iapProductID);
 				_purchaseCost = nciapProductInfo.purchaseCost;
 			}
 			_isEventUnlocked = DialogueLua.GetQuestField(_questMainName, "IsEventUnlocked").AsBool;
@@ -159,7 +159,7 @@ namespace Welravia
 				{
 					Header = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Guide),
 						Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Timeline_Popup_CantTimeShiftToExperimentJournal_Description),
-						Button1Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
+						YesDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
 				});
 			}
 			else if(_isIAPEvent)
@@ -186,9 +186,9 @@ namespace Welravia
 						{
 							Header = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Guide),
 								Description = description,
-								Button1Callback = PlayIAPQuestEvent,
-								Button1Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_nStart),
-								Button2Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
+								YesCallback = PlayIAPQuestEvent,
+								YesDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_nStart),
+								NoDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
 						});
 					}
 					else
@@ -197,7 +197,7 @@ namespace Welravia
 						{
 							Header = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Guide),
 								Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Timeline_Popup_MustCompletedACertainQuestToStartHiddenQuest_Description),
-								Button1Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
+								YesDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
 						});
 					}
 				}
@@ -208,9 +208,9 @@ namespace Welravia
 						Header = string.Format("{0}: {1}", ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_AdditionalCases), DialogueLua.GetLocalizedQuestField(_questMainName, "EventName").AsString),
 							Description = string.Format("{0}\n\n{1}", ResourceManager.GetLocalizedText("Local_HiddenQuest_AdditionalMessage_" + _questMainName), ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Timeline_Popup_DoYouBuyHiddenQuest_Description)),
 							Footer1 = string.Format(ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_PriceWithGoldIcon), _priceText.text),
-							Button1Callback = PurchaseStory,
-							Button1Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Purchase),
-							Button2Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
+							YesCallback = PurchaseStory,
+							YesDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Purchase),
+							NoDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
 					});
 				}
 			}
@@ -220,9 +220,9 @@ namespace Welravia
 				{
 					Header = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Guide),
 					Description = string.Format(ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Timeline_Popup_DoYouMoveToThisQuest_Description), DialogueLua.GetLocalizedQuestField(_questMainName, "EventName").AsString),
-					Button1Callback = () => uFrameKernel.Instance.Publish(new RunTimeShiftCommand(){QuestMainName = _questMainName}),
-					Button1Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Move),
-					Button2Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
+					YesCallback = () => uFrameKernel.Instance.Publish(new RunTimeShiftCommand(){QuestMainName = _questMainName}),
+					YesDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Move),
+					NoDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
 				});
 				
 			}
@@ -232,7 +232,7 @@ namespace Welravia
 				{
 					Header = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Guide),
 					Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Timeline_Popup_CanMoveToThisQuestAfterFirstEnding_Description),
-					Button1Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
+					YesDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
 				});
 			}
 			else if(QuestLog.GetQuestState(_questMainName) == QuestState.Unassigned)
@@ -241,7 +241,7 @@ namespace Welravia
 				{
 					Header = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Guide),
 					Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Timeline_Popup_ThisMainQuestHasNotBeenStarted_Description),
-					Button1Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
+					YesDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
 				});
 			}
 			else
@@ -250,7 +250,7 @@ namespace Welravia
 				{
 					Header = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Guide),
 					Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Timeline_Popup_CanMoveToThisQuestAfterFirstEnding_Description),
-					Button1Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
+					YesDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
 				});
 			}
 			
@@ -259,7 +259,7 @@ namespace Welravia
 		
 		private void PurchaseStory()
 		{
-			if(EncryptedStorage.IsCurrencyPayble(_purchaseCost))
+			if(EncryptedStorage.Instance.IsCurrencyPayble(_purchaseCost))
 			{
 				if(EncryptedStorage.PurchaseNCIAPProduct(_iapProductID))
 				{

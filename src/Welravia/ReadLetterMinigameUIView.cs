@@ -9,10 +9,8 @@ using UnityEngine.UI;
 
 using System;
 using System.Text;
-using MMTools.Sprite.Object;
 using uFrame.Attributes;
 using uFrame.IOC;
-using MMTools;
 using TMPro;
 
 namespace Welravia {
@@ -27,10 +25,8 @@ namespace Welravia {
     
     using System;
     using System.Text;
-    using MMTools.Sprite.Object;
     using uFrame.Attributes;
     using uFrame.IOC;
-    using MMTools;
     using TMPro;
 
 

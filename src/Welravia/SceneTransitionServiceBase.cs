@@ -9,6 +9,7 @@ namespace Welravia
     using UniRx.Diagnostics;
     using uFrame.MVVM;
     using uFrame.MVVM.Services;
+    using uFrame.Kernel;
     using uFrame.Serialization;
 
     public class SceneTransitionServiceBase : SystemServiceMonoBehavior

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using TMPro;
-using Welravia.MMTools;
 using uFrame.Kernel;
 using UniRx;
 using uFrame.IOC;

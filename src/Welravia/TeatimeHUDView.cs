@@ -92,11 +92,11 @@ namespace Welravia
                 Header = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Teatime),
                 Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Teatime_Description),
                 Footer1 = String.Format(ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_PriceWithGoldIcon), price),
-                Button1Callback = () => {
+                YesCallback = () => {
                     UseHintMessage();
                 },
-                Button1Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Teatime_DrinkTea),
-                Button2Description = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
+                YesDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Teatime_DrinkTea),
+                NoDescription = ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_Close)
             });
 
         }
@@ -115,8 +115,8 @@ namespace Welravia
 
             // If the player can't pay, only the shortage popup appears; if the payment passes the
             // check but the deduction fails, the error is only logged and no hint is shown.
-            if(EncryptedStorage.IsCurrencyPayble(price)) {
-                if(EncryptedStorage.DecreaseCurrency(price)) {
+            if(EncryptedStorage.Instance.IsCurrencyPayble(price)) {
+                if(EncryptedStorage.Instance.DecreaseCurrency(price)) {
                     ShowHintMessage();
                     AnalyticsHintUseEvent();
                 } else {

@@ -426,7 +426,7 @@ namespace Welravia
     {
       base.OnLevelStartReady(data);
 
-      if (data.State == LevelStartReadyState.Ready)
+      if (data.State == LevelStartReadyEventState.Start)
       {
         if (_shouldShowTimeMessage || IsTimeChanged())
         {

@@ -26,11 +26,11 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
             {
                 Header = ResourceManager.GetLocalizedText(GameDataEditor.GDEItemKeys.Game_LocalizedText_Local_nReview),
                 Description = ResourceManager.GetLocalizedText(GameDataEditor.GDEItemKeys.Game_LocalizedText_Local_Review_Description),
-                Button1Callback = () => {
+                YesCallback = () => {
                     MMTools.GoToRateApp();
                 },
-                Button1Description = ResourceManager.GetLocalizedText(GameDataEditor.GDEItemKeys.Game_LocalizedText_Local_vReview),
-                Button2Description = ResourceManager.GetLocalizedText(GameDataEditor.GDEItemKeys.Game_LocalizedText_Local_NextTime),
+                YesDescription = ResourceManager.GetLocalizedText(GameDataEditor.GDEItemKeys.Game_LocalizedText_Local_vReview),
+                NoDescription = ResourceManager.GetLocalizedText(GameDataEditor.GDEItemKeys.Game_LocalizedText_Local_NextTime),
             };
 
             NormalStatusActionInfo rateAppActionInfo = new NormalStatusActionInfo() {

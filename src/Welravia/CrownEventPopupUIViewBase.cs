@@ -1,0 +1,19 @@
+/*
+ * Generated view base of CrownEventPopupUI.
+ */
+
+namespace Welravia
+{
+    public class CrownEventPopupUIViewBase : BasePopupUIView
+    {
+        public override System.Type ViewModelType
+        {
+            get { return typeof(CrownEventPopupUIViewModel); }
+        }
+
+        public CrownEventPopupUIViewModel CrownEventPopupUI
+        {
+            get { return (CrownEventPopupUIViewModel)ViewModelObject; }
+        }
+    }
+}

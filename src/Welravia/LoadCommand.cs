@@ -1,0 +1,9 @@
+/*
+ * Loads a journal's items from game data into its view model.
+ */
+namespace Welravia
+{
+    public class LoadCommand : uFrame.MVVM.ViewModels.ViewModelCommand
+    {
+    }
+}

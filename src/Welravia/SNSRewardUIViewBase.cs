@@ -1,0 +1,14 @@
+/*
+ * Generated view base of SNSRewardUI.
+ */
+
+namespace Welravia
+{
+    public class SNSRewardUIViewBase : BaseUIView
+    {
+        public override System.Type ViewModelType
+        {
+            get { return typeof(BaseUIViewModel); }
+        }
+    }
+}

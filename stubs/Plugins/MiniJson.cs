@@ -1,0 +1,78 @@
+// Stand-in for the MiniJSON serializer: JSON text made and read with System.Text.Json, giving MiniJSON's object shapes; not the original code.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using System.Text.Json;
+
+public static class MiniJson
+{
+    // Objects become Dictionary<string, object>, arrays List<object>, whole numbers long, other numbers double; null on bad input.
+    public static object Deserialize(string json)
+    {
+        if (json == null) return null;
+        try { using (var doc = JsonDocument.Parse(json)) return Read(doc.RootElement); }
+        catch (JsonException) { return null; }
+    }
+
+    static object Read(JsonElement e)
+    {
+        switch (e.ValueKind)
+        {
+            case JsonValueKind.Object:
+                var d = new Dictionary<string, object>();
+                foreach (var p in e.EnumerateObject()) d[p.Name] = Read(p.Value);
+                return d;
+            case JsonValueKind.Array:
+                var l = new List<object>();
+                foreach (var x in e.EnumerateArray()) l.Add(Read(x));
+                return l;
+            case JsonValueKind.String: return e.GetString();
+            case JsonValueKind.Number: return e.TryGetInt64(out var n) ? (object)n : e.GetDouble();
+            case JsonValueKind.True: return true;
+            case JsonValueKind.False: return false;
+            default: return null;
+        }
+    }
+
+    // Dictionaries, lists, strings, numbers and bools as JSON; anything else as its ToString() text.
+    public static string Serialize(object obj)
+    {
+        using (var ms = new MemoryStream())
+        {
+            using (var w = new Utf8JsonWriter(ms, new JsonWriterOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }))
+                Write(w, obj);
+            return Encoding.UTF8.GetString(ms.ToArray());
+        }
+    }
+
+    static void Write(Utf8JsonWriter w, object v)
+    {
+        switch (v)
+        {
+            case null: w.WriteNullValue(); break;
+            case string s: w.WriteStringValue(s); break;
+            case char c: w.WriteStringValue(c.ToString()); break;
+            case bool b: w.WriteBooleanValue(b); break;
+            case IDictionary d:
+                w.WriteStartObject();
+                foreach (DictionaryEntry kv in d) { w.WritePropertyName(kv.Key.ToString()); Write(w, kv.Value); }
+                w.WriteEndObject();
+                break;
+            case IEnumerable list:
+                w.WriteStartArray();
+                foreach (var x in list) Write(w, x);
+                w.WriteEndArray();
+                break;
+            case float f: w.WriteNumberValue(double.Parse(f.ToString("R", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture)); break;
+            case double db: w.WriteNumberValue(db); break;
+            case decimal m: w.WriteNumberValue(m); break;
+            case Enum _: w.WriteNumberValue(Convert.ToInt64(v)); break;
+            case ulong u: w.WriteNumberValue(u); break;
+            case IConvertible n when v is sbyte || v is byte || v is short || v is ushort || v is int || v is uint || v is long: w.WriteNumberValue(n.ToInt64(CultureInfo.InvariantCulture)); break;
+            default: w.WriteStringValue(v.ToString()); break;
+        }
+    }
+}
