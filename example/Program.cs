@@ -1,9 +1,10 @@
-// The start: does Unity's part for the first scene and runs the frame loop.
+// The start: `dotnet run --project example` boots the game as Unity would and runs its intro.
 public static class Program
 {
     public static int Main(string[] args)
     {
-        System.Console.WriteLine("Welravia: nothing to boot yet");
+        Boot.Start();
+        Boot.Run(maxFrames: args.Length > 0 && int.TryParse(args[0], out var n) ? n : 600);
         return 0;
     }
 }

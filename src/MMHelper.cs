@@ -141,6 +141,30 @@ public class MMHelper : AutoSingletonManager<MMHelper>
         }
     }
 
+    /// <summary>
+    /// Runs onConnected when the device is online. Otherwise it tells the player to check the
+    /// connection and runs onNotConnected, if given.
+    /// </summary>
+    public IEnumerator ValidateInternetConnect(UnityAction onConnected, UnityAction onNotConnected)
+    {
+        yield return null;
+        if (MMTools.IsInternetConnected())
+        {
+            onConnected();
+            yield break;
+        }
+        uFrameKernel.EventAggregator.Publish(new ShowModalPopupCommand
+        {
+            Header = ResourceManager.GetLocalizedText(GameDataEditor.GDEItemKeys.Game_LocalizedText_Local_Internet),
+            Description = ResourceManager.GetLocalizedText(GameDataEditor.GDEItemKeys.Game_LocalizedText_Local_InternetConnectionCheck),
+            YesDescription = ResourceManager.GetLocalizedText(GameDataEditor.GDEItemKeys.Game_LocalizedText_Local_Close)
+        });
+        if (onNotConnected != null)
+        {
+            onNotConnected();
+        }
+    }
+
     public IEnumerator FadeIn(TMPro.TextMeshProUGUI tmp, float durationTime)
     {
         tmp.gameObject.SetActive(true);

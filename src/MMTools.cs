@@ -78,7 +78,7 @@ public static class MMTools
     /// </summary>
     /// <returns>The string to enum.</returns>
     /// <param name="value">Value.</param>
-    public static T ConvertStringToEnum<T> (string value)
+    public static T ConvertStringToEnum<T> (this string value)
     {
         if (string.IsNullOrEmpty (value)) {
             Debug.LogError ("value is null or empty : " + value);
@@ -131,7 +131,7 @@ public static class MMTools
         return copy as T;
     }
 
-    public static bool IsNullOrEmptyOrNil(string str){
+    public static bool IsNullOrEmptyOrNil(this string str){
         if(string.IsNullOrEmpty(str) || string.Equals(str, "nil")){
             return true;
         }

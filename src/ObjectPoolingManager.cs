@@ -57,7 +57,7 @@ public class ObjectPoolingManager : MonoBehaviour
     }
 
 
-    public bool CreatePool(string objPoolName, GameObject objToPool, int initialPoolSize, int maxPoolSize, bool shouldShrink)
+    public bool CreatePool(string objPoolName, GameObject objToPool, int initialPoolSize, int maxPoolSize, bool shouldShrink = false)
     {
         Debug.LogFormat("[CreatePool]");
         Debug.LogFormat("objPoolName : {0}, objToPool : {1}, initialPoolSize : {2}, maxPoolSize : {3}, shouldShrink : {4}", objPoolName, objToPool.name, initialPoolSize, maxPoolSize, shouldShrink);

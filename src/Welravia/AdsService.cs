@@ -12,6 +12,7 @@ namespace Welravia
         private const string _DORVIVEX_UNITYADS_ID_APPLE = "YOUR_UNITYADS_GAME_ID_APPLE";
 
         private System.Action successCallback;
+        private System.Action failCallback;
         private string[] adColonyZoneIds;
         private bool adColonyOrUnityAds = true;
 
@@ -28,6 +29,7 @@ namespace Welravia
             base.RequestAdsCommandHandler(data);
 
             RequestAd(data.CallbackOnSuccess);
+            failCallback = data.CallbackOnFail;
         }
 
         private void InitAdPlugins()
@@ -52,6 +54,9 @@ namespace Welravia
 
         private void AdFailed()
         {
+            if (failCallback != null)
+                failCallback();
+
             successCallback = null;
         }
 

@@ -102,9 +102,9 @@ namespace Welravia
     }
 
     /// <summary>
-    /// Command that carries only a success callback. A delegate has no JSON form, so Serialize
+    /// Command that carries a success and a fail callback. A delegate has no JSON form, so Serialize
     /// always returns an empty object and Deserialize ignores its input. A deserialized copy
-    /// therefore always has a null callback.
+    /// therefore always has null callbacks.
     /// </summary>
     public struct RequestAdsCommand : IJSonSerializable
     {
@@ -121,6 +121,8 @@ namespace Welravia
                 _CallbackOnSuccess = value;
             }
         }
+
+        public System.Action CallbackOnFail { get; set; }
         #region Public Methods
 
         /// <summary>

@@ -31,7 +31,7 @@ namespace Welravia
                 .Where(a => a.State == LevelEndReadyEventState.End)
                 .Subscribe(_ =>
                     {
-                        ClearFxCommandHandler(null);
+                        ClearFxCommandHandler(default);
                     })
                 .DisposeWith(this);
         }

@@ -246,7 +246,7 @@ namespace Welravia
 		
 		private void OnIAPQuestEvent(IAPQuestEventEvent data)
 		{
-			if (data.State == QuestState.Active)
+			if (data.State == IAPQuestEventState.Start)
 			{
 				_hintText.text = DialogueLua.GetQuestField(data.IAPQuestEventMainName, "Entry_1_Hint").AsString;
 			}

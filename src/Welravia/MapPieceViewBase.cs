@@ -79,18 +79,5 @@ namespace Welravia
         public virtual void IsPlayerHereChanged(bool arg1)
         {
         }
-
-        public virtual void ExecuteSelectMapPiece()
-        {
-            var command = new SelectMapPieceCommand();
-            command.Sender = MapPiece;
-            MapPiece.SelectMapPiece.OnNext(command);
-        }
-
-        public virtual void ExecuteSelectMapPiece(SelectMapPieceCommand command)
-        {
-            command.Sender = MapPiece;
-            MapPiece.SelectMapPiece.OnNext(command);
-        }
     }
 }

@@ -36,10 +36,6 @@ namespace Welravia
         protected virtual void OnLoadGameDataCompleted()
         {
         }
-
-        protected virtual void OnSetup()
-        {
-        }
     }
     
     

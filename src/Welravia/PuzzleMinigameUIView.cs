@@ -192,11 +192,11 @@ namespace Welravia
 
         private void SetPlayerForceBlockControl(bool shouldBlock)
         {
-            BasePlayer.ForceBlockControl = shouldBlock;
+            MMTools.Player.BasePlayer.ForceBlockControl = shouldBlock;
 
             if (shouldBlock)
             {
-                BasePlayer.StopMove();
+                MMTools.Player.StopMove();
             }
         }
 

@@ -56,10 +56,10 @@ namespace Welravia
         /// The text of a Game_LocalizedText key in the given language (null: the current one). An empty
         /// entry falls back to English, and an unknown key gives the key itself.
         /// </summary>
-        public string GetLocalizedText(string gdeKey, string language)
+        public string GetLocalizedText(string gdeKey, string language = null)
         {
             Dictionary<string, object> data;
-            if (string.IsNullOrEmpty(gdeKey) || !GDEDataManager.Get(gdeKey, out data))
+            if (string.IsNullOrEmpty(gdeKey) || !TryGetData(gdeKey, out data))
             {
                 Debug.LogWarning("Could not find localized text : " + gdeKey);
                 return gdeKey;
@@ -107,7 +107,7 @@ namespace Welravia
             font = null;
             size = 0;
             Dictionary<string, object> data;
-            if (string.IsNullOrEmpty(styleKey) || !GDEDataManager.Get(styleKey, out data))
+            if (string.IsNullOrEmpty(styleKey) || !TryGetData(styleKey, out data))
             {
                 Debug.LogWarning("Could not find localized text style : " + styleKey);
                 return false;
@@ -122,7 +122,7 @@ namespace Welravia
         }
 
         /// <summary>The sprite at the Resources path that a Game_Sprite key names.</summary>
-        public Sprite GetSpriteByGDEKey(string gdeKey, CacheLifeTime lifeTime)
+        public Sprite GetSpriteByGDEKey(string gdeKey, CacheLifeTime lifeTime = CacheLifeTime.None)
         {
             string path = GetSpritePath(gdeKey);
             return path == null ? null : Load<Sprite>(string.Empty, path, lifeTime);
@@ -139,12 +139,19 @@ namespace Welravia
         {
             Dictionary<string, object> data;
             string path;
-            if (string.IsNullOrEmpty(gdeKey) || !GDEDataManager.Get(gdeKey, out data) || !data.TryGetString("path", out path) || string.IsNullOrEmpty(path))
+            if (string.IsNullOrEmpty(gdeKey) || !TryGetData(gdeKey, out data) || !data.TryGetString("path", out path) || string.IsNullOrEmpty(path))
             {
                 Debug.LogWarning("Could not find sprite : " + gdeKey);
                 return null;
             }
             return path;
+        }
+
+        /// <summary>The GDE record of a key, once GDEHelper has loaded the data file.</summary>
+        private static bool TryGetData(string gdeKey, out Dictionary<string, object> data)
+        {
+            GDEHelper loader = AutoSingletonManager<GDEHelper>.Instance; // its Awake loads the data file
+            return GDEDataManager.Get(gdeKey, out data);
         }
 
         /// <summary>Loads path + name from Resources, or takes it from a cache; it is cached for lifeTime unless that is None.</summary>

@@ -77,7 +77,7 @@ namespace uFrame.Kernel
     }
 
     public interface IService { }
-    public class Service : SystemServiceMonoBehavior, IService { }
+    public class Service : SystemServiceMonoBehavior, IService { protected virtual void OnSetup() { } }
 
     public class SystemLoader : MonoBehaviour
     {

@@ -63,6 +63,7 @@ namespace uFrame.MVVM
         public static ViewModel CreateViewModel(IUFrameContainer container, Type viewModelType, string identifier)
         {
             var controller = FindController(container, viewModelType);
+            if (controller != null) container.Inject(controller); // a loader may create view models before the kernel injects all
             var vm = controller?.CreateEmpty();
             if (vm == null || vm.GetType() != viewModelType) vm = (ViewModel)container.CreateInstance(viewModelType);
             vm.Identifier = string.IsNullOrEmpty(identifier) ? Guid.NewGuid().ToString() : identifier;

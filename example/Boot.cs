@@ -1,0 +1,115 @@
+// The start does Unity's part of booting and nothing more. It builds the objects that the kernel scene and
+// the first scene (IntroScene) hold in the editor, then drives the Unity stand-in's frame loop.
+using System;
+using System.IO;
+using PixelCrushers.DialogueSystem;
+using uFrame.Kernel;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Welravia;
+
+public static class Boot
+{
+    public static GameObject Kernel { get; private set; }
+    public static IntroRootView Intro { get; private set; }
+
+    // The services the kernel scene holds. ConversationManagerService, an earlier twin of EventManagerService,
+    // is built but not placed here: both register the same Lua functions.
+    static readonly Type[] Services =
+    {
+        typeof(InitializationService), typeof(GameManagerService), typeof(GameDataService), typeof(PatchService),
+        typeof(SceneTransitionService), typeof(EventManagerService), typeof(BaseDialogueScriptService),
+        typeof(GameSoundService), typeof(GameUIService), typeof(FxService), typeof(PromotionService),
+        typeof(IAPEventService), typeof(AdsService), typeof(AnalyticsService), typeof(AchievementService),
+        typeof(DeviceKeyControlService),
+    };
+
+    static readonly Type[] Loaders =
+    {
+        typeof(GameSystemLoader), typeof(UISystemLoader), typeof(Jekyll_UISystemLoader), typeof(ObjectSystemLoader),
+        typeof(Jekyll_ObjectSystemLoader), typeof(SceneTransitionSystemLoader), typeof(Jekyll_SceneTransitionSystemLoader),
+        typeof(IntroSystemLoader), typeof(DebugSystemLoader), typeof(SaveSystemLoader),
+    };
+
+    /// <summary>Builds the kernel scene and IntroScene; the first frame then boots the kernel.</summary>
+    public static void Start(string persistentDataPath = null)
+    {
+        UnityHost.Reset();
+        UnityHost.IsDebugBuild = true;
+        UnityHost.PersistentDataPath = persistentDataPath ?? Path.Combine(AppContext.BaseDirectory, "persistent");
+        Directory.CreateDirectory(UnityHost.PersistentDataPath);
+        SceneManager.LoadScene("IntroScene");
+
+        Kernel = new GameObject("uFrameKernel");
+        Kernel.SetActive(false);
+        Kernel.AddComponent<uFrameKernel>();
+        var loaders = Child(Kernel, "SystemLoaders");
+        foreach (var t in Loaders) loaders.AddComponent(t);
+        var services = Child(Kernel, "Services");
+        foreach (var t in Services) services.AddComponent(t);
+        var sound = services.GetComponent<GameSoundService>();
+        sound.mixer = new UnityEngine.Audio.AudioMixer();
+        sound.snapshotDefault = sound.mixer.FindSnapshot("Default");
+        sound.snapshotMute = sound.mixer.FindSnapshot("Mute");
+        sound.snapshotOnUI = sound.mixer.FindSnapshot("OnUI");
+
+        var dialogueManager = new GameObject("Dialogue Manager");
+        dialogueManager.AddComponent<DialogueSystemController>();
+        dialogueManager.AddComponent<ConversationCallback>();
+
+        new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+        new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
+
+        var intro = new GameObject("IntroRoot", typeof(RectTransform));
+        intro.SetActive(false);
+        foreach (var logo in new[] { "ImgWelraviaLogo", "ImgWelraviaLogo_CHS", "Headphone" }) Child(intro, "Canvas/PnlIntro/" + logo);
+        Intro = intro.AddComponent<IntroRootView>();
+        Intro.dontDestroyObject = Child(intro, "DontDestroy");
+        Popup<PolicyPopupView>("PolicyPopup", "ButtonConfirm", "TermsOfServices/ScrollView/Agree/Toggle", "PrivacyPolicy/ScrollView/Agree/Toggle");
+        Popup<GDPRPopupView>("GDPRPopup", "ButtonPolicy", "ButtonAgree", "ButtonDisagree");
+        Popup<WarningPopupView>("WarningPopup", "Button");
+        Popup<WelraViaGuidePopupView>("GuidePopup", "Button");
+
+        Kernel.SetActive(true);
+        intro.SetActive(true);
+    }
+
+    /// <summary>Runs frames until the program quits, the condition holds, or the frame budget is spent.</summary>
+    public static bool Run(Func<bool> until = null, int maxFrames = 3000) =>
+        UnityHost.RunUntil(() => UnityHost.QuitRequested || (until?.Invoke() ?? false), maxFrames);
+
+    /// <summary>A pop-up of the intro scene: its container holds the buttons and toggles its view finds by path.</summary>
+    static T Popup<T>(string name, params string[] controls) where T : BaseUIView
+    {
+        var go = new GameObject(name, typeof(RectTransform));
+        go.SetActive(false);
+        var container = Child(go, "Container");
+        foreach (var path in controls)
+        {
+            var c = Child(container, path);
+            if (path.EndsWith("Toggle")) c.AddComponent<Toggle>(); else c.AddComponent<Button>();
+        }
+        container.SetActive(false);
+        var view = go.AddComponent<T>();
+        view.uiContainer = container;
+        go.SetActive(true);
+        return view;
+    }
+
+    static GameObject Child(GameObject parent, string path)
+    {
+        var t = parent.transform;
+        foreach (var name in path.Split('/'))
+        {
+            var next = t.Find(name);
+            if (next == null)
+            {
+                next = new GameObject(name, typeof(RectTransform)).transform;
+                next.SetParent(t, false);
+            }
+            t = next;
+        }
+        return t.gameObject;
+    }
+}
