@@ -2,6 +2,7 @@
 // the first scene (IntroScene) hold in the editor, then drives the Unity stand-in's frame loop.
 using System;
 using System.IO;
+using System.Linq;
 using PixelCrushers.DialogueSystem;
 using uFrame.Kernel;
 using UnityEngine;
@@ -13,6 +14,7 @@ public static class Boot
 {
     public static GameObject Kernel { get; private set; }
     public static IntroRootView Intro { get; private set; }
+    public static GameObject GameUICanvas { get; private set; }
 
     // The services the kernel scene holds. ConversationManagerService, an earlier twin of EventManagerService,
     // is built but not placed here: both register the same Lua functions.
@@ -40,6 +42,7 @@ public static class Boot
         UnityHost.PersistentDataPath = persistentDataPath ?? Path.Combine(AppContext.BaseDirectory, "persistent");
         Directory.CreateDirectory(UnityHost.PersistentDataPath);
         SceneManager.LoadScene("IntroScene");
+        new GameObject("IntroScene").AddComponent<uFrame.Kernel.Scene>();
 
         Kernel = new GameObject("uFrameKernel");
         Kernel.SetActive(false);
@@ -59,6 +62,11 @@ public static class Boot
         dialogueManager.AddComponent<ConversationCallback>();
 
         new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+        UnityEngine.Object.DontDestroyOnLoad(new GameObject("UICamera") { tag = "UICamera" }.AddComponent<Camera>().gameObject);
+        GameUICanvas = new GameObject("GameUICanvas", typeof(RectTransform)) { tag = "GameUICanvas" };
+        GameUICanvas.AddComponent<Canvas>();
+        UnityEngine.Object.DontDestroyOnLoad(GameUICanvas);
+        SceneManagementService.SceneContent = SceneRoot;
         new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
 
         var intro = new GameObject("IntroRoot", typeof(RectTransform));
@@ -78,6 +86,51 @@ public static class Boot
     /// <summary>Runs frames until the program quits, the condition holds, or the frame budget is spent.</summary>
     public static bool Run(Func<bool> until = null, int maxFrames = 3000) =>
         UnityHost.RunUntil(() => UnityHost.QuitRequested || (until?.Invoke() ?? false), maxFrames);
+
+    /// <summary>What a scene loaded later holds: its uFrame scene root and its root view.</summary>
+    public static GameObject SceneRoot(string scene)
+    {
+        switch (scene)
+        {
+            case "LoadingScene":
+            {
+                var root = new GameObject(scene);
+                root.AddComponent<LoadingScene>();
+                var view = Child(root, "LoadingSceneRoot");
+                Child(view, "PnlBlackScreenLoading");
+                Child(view, "PnlMessageLoading/Hint/ImgWorldIllust").AddComponent<Image>();
+                Child(view, "PnlMessageLoading/Hint/TextHint").AddComponent<TMPro.TextMeshProUGUI>();
+                Child(view, "PnlMessageLoading/Hint/LoadingBar").AddComponent<Slider>();
+                view.AddComponent<LoadingSceneRootView>();
+                return root;
+            }
+            case "MainMenuScene":
+            {
+                var root = new GameObject(scene);
+                root.AddComponent<uFrame.Kernel.Scene>();
+                Child(root, "Canvas").AddComponent<Canvas>();
+                Child(root, "Canvas/MainMenuRoot").AddComponent<MainMenuRootView>();
+                return root;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>The player's part: ticks every toggle of the consent pop-up on screen and presses its agree button.</summary>
+    public static bool TapShownPopup()
+    {
+        foreach (var view in UnityEngine.Object.FindObjectsOfType<BaseUIView>())
+        {
+            if (view.uiContainer == null || !view.uiContainer.activeInHierarchy) continue;
+            foreach (var toggle in view.uiContainer.GetComponentsInChildren<Toggle>()) toggle.isOn = true;
+            var button = view.uiContainer.GetComponentsInChildren<Button>()
+                .FirstOrDefault(b => b.name == "ButtonConfirm" || b.name == "ButtonAgree" || b.name == "Button");
+            if (button == null) continue;
+            button.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current));
+            return true;
+        }
+        return false;
+    }
 
     /// <summary>A pop-up of the intro scene: its container holds the buttons and toggles its view finds by path.</summary>
     static T Popup<T>(string name, params string[] controls) where T : BaseUIView

@@ -237,6 +237,13 @@ namespace uFrame.MVVM.ViewModels
         protected virtual void FillProperties(List<ViewModelPropertyInfo> list) { }
         public IObservable<T> OnEvent<T>() => Aggregator.GetEvent<T>();
         public void Publish<T>(T evt) => Aggregator.Publish(evt);
+        // Hands a command to this view model's signal of the same command type.
+        public void Execute(ViewModelCommand command)
+        {
+            var signalType = typeof(Signal<>).MakeGenericType(command.GetType());
+            var signal = GetType().GetProperties().FirstOrDefault(p => p.PropertyType == signalType)?.GetValue(this);
+            signalType.GetMethod("OnNext").Invoke(signal, new object[] { command });
+        }
         public virtual void Dispose()
         {
             var c = controller; controller = null;

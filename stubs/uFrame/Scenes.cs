@@ -125,6 +125,7 @@ namespace uFrame.Kernel
             if (string.IsNullOrEmpty(scene.Name)) scene.Name = scene.gameObject.scene.name;
             if (settings.TryGetValue(scene.Name, out var s)) { settings.Remove(scene.Name); if (s != null) scene._SettingsObject = s; }
             loaded.Add(scene);
+            yield return null; // the scene's views bind on their first frame, before the scene reports loading
             Publish(new SceneLoaderEvent { State = SceneState.Loading, SceneRoot = scene, Name = scene.Name });
             var loader = LoaderFor(scene);
             if (loader != null) yield return StartCoroutine(loader.Load(scene, (p, m) => Publish(new SceneLoaderEvent { State = SceneState.Update, SceneRoot = scene, Name = scene.Name, Progress = p, ProgressMessage = m })));
