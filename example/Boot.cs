@@ -31,7 +31,7 @@ public static class Boot
     {
         typeof(GameSystemLoader), typeof(UISystemLoader), typeof(Jekyll_UISystemLoader), typeof(ObjectSystemLoader),
         typeof(Jekyll_ObjectSystemLoader), typeof(SceneTransitionSystemLoader), typeof(Jekyll_SceneTransitionSystemLoader),
-        typeof(IntroSystemLoader), typeof(DebugSystemLoader), typeof(SaveSystemLoader),
+        typeof(IntroSystemLoader), typeof(DebugSystemLoader), typeof(SaveSystemLoader), typeof(MainMenuSystemLoader),
     };
 
     /// <summary>Builds the kernel scene and IntroScene; the first frame then boots the kernel.</summary>

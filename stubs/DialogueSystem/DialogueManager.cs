@@ -173,6 +173,7 @@ namespace PixelCrushers.DialogueSystem
             }
             DatabaseManager.Add(initialDatabase);
             DatabaseManager.Reset(DatabaseResetOptions.KeepAllLoaded);
+            if (initialDatabase != null) Debug.Log(string.Format("{0}: loaded the dialogue database ({1} conversations)", DialogueDebug.Prefix, initialDatabase.conversations.Count));
         }
 
         public void ResetDatabase(DatabaseResetOptions options) => DatabaseManager.Reset(options);

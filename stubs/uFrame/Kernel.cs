@@ -124,13 +124,14 @@ namespace uFrame.Kernel
             foreach (var loader in GetComponentsInChildren<SystemLoader>())
             {
                 c.Inject(loader);
+                Debug.Log("uFrameKernel: loading " + loader.GetType().Name);
                 Try(loader.Load, loader);
             }
             var services = GetComponentsInChildren<SystemServiceMonoBehavior>();
             foreach (var s in services) c.RegisterInstance(s.GetType(), s);
             c.InjectAll();
             foreach (var ctl in c.ResolveAll<Controller>().ToArray()) Try(ctl.Setup, this);
-            foreach (var s in services) Try(s.Setup, s);
+            foreach (var s in services) { Debug.Log("uFrameKernel: setting up " + s.GetType().Name); Try(s.Setup, s); }
             foreach (var s in services) Try(s.Loaded, s);
             IsKernelLoaded = true;
             var ready = waiting.ToArray(); waiting.Clear();

@@ -17,8 +17,15 @@ static class UIScenes
         ['X'] = typeof(Text), ['A'] = typeof(Animator), ['C'] = typeof(CanvasGroup), ['R'] = typeof(ScrollRect), ['Q'] = typeof(ToggleGroup),
     };
 
-    /// <summary>Boots the game (kernel scene and intro) and lets the kernel load its data.</summary>
-    public static void Boot() { global::Boot.Start(BootTests.FreshDataPath()); UnityHost.RunFrames(3); }
+    /// <summary>Boots the game (kernel scene and intro, plus the game scene's UI canvas and game manager view) and lets the kernel load its data.</summary>
+    public static void Boot()
+    {
+        global::Boot.Start(BootTests.FreshDataPath());
+        new GameObject("GameUICanvas") { tag = "GameUICanvas" }.AddComponent<Canvas>();
+        new GameObject("GameManager") { tag = "GameManager" }.AddComponent<GameManagerView>();
+        typeof(MMTools).GetField("_gameManager", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+        UnityHost.RunFrames(3);
+    }
 
     /// <summary>Records every T published from now on.</summary>
     public static List<T> Catch<T>()
@@ -83,5 +90,45 @@ static class UIScenes
         else if (name.StartsWith("Text") || name.StartsWith("Txt")) yield return typeof(TMPro.TextMeshProUGUI);
     }
 
-    public static GameObject Find(Component view, string path) => view.transform.Find(path)?.gameObject;
+    /// <summary>The object at path under the view's container (or under the view when it has none).</summary>
+    public static GameObject At(Component view, string path) =>
+        ((view as BaseUIView)?.uiContainer?.transform ?? view.transform).Find(path)?.gameObject;
+
+    public static T At<T>(Component view, string path) where T : Component => At(view, path).GetComponent<T>();
+
+    /// <summary>Sets a field the scene sets in the inspector (any access level, on the type or a base).</summary>
+    public static void Set(object target, string field, object value)
+    {
+        for (var t = target.GetType(); t != null; t = t.BaseType)
+        {
+            var f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+            if (f != null) { f.SetValue(target, value); return; }
+        }
+        throw new MissingFieldException(target.GetType().Name, field);
+    }
+
+    /// <summary>Adds a record to the loaded game data (fields as name, value pairs).</summary>
+    public static void Gde(string schema, string key, params object[] fields)
+    {
+        var record = new Dictionary<string, object> { ["_gdeSchema"] = schema };
+        for (int i = 0; i + 1 < fields.Length; i += 2) record[(string)fields[i]] = fields[i + 1];
+        GameDataEditor.GDEDataManager.DataDictionary[key] = record;
+        GameDataEditor.GDEDataManager.RegisterItem(schema, key);
+    }
+
+    /// <summary>Records the log lines from now on.</summary>
+    public static List<string> Logs()
+    {
+        var list = new List<string>();
+        Application.logMessageReceived += (text, trace, type) => list.Add(text);
+        return list;
+    }
+
+    /// <summary>The generic modal popup, as the game scene holds it.</summary>
+    public static BaseModalPopupUIView Modal() => View<BaseModalPopupUIView>("PnlPopupUI/ImgHeader PnlPopupUI/Header/TextHeader PnlPopupUI/TextDesc " +
+        "PnlPopupUI/TextFooter1 PnlPopupUI/TextFooter2 PnlPopupUI/SpaceFooterStart PnlPopupUI/SpaceFooterEnd PnlPopupUI/BtnGroup/BtnYes/Text " +
+        "PnlPopupUI/BtnGroup/BtnYes2/Text PnlPopupUI/BtnGroup/BtnNo/Text");
+
+    /// <summary>The player's tap on the modal's yes button.</summary>
+    public static void Yes(BaseModalPopupUIView modal) => Click(At(modal, "PnlPopupUI/BtnGroup/BtnYes").transform);
 }
