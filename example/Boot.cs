@@ -109,6 +109,14 @@ public static class Boot
                 var root = new GameObject(scene);
                 root.AddComponent<uFrame.Kernel.Scene>();
                 Child(root, "Canvas").AddComponent<Canvas>();
+                Screen<MenuScreenView>(Child(root, "Canvas/MenuScreen"),
+                    "Background/ImgTitle:Image Background/BtnTapToStart:Button Background/BtnTapToStart/TextTapToStart:Text " +
+                    "Background/TextVersion:Text PnlMenu/PnlStickMenu/BtnPlayGame:Button PnlMenu/PnlStickMenu/BtnPlayGame:Image " +
+                    "PnlMenu/PnlStickMenu/BtnCredit:Button PnlMenu/PnlStickMenu/BtnBookIntroduction:Button " +
+                    "PnlMenu/PnlSideMenu/BtnLanguage:Button PnlMenu/PnlSideMenu/BtnReset:Button " +
+                    "PnlMenu/Terms/BtnTermsOfService:Button PnlMenu/Terms/BtnTermsOfService/Text:Text " +
+                    "PnlMenu/Terms/BtnPrivacyPolicy:Button PnlMenu/Terms/BtnPrivacyPolicy/Text:Text " +
+                    "BookIntroduction/TextIntroduction:Text BookIntroduction/BtnClose:Button");
                 Child(root, "Canvas/MainMenuRoot").AddComponent<MainMenuRootView>();
                 return root;
             }
@@ -133,15 +141,26 @@ public static class Boot
     }
 
     /// <summary>A pop-up of the intro scene: its container holds the buttons and toggles its view finds by path.</summary>
-    static T Popup<T>(string name, params string[] controls) where T : BaseUIView
+    static T Popup<T>(string name, params string[] controls) where T : BaseUIView =>
+        Screen<T>(new GameObject(name, typeof(RectTransform)),
+            string.Join(" ", controls.Select(c => c + (c.EndsWith("Toggle") ? ":Toggle" : ":Button"))));
+
+    /// <summary>A screen: its container holds the parts ("path:Kind", space-separated) that its view finds by path.</summary>
+    static T Screen<T>(GameObject go, string parts) where T : BaseUIView
     {
-        var go = new GameObject(name, typeof(RectTransform));
         go.SetActive(false);
         var container = Child(go, "Container");
-        foreach (var path in controls)
+        foreach (var part in parts.Split(' '))
         {
-            var c = Child(container, path);
-            if (path.EndsWith("Toggle")) c.AddComponent<Toggle>(); else c.AddComponent<Button>();
+            var pathAndKind = part.Split(':');
+            var c = Child(container, pathAndKind[0]);
+            switch (pathAndKind[1])
+            {
+                case "Button": c.AddComponent<Button>(); break;
+                case "Toggle": c.AddComponent<Toggle>(); break;
+                case "Image": c.AddComponent<Image>(); break;
+                case "Text": c.AddComponent<TMPro.TextMeshProUGUI>(); break;
+            }
         }
         container.SetActive(false);
         var view = go.AddComponent<T>();
