@@ -61,8 +61,9 @@ public static class Boot
         dialogueManager.AddComponent<DialogueSystemController>();
         dialogueManager.AddComponent<ConversationCallback>();
 
-        new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
-        UnityEngine.Object.DontDestroyOnLoad(new GameObject("UICamera") { tag = "UICamera" }.AddComponent<Camera>().gameObject);
+        Components(new GameObject("Main Camera") { tag = "MainCamera" }, typeof(Camera), typeof(Skybox), typeof(CameraFilter), typeof(FieldCamControlView));
+        UnityEngine.Object.DontDestroyOnLoad(Components(new GameObject("UICamera") { tag = "UICamera" }, typeof(Camera), typeof(UICameraFilter),
+            typeof(CameraFilterPack_Color_Sepia), typeof(CameraFilterPack_Blur_Bloom), typeof(CameraFilterPack_Colors_Adjust_ColorRGB), typeof(UICamControlView)));
         GameUICanvas = new GameObject("GameUICanvas", typeof(RectTransform)) { tag = "GameUICanvas" };
         GameUICanvas.AddComponent<Canvas>();
         UnityEngine.Object.DontDestroyOnLoad(GameUICanvas);
@@ -167,6 +168,12 @@ public static class Boot
         view.uiContainer = container;
         go.SetActive(true);
         return view;
+    }
+
+    static GameObject Components(GameObject go, params Type[] components)
+    {
+        foreach (var t in components) go.AddComponent(t);
+        return go;
     }
 
     static GameObject Child(GameObject parent, string path)

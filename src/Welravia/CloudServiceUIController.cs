@@ -119,7 +119,7 @@ namespace Welravia
             Debug.Log("CB localRewardedProduct : " + localRewardedProductList);
             Debug.Log("CB cloudRewardedProduct : " + cloudRewardedProductList);
 
-            string savedGameData = ObscuredPrefs.GetString("Key_DSData");
+            MMTools.LoadTextFromFile("/Resources/Data/", "SaveData.txt", out string savedGameData);
             NPBinding.CloudServices.SetString(KEY_GAME_DATA, savedGameData);
             Debug.Log("CB savedGameData : " + savedGameData);
 
@@ -144,7 +144,7 @@ namespace Welravia
             Publish(new ResetAllDataCommand());
             
             string cloudGameData = NPBinding.CloudServices.GetString(KEY_GAME_DATA);
-            ObscuredPrefs.SetString("Key_DSData", cloudGameData);
+            MMTools.SaveTextToFile("/Resources/Data/", "SaveData.txt", cloudGameData);
             Debug.Log("CB cloudGameData : " + cloudGameData);
 
             RestoreGDEData();

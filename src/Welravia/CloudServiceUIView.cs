@@ -177,7 +177,7 @@ namespace Welravia
 
         private string GetLocalDataInfo()
         {
-            if (ObscuredPrefs.HasKey("Key_DSData") == false)
+            if (MMTools.IsSaveFileNonExistantOrEmpty("/Resources/Data/", "SaveData.txt"))
             {
                 return ResourceManager.GetLocalizedText(GDEItemKeys.Game_LocalizedText_Local_NoData);
             }

@@ -40,6 +40,7 @@ namespace Welravia
             this.OnEvent<CloseCurrencyUICommand> ().Subscribe ((_) => {
                 CurrencyUI.ExecuteClose ();
             }).DisposeWith (this);
+            this.OnEvent<HideCurrencyUICommand>().Subscribe(_ => CurrencyUI.ExecuteClose()).DisposeWith(this);
 
             this.OnEvent<EncryptedStorage.IAPCurrencyChangedEvent>().Subscribe(OnCurrencyChanged).DisposeWith(this);
         }

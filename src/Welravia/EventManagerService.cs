@@ -23,7 +23,7 @@ namespace Welravia
         void OnEnable()
         {
             Lua.RegisterFunction("CheckEventCondition", this, typeof(EventManagerService).GetMethod("CheckEventCondition"));
-            Lua.RegisterFunction("CheckQuestEventCondition", this, typeof(EventManagerService).GetMethod("CheckQuestEventCondition"));
+            Lua.RegisterFunction("CheckQuestEventCondition", this, typeof(EventManagerService).GetMethod("CheckEventCondition"));
             Lua.RegisterFunction("CheckGalleryEventAvailable", this, typeof(EventManagerService).GetMethod("CheckGalleryEventAvailable"));
         }
 

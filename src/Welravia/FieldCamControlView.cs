@@ -53,6 +53,7 @@ public class FieldCamControlView : FieldCamControlViewBase {
 		base.Bind();
 		OnEvent<LevelStartReadyEvent>().Where(a => a.State == LevelStartReadyEventState.Start).Subscribe(e => OnFieldLoaded(e)).DisposeWith(this);
 		OnEvent<LevelEndReadyEvent>().Where(a => a.State == LevelEndReadyEventState.End).Subscribe(e => OnFieldUnloaded()).DisposeWith(this);
+		OnEvent<CameraFilterCommand>().Subscribe(a => CameraFilter.SetFilter(a.Color, a.Duration)).DisposeWith(this);
 	
 		OnEvent<GameStatusChangedEvent>().Where(a => a.PrevStatus == GameStatus.Popup && a.PrevPopupType == PopupType.NewScreen).Subscribe(_ => {
 			_camera.farClipPlane = 1000f;

@@ -67,11 +67,11 @@ namespace Welravia
                 .Subscribe(_ => ExecuteClose())
                 .DisposeWith(this);
             
-            // Closes the badge when the compatibility product is bought, matched by exact,
+            // Closes the badge when one of the compatibility products is bought, matched by exact,
             // case-sensitive product ID.
             this.OnEvent<IAPHelper.PurchasedStorePackageProductEvent>()
                 .Where(_ => BaseUI.IsActive)
-                .Where(a => string.Equals(a.storeProductID, _promotionGDEData.compatibilityStoreProductID))
+                .Where(a => _promotionGDEData.compatibilityStoreProductID.Contains(a.storeProductID))
                 .Subscribe(_ => ExecuteClose())
                 .DisposeWith(this);
             

@@ -54,6 +54,8 @@ namespace Welravia
       base.SubscribeEvent();
 
       OnEvent<IAPQuestEventEvent>().Subscribe(OnIAPQuestEvent).DisposeWith(this);
+      OnEvent<SetNextQuestDateCommand>().Subscribe(a => _nextQuestDateTime = a.NextQuestDateTime).DisposeWith(this);
+      OnEvent<StartShowTimeMessageCommand>().Subscribe(_ => ShowTimeMessage()).DisposeWith(this);
       if (Debug.isDebugBuild)
       {
         OnEvent<EventConditionDataChangedFromDebugEvent>()

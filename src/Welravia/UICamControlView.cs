@@ -29,6 +29,8 @@ public class UICamControlView : UICamControlViewBase
         base.Start();
         OnEvent<UIFlashbackCommand>().Subscribe(cmd => Flashback(cmd)).DisposeWith(this);
         OnEvent<IAPQuestEventEvent>().Subscribe(_ => ResetFilter()).DisposeWith(this);
+        OnEvent<UICameraFilterCommand>().Subscribe(cmd => GetComponent<UICameraFilter>().SetFilter(cmd.Color, cmd.Duration)).DisposeWith(this);
+        OnEvent<UIPastSceneFilterCommand>().Subscribe(cmd => { _sepia.enabled = cmd.Enable; cmd.EndCallback(); }).DisposeWith(this);
     }
 
     void Flashback(UIFlashbackCommand cmd)

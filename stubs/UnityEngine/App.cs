@@ -20,7 +20,7 @@ namespace UnityEngine
         public static string persistentDataPath { get { Directory.CreateDirectory(UnityHost.PersistentDataPath); return UnityHost.PersistentDataPath; } }
         public static string dataPath => AppContext.BaseDirectory.TrimEnd('/', '\\');
         public static string streamingAssetsPath => Path.Combine(dataPath, "StreamingAssets");
-        public static string temporaryCachePath => Path.Combine(Path.GetTempPath(), "unity-stand-in", "cache");
+        public static string temporaryCachePath => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "unity-stand-in", "cache")).FullName;
         public static string version { get; set; } = "1.0";
         public static string unityVersion => "2019.4.0f1";
         public static string identifier { get; set; } = "com.example.game";

@@ -87,7 +87,7 @@ namespace uFrame.Kernel
         [Inject] public IEventAggregator EventAggregator { get => aggregator ?? uFrameKernel.EventAggregator; set => aggregator = value; }
         public virtual void Load() { }
         public TViewModel CreateViewModel<TViewModel>(string identifier) where TViewModel : ViewModel
-            => (TViewModel)MVVMKernelExtensions.CreateViewModel(Container, typeof(TViewModel), identifier);
+            => (TViewModel)MVVMKernelExtensions.CreateViewModel(Container, typeof(TViewModel), identifier, uFrameKernel.IsKernelLoaded);
     }
 
     // The kernel object: its Start boots the system loaders and services found on it and its children.
@@ -96,7 +96,9 @@ namespace uFrame.Kernel
         static IUFrameContainer container;
         static IEventAggregator aggregator;
         static readonly List<uFrameComponent> waiting = new List<uFrameComponent>();
-        static uFrameKernel() => UnityHost.OnReset += () => { Instance = null; container = null; aggregator = null; IsKernelLoaded = false; waiting.Clear(); };
+        static readonly List<ViewModel> uninitialized = new List<ViewModel>();
+        static uFrameKernel() => UnityHost.OnReset += () => { Instance = null; container = null; aggregator = null; IsKernelLoaded = false; waiting.Clear(); uninitialized.Clear(); };
+        internal static void InitializeOnBoot(ViewModel vm) => uninitialized.Add(vm);
 
         public static uFrameKernel Instance { get; private set; }
         public static bool IsKernelLoaded { get; private set; }
@@ -130,6 +132,8 @@ namespace uFrame.Kernel
             var services = GetComponentsInChildren<SystemServiceMonoBehavior>();
             foreach (var s in services) c.RegisterInstance(s.GetType(), s);
             c.InjectAll();
+            foreach (var vm in uninitialized.ToArray()) { var ctl = MVVMKernelExtensions.FindController(c, vm.GetType()); if (ctl != null) Try(() => { c.Inject(ctl); ctl.Initialize(vm); }, this); }
+            uninitialized.Clear();
             foreach (var ctl in c.ResolveAll<Controller>().ToArray()) Try(ctl.Setup, this);
             foreach (var s in services) { Debug.Log("uFrameKernel: setting up " + s.GetType().Name); Try(s.Setup, s); }
             foreach (var s in services) Try(s.Loaded, s);

@@ -59,15 +59,16 @@ namespace uFrame.MVVM
             return null;
         }
 
-        // A new view model of the type, made by its controller when it has one, and initialized by it.
-        public static ViewModel CreateViewModel(IUFrameContainer container, Type viewModelType, string identifier)
+        // A new view model of the type, made by its controller when it has one, and initialized by it (at once, or
+        // by the kernel once every loader has registered its instances: a loader's singletons).
+        public static ViewModel CreateViewModel(IUFrameContainer container, Type viewModelType, string identifier, bool initializeNow = true)
         {
             var controller = FindController(container, viewModelType);
             if (controller != null) container.Inject(controller); // a loader may create view models before the kernel injects all
             var vm = controller?.CreateEmpty();
             if (vm == null || vm.GetType() != viewModelType) vm = (ViewModel)container.CreateInstance(viewModelType);
             vm.Identifier = string.IsNullOrEmpty(identifier) ? Guid.NewGuid().ToString() : identifier;
-            controller?.Initialize(vm);
+            if (initializeNow) controller?.Initialize(vm); else uFrameKernel.InitializeOnBoot(vm);
             return vm;
         }
     }

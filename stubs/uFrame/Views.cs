@@ -83,7 +83,7 @@ namespace uFrame.MVVM.Views
         public IDisposable BindSliderToHandler(Slider slider, Action<float> handler) => AddBinding(ViewBindings.OnValue(slider.onValueChanged, handler));
         public IDisposable BindButtonToCommand<T>(Button button, Signal<T> command) where T : new() => BindButtonToHandler(button, () => command.OnNext(new T()));
 
-        // Keeps one view per view model of the collection under parent; viewFirst: the views already there fill the collection first.
+        // Keeps one view per view model of the collection under parent; viewFirst: the views already there fill the collection first (each reported as added).
         public IDisposable BindToViewCollection<T>(ModelCollection<T> collection, Func<ViewModel, ViewBase> createView, Action<ViewBase> added, Action<ViewBase> removed, Transform parent, bool viewFirst = false) where T : ViewModel
         {
             if (parent == null) parent = transform;
@@ -108,6 +108,7 @@ namespace uFrame.MVVM.Views
                     {
                         views[vm] = v;
                         if (!collection.Contains(vm)) collection.Add(vm);
+                        added?.Invoke(v);
                     }
             foreach (var vm in collection.ToArray()) Add(vm);
             NotifyCollectionChangedEventHandler h = (s, e) =>
