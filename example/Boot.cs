@@ -39,6 +39,7 @@ public static class Boot
     {
         UnityHost.Reset();
         UnityHost.IsDebugBuild = true;
+        Application.platform = RuntimePlatform.Android; // a mobile game: its save file goes under persistentDataPath
         UnityHost.PersistentDataPath = persistentDataPath ?? Path.Combine(AppContext.BaseDirectory, "persistent");
         Directory.CreateDirectory(UnityHost.PersistentDataPath);
         SceneManager.LoadScene("IntroScene");
@@ -67,6 +68,7 @@ public static class Boot
         GameUICanvas = new GameObject("GameUICanvas", typeof(RectTransform)) { tag = "GameUICanvas" };
         GameUICanvas.AddComponent<Canvas>();
         UnityEngine.Object.DontDestroyOnLoad(GameUICanvas);
+        UnityEngine.Object.DontDestroyOnLoad(new GameObject("GameManager") { tag = "GameManager" }.AddComponent<GameManagerView>().gameObject);
         SceneManagementService.SceneContent = SceneRoot;
         new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
 
@@ -117,7 +119,8 @@ public static class Boot
                     "PnlMenu/PnlSideMenu/BtnLanguage:Button PnlMenu/PnlSideMenu/BtnReset:Button " +
                     "PnlMenu/Terms/BtnTermsOfService:Button PnlMenu/Terms/BtnTermsOfService/Text:Text " +
                     "PnlMenu/Terms/BtnPrivacyPolicy:Button PnlMenu/Terms/BtnPrivacyPolicy/Text:Text " +
-                    "BookIntroduction/TextIntroduction:Text BookIntroduction/BtnClose:Button");
+                    "BookIntroduction/TextIntroduction:Text BookIntroduction/BtnClose:Button")
+                    .uiContainer.transform.Find("PnlMenu").gameObject.SetActive(false); // behind the title until the player taps
                 Child(root, "Canvas/MainMenuRoot").AddComponent<MainMenuRootView>();
                 return root;
             }

@@ -424,7 +424,7 @@ namespace Welravia
                 if (eventDetailInfo.EntrySize == questSerial.entryNum)
                 {
                     //마지막 스텝이라면 랜덤 형식이니까 모든 이벤트가 끝나있어야한다.
-                    return (eventDetailInfo.EntrySize == eventDetailInfo.GetCompletedEntryCount() -1);
+                    return (eventDetailInfo.EntrySize - 1 == eventDetailInfo.GetCompletedEntryCount());
                 }
                 else
                 {

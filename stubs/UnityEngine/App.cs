@@ -34,7 +34,9 @@ namespace UnityEngine
         public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
         public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.BelowNormal;
-        public static NetworkReachability internetReachability => NetworkReachability.NotReachable;
+        // Offline unless a test connects it; a reset goes offline again.
+        public static NetworkReachability internetReachability { get; set; }
+        static Application() => UnityHost.OnReset += () => internetReachability = NetworkReachability.NotReachable;
         public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
         public static void Quit() => UnityHost.QuitRequested = true;
         public static void Quit(int exitCode) => Quit();

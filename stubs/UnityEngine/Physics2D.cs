@@ -37,7 +37,9 @@ namespace UnityEngine
                 for (int j = i + 1; j < all.Length; j++)
                 {
                     var a = all[i]; var b = all[j];
-                    if ((a.isTrigger || b.isTrigger) && a.gameObject != b.gameObject && a.WorldRect.Overlaps(b.WorldRect))
+                    // As in Unity, a pair meets only when a Rigidbody2D carries one of them, and not the same one.
+                    var ra = a.attachedRigidbody; var rb = b.attachedRigidbody;
+                    if ((a.isTrigger || b.isTrigger) && (ra != null || rb != null) && ra != rb && a.WorldRect.Overlaps(b.WorldRect))
                         now.Add(touching.Contains((b, a)) ? (b, a) : (a, b));
                 }
             foreach (var p in touching.ToArray())

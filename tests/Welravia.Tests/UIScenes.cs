@@ -15,16 +15,31 @@ static class UIScenes
     {
         ['B'] = typeof(Button), ['G'] = typeof(Toggle), ['S'] = typeof(Slider), ['I'] = typeof(Image), ['T'] = typeof(TMPro.TextMeshProUGUI),
         ['X'] = typeof(Text), ['A'] = typeof(Animator), ['C'] = typeof(CanvasGroup), ['R'] = typeof(ScrollRect), ['Q'] = typeof(ToggleGroup),
+        ['U'] = typeof(DoozyUI.UIElement), ['V'] = typeof(Canvas),
     };
 
-    /// <summary>Boots the game (kernel scene and intro, plus the game scene's UI canvas and game manager view) and lets the kernel load its data.</summary>
-    public static void Boot()
+    /// <summary>Boots the game (kernel scene and intro) and lets the kernel load its data.</summary>
+    public static void Boot(Action beforeKernel = null)
     {
         global::Boot.Start(BootTests.FreshDataPath());
-        new GameObject("GameUICanvas") { tag = "GameUICanvas" }.AddComponent<Canvas>();
-        new GameObject("GameManager") { tag = "GameManager" }.AddComponent<GameManagerView>();
+        beforeKernel?.Invoke(); // what it subscribes to hears events before the services do
         typeof(MMTools).GetField("_gameManager", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
         UnityHost.RunFrames(3);
+    }
+
+    /// <summary>The field's player, as far as the screens use it: its control flags, its position and its touch pointer.</summary>
+    public static BasePlayerViewModel Player()
+    {
+        var go = new GameObject("Player");
+        go.SetActive(false);
+        var player = go.AddComponent<BasePlayerView>();
+        var touch = go.AddComponent<BasePlayerTouchControllerVC>();
+        Set(touch, "_animTouchPointerUI", go.AddComponent<Animator>());
+        Set(player, "_basePlayerTouchControllerVC", touch);
+        player.IsoObject = go.AddComponent<IsoObject>();
+        player.ViewModelObject = new BasePlayerViewModel(uFrameKernel.EventAggregator);
+        typeof(MMTools).GetField("_player", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, player);
+        return player.BasePlayer;
     }
 
     /// <summary>Records every T published from now on.</summary>
@@ -40,19 +55,37 @@ static class UIScenes
     /// <summary>The player's tap on a button (only an active, interactable one reacts).</summary>
     public static void Click(Component c) => c.GetComponent<Button>().OnPointerClick(new PointerEventData(EventSystem.current));
 
+    /// <summary>Shell-like braces: "A/{b,c/{d,e}}" gives A/b, A/c/d, A/c/e; "{1..3}" counts.</summary>
+    static IEnumerable<string> Expand(string s)
+    {
+        int open = s.IndexOf('{'), close = open, depth = 0, start = 0;
+        if (open < 0) { yield return s; yield break; }
+        for (; close < s.Length; close++) if (s[close] == '{') depth++; else if (s[close] == '}' && --depth == 0) break;
+        var inner = s.Substring(open + 1, close - open - 1);
+        var parts = new List<string>();
+        for (int i = 0; i < inner.Length; i++)
+            if (inner[i] == '{') depth++;
+            else if (inner[i] == '}') depth--;
+            else if (inner[i] == ',' && depth == 0) { parts.Add(inner.Substring(start, i - start)); start = i + 1; }
+        parts.Add(inner.Substring(start));
+        if (parts.Count == 1 && inner.Contains(".."))
+        {
+            var r = inner.Split("..").Select(int.Parse).ToArray();
+            parts = Enumerable.Range(r[0], r[1] - r[0] + 1).Select(i => i.ToString()).ToList();
+        }
+        foreach (var p in parts) foreach (var e in Expand(s.Substring(0, open) + p + s.Substring(close + 1))) yield return e;
+    }
+
     /// <summary>
-    /// A view T on a new object whose child tree holds the paths of spec (space-separated; each object made gets
-    /// the component its name prefix picks: Button/Btn, Toggle, Slider, Image/Img, Text/Txt; "Path:Codes" adds more).
-    /// A path starting with '~' is made under the view's own object, the rest under uiContainer (when container
-    /// is given). The view then goes through Awake and, a frame later, KernelLoaded and Bind.
+    /// A view T on a new object holding the paths of spec (see Paths and Tree): '~' paths under the view's object, the rest
+    /// under uiContainer. The view then goes through Awake and, a frame later, KernelLoaded and Bind.
     /// </summary>
     public static T View<T>(string spec, string container = "Container", Action<T> before = null) where T : Component
     {
         var go = new GameObject(typeof(T).Name, typeof(RectTransform));
         go.SetActive(false);
         GameObject box = container == null ? null : Tree(go, container);
-        foreach (var p in spec.Split(' ', StringSplitOptions.RemoveEmptyEntries))
-            Tree(p[0] == '~' || box == null ? go : box, p.TrimStart('~'));
+        foreach (var p in Paths(spec)) Tree(p[0] == '~' || box == null ? go : box, p.TrimStart('~'));
         var view = go.AddComponent<T>();
         if (view is BaseUIView ui && box != null) ui.uiContainer = box;
         before?.Invoke(view);
@@ -61,7 +94,11 @@ static class UIScenes
         return view;
     }
 
-    /// <summary>Makes (or finds) the child at path, with the components its spec names.</summary>
+    /// <summary>The paths of a spec (space-separated, with braces as in Expand).</summary>
+    public static IEnumerable<string> Paths(string spec) => spec.Split(' ', StringSplitOptions.RemoveEmptyEntries).SelectMany(Expand);
+
+    /// <summary>Makes (or finds) the child at path; each object made gets the component its name prefix picks (Button/Btn, Toggle,
+    /// Slider, Image/Img, Text/Txt), and "path:Codes" adds the components of Codes.</summary>
     public static GameObject Tree(GameObject parent, string spec)
     {
         var parts = spec.Split(':');
@@ -96,16 +133,23 @@ static class UIScenes
 
     public static T At<T>(Component view, string path) where T : Component => At(view, path).GetComponent<T>();
 
-    /// <summary>Sets a field the scene sets in the inspector (any access level, on the type or a base).</summary>
-    public static void Set(object target, string field, object value)
+    /// <summary>The text shown at path.</summary>
+    public static string Txt(Component view, string path) => At<TMPro.TextMeshProUGUI>(view, path).text;
+
+    public static string Crowns => EncryptedStorage.Instance.GetCurrency();
+
+    static System.Reflection.FieldInfo Field(object target, string name)
     {
         for (var t = target.GetType(); t != null; t = t.BaseType)
-        {
-            var f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
-            if (f != null) { f.SetValue(target, value); return; }
-        }
-        throw new MissingFieldException(target.GetType().Name, field);
+            if (t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) is { } f) return f;
+        throw new MissingFieldException(target.GetType().Name, name);
     }
+
+    /// <summary>Sets a field that the scene sets in the inspector.</summary>
+    public static void Set(object target, string field, object value) => Field(target, field).SetValue(target, value);
+
+    /// <summary>Reads a private field: what the player sees on screen.</summary>
+    public static T Get<T>(object target, string field) => (T)Field(target, field).GetValue(target);
 
     /// <summary>Adds a record to the loaded game data (fields as name, value pairs).</summary>
     public static void Gde(string schema, string key, params object[] fields)
@@ -125,9 +169,8 @@ static class UIScenes
     }
 
     /// <summary>The generic modal popup, as the game scene holds it.</summary>
-    public static BaseModalPopupUIView Modal() => View<BaseModalPopupUIView>("PnlPopupUI/ImgHeader PnlPopupUI/Header/TextHeader PnlPopupUI/TextDesc " +
-        "PnlPopupUI/TextFooter1 PnlPopupUI/TextFooter2 PnlPopupUI/SpaceFooterStart PnlPopupUI/SpaceFooterEnd PnlPopupUI/BtnGroup/BtnYes/Text " +
-        "PnlPopupUI/BtnGroup/BtnYes2/Text PnlPopupUI/BtnGroup/BtnNo/Text");
+    public static BaseModalPopupUIView Modal() => View<BaseModalPopupUIView>(
+        "PnlPopupUI/{ImgHeader,Header/TextHeader,TextDesc,TextFooter1,TextFooter2,SpaceFooterStart,SpaceFooterEnd,BtnGroup/{BtnYes,BtnYes2,BtnNo}/Text}");
 
     /// <summary>The player's tap on the modal's yes button.</summary>
     public static void Yes(BaseModalPopupUIView modal) => Click(At(modal, "PnlPopupUI/BtnGroup/BtnYes").transform);
