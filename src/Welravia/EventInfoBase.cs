@@ -1,5 +1,5 @@
 /*
- * Generated data of an event conversation ("Quest/StrangeMan"): the conversation data of its title
+ * Generated data of an event conversation ("Quest/Stranger"): the conversation data of its title
  * plus the event's type and the details of the quest, direction or level change it runs.
  */
 namespace Welravia

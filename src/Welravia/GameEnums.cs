@@ -57,7 +57,7 @@ namespace Welravia
     /// </summary>
     public enum ObjectStatus { Active, Status_0, Status_1, Status_2, Status_3, Status_4, Status_5, Status_6, Status_7, Status_8, Status_9 }
 
-    public enum ObjectType { None, Character, Item, Portal, Setting, Tile, Trigger, Position, Position_Entrance, Position_QuestCancel, Dummy, DummyCharacter, Minigame, Tutorial }
+    public enum ObjectType { None, Character, Item, Portal, Setting, Tile, Trigger, Position, Position_Entrance, Position_QuestCancel, Dummy, DummyCharacter = Dummy, Minigame, Tutorial }
 
     public enum PopupType { OnScreen, NewScreen }
 

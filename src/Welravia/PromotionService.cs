@@ -132,7 +132,6 @@ namespace Welravia
         {
             Debug.Log("start promotion : " + gdePromotionKey);
             _curPromotionGDEData = _gdePromotionDict[gdePromotionKey];
-            this.Publish<ShowPromotionHUDCommand>(new ShowPromotionHUDCommand() { PromotionGDEData = _gdePromotionDict[gdePromotionKey] });
 
             if (!ObscuredPrefs.HasKey(_curPromotionGDEData.promotionStartDateOPKey))
             {
@@ -147,6 +146,7 @@ namespace Welravia
                 this.Publish(new AddActionToNormalStatusActionCommand() { NormalStatusActionInfo = normalStatusActionInfo });
 
             }
+            this.Publish<ShowPromotionHUDCommand>(new ShowPromotionHUDCommand() { PromotionGDEData = _gdePromotionDict[gdePromotionKey] });
         }
 
         bool IsPromotionPossible(string gdeKey)

@@ -1,10 +1,8 @@
 // Tests of the Behavior Designer tasks (jobs 9.1–9.10 of the inventory): each task runs in a BehaviorTree
 // component on a GameObject, as a tree asset would hold it.
-using System.Collections.Generic;
 using System.Linq;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
-using PixelCrushers.DialogueSystem;
 using UnityEngine;
 using Welravia;
 using Xunit;
@@ -90,7 +88,7 @@ public class BehaviorTaskTests
     public void PlayBoneAnimationPlaysTheClipForTheCharactersFacing()
     {
         Boot();
-        var npc = Spawn("StrangeMan");
+        var npc = Spawn("Stranger");
         Run(new GameObject("Host"), new PlayBoneAnimation { target = npc, animName = "Nod" });
         Assert.True(npc.GetComponentInChildren<SmoothMoves.BoneAnimation>().IsPlaying("Nod_1"));
     }

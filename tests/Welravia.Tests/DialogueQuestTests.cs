@@ -32,7 +32,7 @@ public class DialogueQuestTests
     public void ATriggerGetsTheFirstQuestEntryWhoseConditionHolds()
     {
         Boot();
-        var info = (EventInfo)Find("Quest/StrangeMan,GossipTouch/Enfield");
+        var info = (EventInfo)Find("Quest/Stranger,GossipTouch/Enfield");
         Assert.Equal("Quest_1_1", info.QuestInfo.FullName);
         Assert.Equal(1, info.StartDialogueEntryID);
     }
@@ -42,13 +42,13 @@ public class DialogueQuestTests
     {
         Boot();
         var popups = Catch<ShowQuestPopupUICommand>();
-        Pub(new StartEventCommand { EventInfo = (EventInfo)Find("Quest/StrangeMan") });
+        Pub(new StartEventCommand { EventInfo = (EventInfo)Find("Quest/Stranger") });
         Assert.False(DialogueManager.IsConversationActive);
         popups.Single().OkCallback();
         Assert.Equal(GameStatus.Event, GM.GameStatus);
         Assert.Equal(QuestState.Active, QuestLog.GetQuestEntryState("Quest_1", 1));
         Assert.True(DialogueManager.IsConversationActive);
-        Assert.Equal("Quest/StrangeMan", DialogueManager.LastConversationStarted);
+        Assert.Equal("Quest/Stranger", DialogueManager.LastConversationStarted);
     }
 
     [Fact] // 3.3
@@ -70,12 +70,12 @@ public class DialogueQuestTests
     {
         Boot();
         var achievements = Catch<UnlockWelraviaAchievementCommand>();
-        Play("Quest/StrangeMan");
+        Play("Quest/Stranger");
         var quests = GM.EventManager.QuestManager;
         Assert.Equal(QuestState.Active, QuestLog.GetQuestState("Quest_1"));
         Assert.Equal(0, quests.CurQuestInfo.EntryNum);
         Assert.Equal("Quest_1_1", DialogueLua.GetVariable("LastSavedQuestFullName").AsString);
-        Play("Quest/StrangeMan");
+        Play("Quest/Stranger");
         Assert.Equal(QuestState.Success, QuestLog.GetQuestState("Quest_1"));
         Assert.Null(quests.CurQuestInfo);
         Assert.Equal("Quest_1_2", DialogueLua.GetVariable("LastSavedQuestFullName").AsString);

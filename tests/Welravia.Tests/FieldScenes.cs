@@ -15,15 +15,14 @@ static class FieldScenes
 {
     public static GameManagerViewModel GM => uFrameKernel.Container.Resolve<GameManagerViewModel>("GameManager");
     public static GameObject Field { get; private set; }
-
     public static GameObject Player { get; private set; }
     public static LevelScene Level { get; private set; }
 
-    /// <summary>Boots the game with a level's object roots, a GameManager view and the player (away from the origin), as a level holds them.</summary>
+    /// <summary>Boots the game with a level's object roots and the player (away from the origin), as a level holds them.</summary>
     public static void Boot()
     {
-        Application.platform = RuntimePlatform.Android; // a phone game: the save file goes under persistentDataPath, not the shared dataPath
         global::Boot.Start(BootTests.FreshDataPath());
+        // MMTools caches the game manager's view model in a static, which outlives the engine's reset: forget the last one.
         typeof(MMTools).GetField("_gameManager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Prefabs();
         var root = new GameObject("_GameSceneRoot") { tag = "LevelScene" };
@@ -31,9 +30,6 @@ static class FieldScenes
         Level.Name = "Level_Study";
         Field = Kid(root, "Field");
         foreach (var f in new[] { "Characters", "Items", "Settings", "Positions/Entrances", "Positions/QuestCancels", "Triggers", "Tiles" }) Path(Field, f);
-        new GameObject("GameManager") { tag = "GameManager" }.AddComponent<GameManagerView>();
-        // The camera tasks and sequencer commands move the main camera through this component, which the start leaves out.
-        if (Camera.main.GetComponent<CameraMoveController>() == null) Camera.main.gameObject.AddComponent<CameraMoveController>();
         UnityHost.RunFrames(3);
         Player = Spawn("Player", 20, 0);
     }
@@ -52,7 +48,7 @@ static class FieldScenes
         Kid(npc, "BarkUI", typeof(RectTransform), typeof(TextMeshProBarkUI));
         Trigger(Kid(npc, "TriggerBox", typeof(BoxCollider2D), typeof(BaseNPCTriggerBoxVC)));
         Trigger(Kid(npc, "AutoGossipTriggerBox", typeof(BoxCollider2D), typeof(BaseNPCAutoGossipTriggerBoxVC)));
-        Kid(Kid(npc, "TriggerIcon", typeof(RectTransform), typeof(Canvas), typeof(TriggerIconNewVC)), "Button", typeof(RectTransform), typeof(Image), typeof(Button));
+        Icon(npc);
         Kid(Kid(npc, "NameUI", typeof(RectTransform), typeof(Canvas)), "TextName", typeof(RectTransform), typeof(TMPro.TextMeshProUGUI));
         UnityHost.AddResource("Prefabs/Characters/Parents/NPC", npc);
         Pool("NPC", npc, 3);
@@ -74,12 +70,12 @@ static class FieldScenes
     }
 
     /// <summary>Gives an actor a status record for its Lua status (Status_1 reads Name_1) with a body, so that it can be spawned.</summary>
-    public static void Status(string actor, string body = "Body")
+    public static void Status(string actor)
     {
         var key = actor + "_" + ((int)DialogueLua.GetActorField(actor, "Status").AsString.ConvertStringToEnum<ObjectStatus>() - 1);
         GDEDataManager.DataDictionary[key] = new Dictionary<string, object>
         {
-            ["_gdeSchema"] = "Game_ObjectStatusData", ["bodyType"] = body, ["defaultAnimationName"] = "", ["directionType"] = "Eight",
+            ["_gdeSchema"] = "Game_ObjectStatusData", ["bodyType"] = "Body", ["defaultAnimationName"] = "", ["directionType"] = "Eight",
             ["isDirectionChangeAvailable"] = true, ["spriteKey"] = "", ["triggerIconOffset"] = new Dictionary<string, object> { ["x"] = 0, ["y"] = 0 },
         };
         GDEDataManager.RegisterItem("Game_ObjectStatusData", key);

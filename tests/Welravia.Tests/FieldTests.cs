@@ -60,17 +60,17 @@ public class FieldTests
     public void ACharacterSpawnsWithItsBodyAndReturnsToThePoolWhenItsStatusEndsIt()
     {
         Boot();
-        var npc = Spawn("StrangeMan");
+        var npc = Spawn("Stranger");
         Assert.Contains(npc, GM.CharacterCollection);
         Assert.NotNull(npc.transform.Find("Body").GetComponent<CharacterAutoAction>());
-        Assert.Equal("Strange Man", npc.transform.Find("NameUI/TextName").GetComponent<TMPro.TextMeshProUGUI>().text);
-        Lua.Run("SetObjStatus(\"Character\", \"StrangeMan\", \"Status_0\")");
+        Assert.Equal("Stranger", npc.transform.Find("NameUI/TextName").GetComponent<TMPro.TextMeshProUGUI>().text);
+        Lua.Run("SetObjStatus(\"Character\", \"Stranger\", \"Status_0\")");
         UnityHost.RunSeconds(2);
         Assert.DoesNotContain(npc, GM.CharacterCollection);
         Assert.False(npc.activeSelf);
-        Assert.Equal("Status_0", DialogueLua.GetActorField("StrangeMan", "Status").AsString);
-        DialogueLua.SetActorField("StrangeMan", "Status", "Status_1");
-        Assert.Same(npc, Spawn("StrangeMan"));
+        Assert.Equal("Status_0", DialogueLua.GetActorField("Stranger", "Status").AsString);
+        DialogueLua.SetActorField("Stranger", "Status", "Status_1");
+        Assert.Same(npc, Spawn("Stranger"));
     }
 
     [Fact] // 2.4
@@ -78,7 +78,7 @@ public class FieldTests
     {
         Boot();
         DialogueLua.SetVariable("Chapter", 2); // no auto gossip in the way
-        var npc = Spawn("StrangeMan");
+        var npc = Spawn("Stranger");
         var closest = Catch<ClosestTargetInTriggerBoxChangedEvent>();
         var starts = Catch<StartEventCommand>();
         Walk(npc.transform.position + new Vector3(0.5f, 0, 0));
@@ -116,19 +116,19 @@ public class FieldTests
     public void AnNpcBarksItsValidAutoGossipWhenThePlayerComesNear()
     {
         Boot();
-        var npc = Spawn("StrangeMan");
+        var npc = Spawn("Stranger");
         Walk(npc.transform.position);
         Assert.True(npc.transform.Find("BarkUI").GetComponent<TextMeshProBarkUI>().IsPlaying);
-        Assert.True(DialogueLua.GetActorField("StrangeMan", "UsedGossip").AsBool); // Gossip_1's script ran
+        Assert.True(DialogueLua.GetActorField("Stranger", "UsedGossip").AsBool); // Gossip_1's script ran
     }
 
     [Fact] // EventManagerService.StartGossip
     public void NoGossipIsBarkedOutsideNormalStatus()
     {
         Boot();
-        var npc = Spawn("StrangeMan");
+        var npc = Spawn("Stranger");
         Pub(new GameStatusChangeCommand { NextStatus = GameStatus.Event });
-        Pub(new StartNPCGossipCommand { conversationTitle = "GossipAuto/StrangeMan", speaker = npc.transform, barkHistory = new BarkHistory(BarkOrder.Sequential) });
+        Pub(new StartNPCGossipCommand { conversationTitle = "GossipAuto/Stranger", speaker = npc.transform, barkHistory = new BarkHistory(BarkOrder.Sequential) });
         UnityHost.RunFrames(2);
         Assert.False(npc.transform.Find("BarkUI").GetComponent<TextMeshProBarkUI>().IsPlaying);
     }

@@ -31,8 +31,8 @@ public class SequencerCommandTests
     public void CameraMoveTakesTheCameraToTheCharacter()
     {
         Boot();
-        var npc = Spawn("StrangeMan", 2, 0);
-        Play("CameraMove(Character, StrangeMan, 0, 0)");
+        var npc = Spawn("Stranger", 2, 0);
+        Play("CameraMove(Character, Stranger, 0, 0)");
         Assert.Equal((Vector2)npc.transform.position, (Vector2)Camera.main.transform.position);
     }
 
@@ -51,8 +51,8 @@ public class SequencerCommandTests
     public void CharacterDirectionTurnsTheCharacterToTheGivenSide()
     {
         Boot();
-        var action = Spawn("StrangeMan").GetComponentInChildren<CharacterAutoAction>();
-        Play("CharacterDirection(StrangeMan, 6)");
+        var action = Spawn("Stranger").GetComponentInChildren<CharacterAutoAction>();
+        Play("CharacterDirection(Stranger, 6)");
         Assert.True(action.flipToRight);
         Assert.Equal(2, action.animIndex);
     }
@@ -61,9 +61,9 @@ public class SequencerCommandTests
     public void AnUnknownDirectionLeavesTheCharacterAsItWas()
     {
         Boot();
-        var action = Spawn("StrangeMan").GetComponentInChildren<CharacterAutoAction>();
+        var action = Spawn("Stranger").GetComponentInChildren<CharacterAutoAction>();
         var (flip, index) = (action.flipToRight, action.animIndex);
-        Play("CharacterDirection(StrangeMan, 9)");
+        Play("CharacterDirection(Stranger, 9)");
         Assert.Equal((flip, index), (action.flipToRight, action.animIndex));
     }
 

@@ -177,7 +177,7 @@ public class UIScreenTests
             "PanelContents/PanelDialogue/ScrollViewDialogue:R PanelContents/PanelDialogue/ScrollViewDialogue/Viewport/Content/TextDialogue " +
             "PanelContents/PanelDialogue/PageIndicator/{ButtonLeft,ButtonRight,TextPageIndex}");
         Pub(new OpenStoryReviewUICommand());
-        Assert.Equal("<color=black>Fog.</color>\n\n<color=#420000FF>Strange Man</color>\n<color=black>Hello.</color>\n",
+        Assert.Equal("<color=black>Fog.</color>\n\n<color=#420000FF>Stranger</color>\n<color=black>Hello.</color>\n",
             Txt(ui, "PanelContents/PanelDialogue/ScrollViewDialogue/Viewport/Content/TextDialogue").Replace("\r", ""));
         Assert.Equal("1/1", Txt(ui, "PanelContents/PanelDialogue/PageIndicator/TextPageIndex"));
         Assert.Equal("The Strange Man", Txt(ui, "PanelContents/PanelList/ScrollViewElementList/Viewport/Content/Toggle0/TextName"));
