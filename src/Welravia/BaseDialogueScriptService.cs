@@ -111,7 +111,7 @@ using UniRx;
             Debug.Log("[SetObjStatus]");
 
             Debug.LogFormat("objType : {0}, objName : {1}, status : {2}", objType, objName, status);
-            Lua.Result result = DialogueLua.GetActorField(objName, "ObjectStatus");
+            Lua.Result result = DialogueLua.GetActorField(objName, "Status");
             if (string.Equals(result.AsString, status))
             {
                 Debug.LogWarning("Same status! terminate function.");
