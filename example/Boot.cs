@@ -62,7 +62,8 @@ public static class Boot
         dialogueManager.AddComponent<DialogueSystemController>();
         dialogueManager.AddComponent<ConversationCallback>();
 
-        Components(new GameObject("Main Camera") { tag = "MainCamera" }, typeof(Camera), typeof(Skybox), typeof(CameraFilter), typeof(CameraMoveController), typeof(FieldCamControlView));
+        UnityEngine.Object.DontDestroyOnLoad(Components(new GameObject("Main Camera") { tag = "MainCamera" },
+            typeof(Camera), typeof(Skybox), typeof(CameraFilter), typeof(CameraMoveController), typeof(FieldCamControlView)));
         UnityEngine.Object.DontDestroyOnLoad(Components(new GameObject("UICamera") { tag = "UICamera" }, typeof(Camera), typeof(UICameraFilter),
             typeof(CameraFilterPack_Color_Sepia), typeof(CameraFilterPack_Blur_Bloom), typeof(CameraFilterPack_Colors_Adjust_ColorRGB), typeof(UICamControlView)));
         GameUICanvas = new GameObject("GameUICanvas", typeof(RectTransform)) { tag = "GameUICanvas" };

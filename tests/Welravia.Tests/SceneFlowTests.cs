@@ -150,6 +150,7 @@ public class SceneFlowTests
         Assert.Equal(LevelEndReadyEventState.Start, ends.Single().State);
         Assert.Equal(Color.black, fades.Single().Color);
         UnityHost.RunSeconds(1.9f);
+        Assert.Equal(Color.black, Camera.main.GetComponent<CameraFilter>().FilterColor); // the fade reached the main camera's filter
         Assert.Single(ends);
         Assert.True(global::Boot.Run(() => Var("CurSceneName") == "Level_Street", 300));
         Assert.Equal(LevelEndReadyEventState.End, ends[1].State);
