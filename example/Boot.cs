@@ -13,7 +13,6 @@ using Welravia;
 public static class Boot
 {
     public static GameObject Kernel { get; private set; }
-    public static IntroRootView Intro { get; private set; }
     public static GameObject GameUICanvas { get; private set; }
 
     // The services the kernel scene holds. ConversationManagerService, an earlier twin of EventManagerService,
@@ -76,8 +75,7 @@ public static class Boot
         var intro = new GameObject("IntroRoot", typeof(RectTransform));
         intro.SetActive(false);
         foreach (var logo in new[] { "ImgWelraviaLogo", "ImgWelraviaLogo_CHS", "Headphone" }) Child(intro, "Canvas/PnlIntro/" + logo);
-        Intro = intro.AddComponent<IntroRootView>();
-        Intro.dontDestroyObject = Child(intro, "DontDestroy");
+        intro.AddComponent<IntroRootView>().dontDestroyObject = Child(intro, "DontDestroy");
         Popup<PolicyPopupView>("PolicyPopup", "ButtonConfirm", "TermsOfServices/ScrollView/Agree/Toggle", "PrivacyPolicy/ScrollView/Agree/Toggle");
         Popup<GDPRPopupView>("GDPRPopup", "ButtonPolicy", "ButtonAgree", "ButtonDisagree");
         Popup<WarningPopupView>("WarningPopup", "Button");

@@ -66,11 +66,6 @@ public static class MMTools
         }
     }
 
-    /// <summary>The project's Debug look-alike, reached through "using Debug = MMTools.MMDebug;".</summary>
-    public static class MMDebug
-    {
-    }
-
     #region String Tools
 
     /// <summary>

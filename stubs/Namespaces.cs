@@ -61,12 +61,10 @@ namespace uFrame.MVVM.Commands { internal static class IdleUsingTarget { } }
 namespace uFrame.MVVM.Databinding { internal static class IdleUsingTarget { } }
 namespace uFrame.MVVM.EventCommands { internal static class IdleUsingTarget { } }
 namespace uFrame.MVVM.EventSignals { internal static class IdleUsingTarget { } }
-namespace uFrame.MVVM.Events { internal static class IdleUsingTarget { } }
 namespace uFrame.MVVM.EventsToCommands { internal static class IdleUsingTarget { } }
 namespace uFrame.MVVM.Extension { internal static class IdleUsingTarget { } }
 namespace uFrame.MVVM.Extensions { internal static class IdleUsingTarget { } }
 namespace uFrame.MVVM.Models { internal static class IdleUsingTarget { } }
-namespace uFrame.MVVM.Services { internal static class IdleUsingTarget { } }
 namespace uFrame.MVVM.Testing { internal static class IdleUsingTarget { } }
 namespace uFrame.Registrations { internal static class IdleUsingTarget { } }
 namespace uFrame.Serialization.Surrogates { internal static class IdleUsingTarget { } }

@@ -81,30 +81,5 @@ namespace GameDataEditor
             _playPoint = GDEDataManager.GetString(_key, playPointKey, _playPoint);
             _soundName = GDEDataManager.GetString(_key, soundNameKey, _soundName);
         }
-
-        public void Reset_playPoint()
-        {
-            GDEDataManager.ResetToDefault(_key, playPointKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(playPointKey, out _playPoint);
-        }
-
-        public void Reset_soundName()
-        {
-            GDEDataManager.ResetToDefault(_key, soundNameKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(soundNameKey, out _soundName);
-        }
-
-        public void ResetAll()
-        {
-            GDEDataManager.ResetToDefault(_key, playPointKey);
-            GDEDataManager.ResetToDefault(_key, soundNameKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            LoadFromDict(_key, dict);
-        }
     }
 }

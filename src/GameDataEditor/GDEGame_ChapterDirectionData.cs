@@ -100,39 +100,5 @@ namespace GameDataEditor
             _ChapterName = GDEDataManager.GetString(_key, ChapterNameKey, _ChapterName);
             _condition = GDEDataManager.GetString(_key, conditionKey, _condition);
         }
-
-        public void Reset_ChapterNum()
-        {
-            GDEDataManager.ResetToDefault(_key, ChapterNumKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(ChapterNumKey, out _ChapterNum);
-        }
-
-        public void Reset_ChapterName()
-        {
-            GDEDataManager.ResetToDefault(_key, ChapterNameKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(ChapterNameKey, out _ChapterName);
-        }
-
-        public void Reset_condition()
-        {
-            GDEDataManager.ResetToDefault(_key, conditionKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(conditionKey, out _condition);
-        }
-
-        public void ResetAll()
-        {
-            GDEDataManager.ResetToDefault(_key, ChapterNumKey);
-            GDEDataManager.ResetToDefault(_key, ChapterNameKey);
-            GDEDataManager.ResetToDefault(_key, conditionKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            LoadFromDict(_key, dict);
-        }
     }
 }

@@ -119,48 +119,5 @@ namespace GameDataEditor
             _loopDelayMin = GDEDataManager.GetFloat(_key, loopDelayMinKey, _loopDelayMin);
             _loopDelayMax = GDEDataManager.GetFloat(_key, loopDelayMaxKey, _loopDelayMax);
         }
-
-        public void Reset_playPoint()
-        {
-            GDEDataManager.ResetToDefault(_key, playPointKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(playPointKey, out _playPoint);
-        }
-
-        public void Reset_soundName()
-        {
-            GDEDataManager.ResetToDefault(_key, soundNameKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(soundNameKey, out _soundName);
-        }
-
-        public void Reset_loopDelayMin()
-        {
-            GDEDataManager.ResetToDefault(_key, loopDelayMinKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetFloat(loopDelayMinKey, out _loopDelayMin);
-        }
-
-        public void Reset_loopDelayMax()
-        {
-            GDEDataManager.ResetToDefault(_key, loopDelayMaxKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetFloat(loopDelayMaxKey, out _loopDelayMax);
-        }
-
-        public void ResetAll()
-        {
-            GDEDataManager.ResetToDefault(_key, playPointKey);
-            GDEDataManager.ResetToDefault(_key, soundNameKey);
-            GDEDataManager.ResetToDefault(_key, loopDelayMinKey);
-            GDEDataManager.ResetToDefault(_key, loopDelayMaxKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            LoadFromDict(_key, dict);
-        }
     }
 }

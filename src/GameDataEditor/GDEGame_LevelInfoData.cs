@@ -138,57 +138,5 @@ namespace GameDataEditor
             _alterPlayPoint = GDEDataManager.GetString(_key, alterPlayPointKey, _alterPlayPoint);
             _alterPlayCondition = GDEDataManager.GetString(_key, alterPlayConditionKey, _alterPlayCondition);
         }
-
-        public void Reset_levelName()
-        {
-            GDEDataManager.ResetToDefault(_key, levelNameKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(levelNameKey, out _levelName);
-        }
-
-        public void Reset_backgroundImage()
-        {
-            GDEDataManager.ResetToDefault(_key, backgroundImageKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(backgroundImageKey, out _backgroundImage);
-        }
-
-        public void Reset_defaultPlayPoint()
-        {
-            GDEDataManager.ResetToDefault(_key, defaultPlayPointKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(defaultPlayPointKey, out _defaultPlayPoint);
-        }
-
-        public void Reset_alterPlayPoint()
-        {
-            GDEDataManager.ResetToDefault(_key, alterPlayPointKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(alterPlayPointKey, out _alterPlayPoint);
-        }
-
-        public void Reset_alterPlayCondition()
-        {
-            GDEDataManager.ResetToDefault(_key, alterPlayConditionKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(alterPlayConditionKey, out _alterPlayCondition);
-        }
-
-        public void ResetAll()
-        {
-            GDEDataManager.ResetToDefault(_key, levelNameKey);
-            GDEDataManager.ResetToDefault(_key, backgroundImageKey);
-            GDEDataManager.ResetToDefault(_key, defaultPlayPointKey);
-            GDEDataManager.ResetToDefault(_key, alterPlayPointKey);
-            GDEDataManager.ResetToDefault(_key, alterPlayConditionKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            LoadFromDict(_key, dict);
-        }
     }
 }

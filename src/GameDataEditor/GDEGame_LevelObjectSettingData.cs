@@ -81,30 +81,5 @@ namespace GameDataEditor
             _condition = GDEDataManager.GetString(_key, conditionKey, _condition);
             _action = GDEDataManager.GetString(_key, actionKey, _action);
         }
-
-        public void Reset_condition()
-        {
-            GDEDataManager.ResetToDefault(_key, conditionKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(conditionKey, out _condition);
-        }
-
-        public void Reset_action()
-        {
-            GDEDataManager.ResetToDefault(_key, actionKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(actionKey, out _action);
-        }
-
-        public void ResetAll()
-        {
-            GDEDataManager.ResetToDefault(_key, conditionKey);
-            GDEDataManager.ResetToDefault(_key, actionKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            LoadFromDict(_key, dict);
-        }
     }
 }

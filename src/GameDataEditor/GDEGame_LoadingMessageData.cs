@@ -81,30 +81,5 @@ namespace GameDataEditor
             _luaCondition = GDEDataManager.GetString(_key, luaConditionKey, _luaCondition);
             _LoadingMessage = GDEDataManager.GetString(_key, LoadingMessageKey, _LoadingMessage);
         }
-
-        public void Reset_luaCondition()
-        {
-            GDEDataManager.ResetToDefault(_key, luaConditionKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(luaConditionKey, out _luaCondition);
-        }
-
-        public void Reset_LoadingMessage()
-        {
-            GDEDataManager.ResetToDefault(_key, LoadingMessageKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(LoadingMessageKey, out _LoadingMessage);
-        }
-
-        public void ResetAll()
-        {
-            GDEDataManager.ResetToDefault(_key, luaConditionKey);
-            GDEDataManager.ResetToDefault(_key, LoadingMessageKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            LoadFromDict(_key, dict);
-        }
     }
 }

@@ -62,21 +62,5 @@ namespace GameDataEditor
             _key = dataKey;
             _message = GDEDataManager.GetString(_key, messageKey, _message);
         }
-
-        public void Reset_message()
-        {
-            GDEDataManager.ResetToDefault(_key, messageKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(messageKey, out _message);
-        }
-
-        public void ResetAll()
-        {
-            GDEDataManager.ResetToDefault(_key, messageKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            LoadFromDict(_key, dict);
-        }
     }
 }

@@ -62,21 +62,5 @@ namespace GameDataEditor
             _key = dataKey;
             _purchaseCost = GDEDataManager.GetInt(_key, purchaseCostKey, _purchaseCost);
         }
-
-        public void Reset_purchaseCost()
-        {
-            GDEDataManager.ResetToDefault(_key, purchaseCostKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetInt(purchaseCostKey, out _purchaseCost);
-        }
-
-        public void ResetAll()
-        {
-            GDEDataManager.ResetToDefault(_key, purchaseCostKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            LoadFromDict(_key, dict);
-        }
     }
 }

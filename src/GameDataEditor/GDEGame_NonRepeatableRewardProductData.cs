@@ -62,21 +62,5 @@ namespace GameDataEditor
             _key = dataKey;
             _rewardCrown = GDEDataManager.GetInt(_key, rewardCrownKey, _rewardCrown);
         }
-
-        public void Reset_rewardCrown()
-        {
-            GDEDataManager.ResetToDefault(_key, rewardCrownKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetInt(rewardCrownKey, out _rewardCrown);
-        }
-
-        public void ResetAll()
-        {
-            GDEDataManager.ResetToDefault(_key, rewardCrownKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            LoadFromDict(_key, dict);
-        }
     }
 }

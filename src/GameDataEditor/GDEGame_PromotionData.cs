@@ -1,6 +1,7 @@
 /*
  * Holds one saveable store-promotion record: a period in minutes, a list of compatible store
- * product IDs and six string values (store product IDs, prefs keys and a Lua condition). Each value is kept in a private field and mirrored in GDEDataManager
+ * product IDs and six string values (store product IDs, prefs keys and a Lua condition). Each
+ * value is kept in a private field and mirrored in GDEDataManager
  * under the item key _key. Setters write through only when a value changes, and the load methods
  * take schema values first and saved values second. Per-field resets and ResetAll restore the
  * manager's defaults and read them back into the fields. SaveToDict exports the current fields,
@@ -325,22 +326,6 @@ namespace GameDataEditor
             Dictionary<string, object> dict;
             GDEDataManager.Get(_key, out dict);
             dict.TryGetString(promotionStartDateOPKeyKey, out _promotionStartDateOPKey);
-        }
-        
-        public void Reset_IsPromotionOverOPKey()
-        {
-            GDEDataManager.ResetToDefault(_key, IsPromotionOverOPKeyKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(IsPromotionOverOPKeyKey, out _IsPromotionOverOPKey);
-        }
-        
-        public void Reset_condition()
-        {
-            GDEDataManager.ResetToDefault(_key, conditionKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(conditionKey, out _condition);
         }
         
         /// <summary>

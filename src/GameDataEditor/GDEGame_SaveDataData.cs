@@ -82,22 +82,6 @@ namespace GameDataEditor
             _isUsingTeatime = GDEDataManager.GetBool(_key, isUsingTeatimeKey, _isUsingTeatime);
         }
 
-        public void Reset_endingCount()
-        {
-            GDEDataManager.ResetToDefault(_key, endingCountKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetInt(endingCountKey, out _endingCount);
-        }
-
-        public void Reset_isUsingTeatime()
-        {
-            GDEDataManager.ResetToDefault(_key, isUsingTeatimeKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetBool(isUsingTeatimeKey, out _isUsingTeatime);
-        }
-
         public void ResetAll()
         {
             GDEDataManager.ResetToDefault(_key, endingCountKey);

@@ -81,30 +81,5 @@ namespace GameDataEditor
             _luaCondition = GDEDataManager.GetString(_key, luaConditionKey, _luaCondition);
             _sequence = GDEDataManager.GetString(_key, sequenceKey, _sequence);
         }
-
-        public void Reset_luaCondition()
-        {
-            GDEDataManager.ResetToDefault(_key, luaConditionKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(luaConditionKey, out _luaCondition);
-        }
-
-        public void Reset_sequence()
-        {
-            GDEDataManager.ResetToDefault(_key, sequenceKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(sequenceKey, out _sequence);
-        }
-
-        public void ResetAll()
-        {
-            GDEDataManager.ResetToDefault(_key, luaConditionKey);
-            GDEDataManager.ResetToDefault(_key, sequenceKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            LoadFromDict(_key, dict);
-        }
     }
 }

@@ -62,21 +62,5 @@ namespace GameDataEditor
             _key = dataKey;
             _soundName = GDEDataManager.GetString(_key, soundNameKey, _soundName);
         }
-
-        public void Reset_soundName()
-        {
-            GDEDataManager.ResetToDefault(_key, soundNameKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(soundNameKey, out _soundName);
-        }
-
-        public void ResetAll()
-        {
-            GDEDataManager.ResetToDefault(_key, soundNameKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            LoadFromDict(_key, dict);
-        }
     }
 }

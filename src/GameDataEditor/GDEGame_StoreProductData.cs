@@ -219,14 +219,6 @@ namespace GameDataEditor
 				data.TryGetString(IAPProductIDKey, out _IAPProductID);
 			}
 
-			public void Reset_originStoreProductID()
-			{
-				GDEDataManager.ResetToDefault(_key, originStoreProductIDKey);
-				Dictionary<string, object> data;
-				GDEDataManager.Get (_key, out data);
-				data.TryGetString(originStoreProductIDKey, out _originStoreProductID);
-			}
-
 
 
 		public void ResetAll()

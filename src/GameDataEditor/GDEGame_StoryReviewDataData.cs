@@ -81,30 +81,5 @@ namespace GameDataEditor
             _chapter = GDEDataManager.GetInt(_key, chapterKey, _chapter);
             _questMainName = GDEDataManager.GetString(_key, questMainNameKey, _questMainName);
         }
-
-        public void Reset_chapter()
-        {
-            GDEDataManager.ResetToDefault(_key, chapterKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetInt(chapterKey, out _chapter);
-        }
-
-        public void Reset_questMainName()
-        {
-            GDEDataManager.ResetToDefault(_key, questMainNameKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(questMainNameKey, out _questMainName);
-        }
-
-        public void ResetAll()
-        {
-            GDEDataManager.ResetToDefault(_key, chapterKey);
-            GDEDataManager.ResetToDefault(_key, questMainNameKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            LoadFromDict(_key, dict);
-        }
     }
 }

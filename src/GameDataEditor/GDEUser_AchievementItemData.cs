@@ -174,62 +174,6 @@ namespace GameDataEditor
             _isVerified = GDEDataManager.GetBool(_key, isVerifiedKey, _isVerified);
         }
 
-        public void Reset_name()
-        {
-            GDEDataManager.ResetToDefault(_key, nameKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(nameKey, out _name);
-        }
-
-        public void Reset_order()
-        {
-            GDEDataManager.ResetToDefault(_key, orderKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetInt(orderKey, out _order);
-        }
-
-        public void Reset_achievementType()
-        {
-            GDEDataManager.ResetToDefault(_key, achievementTypeKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(achievementTypeKey, out _achievementType);
-        }
-
-        public void Reset_localizedTitleKey()
-        {
-            GDEDataManager.ResetToDefault(_key, localizedTitleKeyKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(localizedTitleKeyKey, out _localizedTitleKey);
-        }
-
-        public void Reset_popupContents()
-        {
-            GDEDataManager.ResetToDefault(_key, popupContentsKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetStringList(popupContentsKey, out _popupContents);
-        }
-
-        public void Reset_isUnlocked()
-        {
-            GDEDataManager.ResetToDefault(_key, isUnlockedKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetBool(isUnlockedKey, out _isUnlocked);
-        }
-
-        public void Reset_isVerified()
-        {
-            GDEDataManager.ResetToDefault(_key, isVerifiedKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetBool(isVerifiedKey, out _isVerified);
-        }
-
         public void ResetAll()
         {
             GDEDataManager.ResetToDefault(_key, nameKey);

@@ -100,39 +100,5 @@ namespace GameDataEditor
             _portraitKey = GDEDataManager.GetString(_key, portraitKeyKey, _portraitKey);
             _descriptionKey = GDEDataManager.GetString(_key, descriptionKeyKey, _descriptionKey);
         }
-
-        public void Reset_charInfoID()
-        {
-            GDEDataManager.ResetToDefault(_key, charInfoIDKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(charInfoIDKey, out _charInfoID);
-        }
-
-        public void Reset_portraitKey()
-        {
-            GDEDataManager.ResetToDefault(_key, portraitKeyKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(portraitKeyKey, out _portraitKey);
-        }
-
-        public void Reset_descriptionKey()
-        {
-            GDEDataManager.ResetToDefault(_key, descriptionKeyKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(descriptionKeyKey, out _descriptionKey);
-        }
-
-        public void ResetAll()
-        {
-            GDEDataManager.ResetToDefault(_key, charInfoIDKey);
-            GDEDataManager.ResetToDefault(_key, portraitKeyKey);
-            GDEDataManager.ResetToDefault(_key, descriptionKeyKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            LoadFromDict(_key, dict);
-        }
     }
 }

@@ -119,48 +119,5 @@ namespace GameDataEditor
             _didRateApp = GDEDataManager.GetBool(_key, didRateAppKey, _didRateApp);
             _Language = GDEDataManager.GetString(_key, LanguageKey, _Language);
         }
-
-        public void Reset_version()
-        {
-            GDEDataManager.ResetToDefault(_key, versionKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(versionKey, out _version);
-        }
-
-        public void Reset_prevVersion()
-        {
-            GDEDataManager.ResetToDefault(_key, prevVersionKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(prevVersionKey, out _prevVersion);
-        }
-
-        public void Reset_didRateApp()
-        {
-            GDEDataManager.ResetToDefault(_key, didRateAppKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetBool(didRateAppKey, out _didRateApp);
-        }
-
-        public void Reset_Language()
-        {
-            GDEDataManager.ResetToDefault(_key, LanguageKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(LanguageKey, out _Language);
-        }
-
-        public void ResetAll()
-        {
-            GDEDataManager.ResetToDefault(_key, versionKey);
-            GDEDataManager.ResetToDefault(_key, prevVersionKey);
-            GDEDataManager.ResetToDefault(_key, didRateAppKey);
-            GDEDataManager.ResetToDefault(_key, LanguageKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            LoadFromDict(_key, dict);
-        }
     }
 }

@@ -158,54 +158,6 @@ namespace GameDataEditor
             _isUnlocked = GDEDataManager.GetBool(_key, isUnlockedKey, _isUnlocked);
         }
 
-        public void Reset_name()
-        {
-            GDEDataManager.ResetToDefault(_key, nameKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(nameKey, out _name);
-        }
-
-        public void Reset_chapterNumber()
-        {
-            GDEDataManager.ResetToDefault(_key, chapterNumberKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetInt(chapterNumberKey, out _chapterNumber);
-        }
-
-        public void Reset_achievementCategory()
-        {
-            GDEDataManager.ResetToDefault(_key, achievementCategoryKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(achievementCategoryKey, out _achievementCategory);
-        }
-
-        public void Reset_localizedName()
-        {
-            GDEDataManager.ResetToDefault(_key, localizedNameKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(localizedNameKey, out _localizedName);
-        }
-
-        public void Reset_localizedDescriptionKey()
-        {
-            GDEDataManager.ResetToDefault(_key, localizedDescriptionKeyKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetString(localizedDescriptionKeyKey, out _localizedDescriptionKey);
-        }
-
-        public void Reset_isUnlocked()
-        {
-            GDEDataManager.ResetToDefault(_key, isUnlockedKey);
-            Dictionary<string, object> dict;
-            GDEDataManager.Get(_key, out dict);
-            dict.TryGetBool(isUnlockedKey, out _isUnlocked);
-        }
-
         public void ResetAll()
         {
             GDEDataManager.ResetToDefault(_key, nameKey);

@@ -78,26 +78,6 @@ namespace Welravia
             _AchievementItemCollection = new uFrame.MVVM.ViewModels.ModelCollection<AchievementItemViewModel>(this, "AchievementItemCollection");
         }
 
-        public virtual void ExecuteReload()
-        {
-            Reload.OnNext(new ReloadCommand());
-        }
-
-        public virtual void ExecuteLoad()
-        {
-            Load.OnNext(new LoadCommand());
-        }
-
-        public virtual void ExecuteSave()
-        {
-            Save.OnNext(new SaveCommand());
-        }
-
-        public virtual void ExecuteUnlockWelraviaAchievement(UnlockWelraviaAchievementCommand argument)
-        {
-            UnlockWelraviaAchievement.OnNext(argument);
-        }
-
         public virtual void ExecuteRestoreAchievementItem()
         {
             RestoreAchievementItem.OnNext(new RestoreAchievementItemCommand());

@@ -7,10 +7,5 @@ namespace Welravia
         {
             get { return typeof(BaseConvenienceDebugUIViewModel); }
         }
-
-        public BaseConvenienceDebugUIViewModel BaseConvenienceDebugUI
-        {
-            get { return (BaseConvenienceDebugUIViewModel)ViewModelObject; }
-        }
     }
 }

@@ -7,10 +7,5 @@ namespace Welravia
         {
             get { return typeof(BaseDebugUIViewModel); }
         }
-
-        public BaseDebugUIViewModel BaseDebugUI
-        {
-            get { return (BaseDebugUIViewModel)ViewModelObject; }
-        }
     }
 }

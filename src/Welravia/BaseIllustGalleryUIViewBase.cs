@@ -23,12 +23,6 @@ namespace Welravia
             BaseIllustGalleryUI.ResetIllust.OnNext(command);
         }
 
-        public virtual void ExecuteResetIllust(ResetIllustCommand command)
-        {
-            command.Sender = BaseIllustGalleryUI;
-            BaseIllustGalleryUI.ResetIllust.OnNext(command);
-        }
-
         public virtual void ExecuteUnlockIllust(UnlockIllustCommand command)
         {
             command.Sender = BaseIllustGalleryUI;

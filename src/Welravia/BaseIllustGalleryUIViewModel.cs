@@ -48,21 +48,6 @@ namespace Welravia
             _IllustItemCollection = new uFrame.MVVM.ViewModels.ModelCollection<BaseIllustItemViewModel>(this, "IllustItemCollection");
         }
 
-        public virtual void ExecuteLoad()
-        {
-            Load.OnNext(new LoadCommand());
-        }
-
-        public virtual void ExecuteResetIllust()
-        {
-            ResetIllust.OnNext(new ResetIllustCommand());
-        }
-
-        public virtual void ExecuteUnlockIllust(UnlockIllustCommand argument)
-        {
-            UnlockIllust.OnNext(argument);
-        }
-
         public override void Read(uFrame.Kernel.Serialization.ISerializerStream stream)
         {
             base.Read(stream);

@@ -9,9 +9,7 @@ namespace Welravia
         [UnityEngine.SerializeField, UnityEngine.HideInInspector, uFrame.MVVM.Attributes.UFGroup("View Model Properties")]
         public PopupType _PopupType;
 
-        /// <summary>
-        /// The callback a popup hands to the UI depth stack; popups that must not close on the back key clear it.
-        /// </summary>
+        // Popups that must not close on the back key clear it; BasePopupUIView pushes ExecuteClose without reading it.
         protected UnityEngine.Events.UnityAction _uiDepthChangedAction;
 
         public override System.Type ViewModelType

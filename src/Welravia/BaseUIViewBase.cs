@@ -101,25 +101,6 @@ namespace Welravia
             BaseUI.Show.OnNext(command);
         }
 
-        public virtual void ExecuteShow(ShowCommand command)
-        {
-            command.Sender = BaseUI;
-            BaseUI.Show.OnNext(command);
-        }
-
-        public virtual void ExecuteHide()
-        {
-            var command = new HideCommand();
-            command.Sender = BaseUI;
-            BaseUI.Hide.OnNext(command);
-        }
-
-        public virtual void ExecuteHide(HideCommand command)
-        {
-            command.Sender = BaseUI;
-            BaseUI.Hide.OnNext(command);
-        }
-
         public virtual void ExecuteHidden()
         {
             var command = new HiddenCommand();
@@ -127,21 +108,9 @@ namespace Welravia
             BaseUI.Hidden.OnNext(command);
         }
 
-        public virtual void ExecuteHidden(HiddenCommand command)
-        {
-            command.Sender = BaseUI;
-            BaseUI.Hidden.OnNext(command);
-        }
-
         public virtual void ExecuteClose()
         {
             var command = new CloseCommand();
-            command.Sender = BaseUI;
-            BaseUI.Close.OnNext(command);
-        }
-
-        public virtual void ExecuteClose(CloseCommand command)
-        {
             command.Sender = BaseUI;
             BaseUI.Close.OnNext(command);
         }

@@ -82,11 +82,6 @@ namespace Welravia
             Show.OnNext(new ShowCommand());
         }
 
-        public virtual void ExecuteHide()
-        {
-            Hide.OnNext(new HideCommand());
-        }
-
         public virtual void ExecuteHidden()
         {
             Hidden.OnNext(new HiddenCommand());

@@ -106,11 +106,6 @@ namespace Welravia
             stream.SerializeBool("IsUnlocked", IsUnlocked);
         }
 
-        protected override void FillCommands(System.Collections.Generic.List<uFrame.MVVM.ViewModels.ViewModelCommandInfo> list)
-        {
-            base.FillCommands(list);
-        }
-
         protected override void FillProperties(System.Collections.Generic.List<uFrame.MVVM.ViewModels.ViewModelPropertyInfo> list)
         {
             base.FillProperties(list);

@@ -93,31 +93,6 @@ namespace Welravia
             _ItemCollection = new uFrame.MVVM.ViewModels.ModelCollection<CharacterJournalItemViewModel>(this, "ItemCollection");
         }
 
-        public virtual void ExecuteSave()
-        {
-            Save.OnNext(new SaveCommand());
-        }
-
-        public virtual void ExecuteUnlockCharacterJournalItemInfo(UnlockCharacterJournalItemInfoCommand argument)
-        {
-            UnlockCharacterJournalItemInfo.OnNext(argument);
-        }
-
-        public virtual void ExecuteLoad()
-        {
-            Load.OnNext(new LoadCommand());
-        }
-
-        public virtual void ExecuteReload()
-        {
-            Reload.OnNext(new ReloadCommand());
-        }
-
-        public virtual void ExecuteLoadCharacterJournalGameData()
-        {
-            LoadCharacterJournalGameData.OnNext(new LoadCharacterJournalGameDataCommand());
-        }
-
         public override void Read(uFrame.Kernel.Serialization.ISerializerStream stream)
         {
             base.Read(stream);

@@ -37,21 +37,9 @@ namespace Welravia
             CloudServiceUI.BackupToCloud.OnNext(command);
         }
 
-        public virtual void ExecuteBackupToCloud(BackupToCloudCommand command)
-        {
-            command.Sender = CloudServiceUI;
-            CloudServiceUI.BackupToCloud.OnNext(command);
-        }
-
         public virtual void ExecuteRestoreFromCloud()
         {
             var command = new RestoreFromCloudCommand();
-            command.Sender = CloudServiceUI;
-            CloudServiceUI.RestoreFromCloud.OnNext(command);
-        }
-
-        public virtual void ExecuteRestoreFromCloud(RestoreFromCloudCommand command)
-        {
             command.Sender = CloudServiceUI;
             CloudServiceUI.RestoreFromCloud.OnNext(command);
         }

@@ -8,7 +8,7 @@ namespace Welravia
         }
     }
 
-    public partial class ConvenienceDebugUIViewModel : ConvenienceDebugUIViewModelBase
+    public class ConvenienceDebugUIViewModel : ConvenienceDebugUIViewModelBase
     {
         public ConvenienceDebugUIViewModel(uFrame.Kernel.IEventAggregator aggregator) : base(aggregator)
         {

@@ -10,10 +10,5 @@ namespace Welravia
         {
             get { return typeof(CrownEventPopupUIViewModel); }
         }
-
-        public CrownEventPopupUIViewModel CrownEventPopupUI
-        {
-            get { return (CrownEventPopupUIViewModel)ViewModelObject; }
-        }
     }
 }

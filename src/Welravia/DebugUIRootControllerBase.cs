@@ -1,8 +1,6 @@
 // Generated half of the debug overlay's root controller (uFrame MVVM): routes the root's seven select commands to overridable hooks and keeps the roots in the injected "DebugUIRoot" manager.
 namespace Welravia
 {
-    using System.Linq;
-
     public class DebugUIRootControllerBase : uFrame.MVVM.Controller
     {
         [uFrame.IOC.Inject("DebugUIRoot")]
@@ -12,25 +10,10 @@ namespace Welravia
             set;
         }
 
-        public System.Collections.Generic.IEnumerable<DebugUIRootViewModel> DebugUIRootViewModels
-        {
-            get { return DebugUIRootViewModelManager.OfType<DebugUIRootViewModel>(); }
-        }
-
-        public override void Setup()
-        {
-            base.Setup();
-        }
-
         public override void Initialize(uFrame.MVVM.ViewModels.ViewModel viewModel)
         {
             base.Initialize(viewModel);
             this.InitializeDebugUIRoot((DebugUIRootViewModel)viewModel);
-        }
-
-        public virtual DebugUIRootViewModel CreateDebugUIRoot()
-        {
-            return (DebugUIRootViewModel)Create(System.Guid.NewGuid().ToString());
         }
 
         public override uFrame.MVVM.ViewModels.ViewModel CreateEmpty()

@@ -1,8 +1,6 @@
 // Generated half of the dialogue debug screen controller (uFrame MVVM): keeps its view models in the injected "DialogueDebugUI" manager from initialization to disposal.
 namespace Welravia
 {
-    using System.Linq;
-
     public class DialogueDebugUIControllerBase : BaseDebugUIController
     {
         [uFrame.IOC.Inject("DialogueDebugUI")]
@@ -12,25 +10,10 @@ namespace Welravia
             set;
         }
 
-        public System.Collections.Generic.IEnumerable<DialogueDebugUIViewModel> DialogueDebugUIViewModels
-        {
-            get { return DialogueDebugUIViewModelManager.OfType<DialogueDebugUIViewModel>(); }
-        }
-
-        public override void Setup()
-        {
-            base.Setup();
-        }
-
         public override void Initialize(uFrame.MVVM.ViewModels.ViewModel viewModel)
         {
             base.Initialize(viewModel);
             this.InitializeDialogueDebugUI((DialogueDebugUIViewModel)viewModel);
-        }
-
-        public virtual DialogueDebugUIViewModel CreateDialogueDebugUI()
-        {
-            return (DialogueDebugUIViewModel)Create(System.Guid.NewGuid().ToString());
         }
 
         public override uFrame.MVVM.ViewModels.ViewModel CreateEmpty()

@@ -5,7 +5,7 @@
  */
 namespace Welravia
 {
-    public partial class DirectionManagerControllerBase : uFrame.MVVM.Controller
+    public class DirectionManagerControllerBase : uFrame.MVVM.Controller
     {
         private uFrame.MVVM.ViewModels.IViewModelManager _DirectionManagerViewModelManager;
 
@@ -23,16 +23,6 @@ namespace Welravia
         {
             get { return this._EventManager; }
             set { this._EventManager = value; }
-        }
-
-        public System.Collections.Generic.IEnumerable<DirectionManagerViewModel> DirectionManagerViewModels
-        {
-            get { return System.Linq.Enumerable.OfType<DirectionManagerViewModel>(this.DirectionManagerViewModelManager); }
-        }
-
-        public override void Setup()
-        {
-            base.Setup();
         }
 
         public override void Initialize(uFrame.MVVM.ViewModels.ViewModel viewModel)

@@ -5,7 +5,7 @@
  */
 namespace Welravia
 {
-    public partial class EventManagerControllerBase : uFrame.MVVM.Controller
+    public class EventManagerControllerBase : uFrame.MVVM.Controller
     {
         private uFrame.MVVM.ViewModels.IViewModelManager _EventManagerViewModelManager;
 
@@ -25,25 +25,10 @@ namespace Welravia
             set { this._EventManager = value; }
         }
 
-        public System.Collections.Generic.IEnumerable<EventManagerViewModel> EventManagerViewModels
-        {
-            get { return System.Linq.Enumerable.OfType<EventManagerViewModel>(this.EventManagerViewModelManager); }
-        }
-
-        public override void Setup()
-        {
-            base.Setup();
-        }
-
         public override void Initialize(uFrame.MVVM.ViewModels.ViewModel viewModel)
         {
             base.Initialize(viewModel);
             this.InitializeEventManager(((EventManagerViewModel)(viewModel)));
-        }
-
-        public virtual EventManagerViewModel CreateEventManager()
-        {
-            return ((EventManagerViewModel)(this.Create(System.Guid.NewGuid().ToString())));
         }
 
         public override uFrame.MVVM.ViewModels.ViewModel CreateEmpty()

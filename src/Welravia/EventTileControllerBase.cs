@@ -4,7 +4,7 @@
  */
 namespace Welravia
 {
-    public partial class EventTileControllerBase : BaseEventTileController
+    public class EventTileControllerBase : BaseEventTileController
     {
         private uFrame.MVVM.ViewModels.IViewModelManager _EventTileViewModelManager;
 
@@ -15,25 +15,10 @@ namespace Welravia
             set { this._EventTileViewModelManager = value; }
         }
 
-        public System.Collections.Generic.IEnumerable<EventTileViewModel> EventTileViewModels
-        {
-            get { return System.Linq.Enumerable.OfType<EventTileViewModel>(this.EventTileViewModelManager); }
-        }
-
-        public override void Setup()
-        {
-            base.Setup();
-        }
-
         public override void Initialize(uFrame.MVVM.ViewModels.ViewModel viewModel)
         {
             base.Initialize(viewModel);
             this.InitializeEventTile(((EventTileViewModel)(viewModel)));
-        }
-
-        public virtual EventTileViewModel CreateEventTile()
-        {
-            return ((EventTileViewModel)(this.Create(System.Guid.NewGuid().ToString())));
         }
 
         public override uFrame.MVVM.ViewModels.ViewModel CreateEmpty()

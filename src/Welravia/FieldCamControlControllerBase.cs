@@ -4,7 +4,7 @@
  */
 namespace Welravia
 {
-    public partial class FieldCamControlControllerBase : uFrame.MVVM.Controller
+    public class FieldCamControlControllerBase : uFrame.MVVM.Controller
     {
         private uFrame.MVVM.ViewModels.IViewModelManager _FieldCamControlViewModelManager;
 
@@ -15,25 +15,10 @@ namespace Welravia
             set { this._FieldCamControlViewModelManager = value; }
         }
 
-        public System.Collections.Generic.IEnumerable<FieldCamControlViewModel> FieldCamControlViewModels
-        {
-            get { return System.Linq.Enumerable.OfType<FieldCamControlViewModel>(this.FieldCamControlViewModelManager); }
-        }
-
-        public override void Setup()
-        {
-            base.Setup();
-        }
-
         public override void Initialize(uFrame.MVVM.ViewModels.ViewModel viewModel)
         {
             base.Initialize(viewModel);
             this.InitializeFieldCamControl(((FieldCamControlViewModel)(viewModel)));
-        }
-
-        public virtual FieldCamControlViewModel CreateFieldCamControl()
-        {
-            return ((FieldCamControlViewModel)(this.Create(System.Guid.NewGuid().ToString())));
         }
 
         public override uFrame.MVVM.ViewModels.ViewModel CreateEmpty()

@@ -8,7 +8,7 @@ namespace Welravia
         }
     }
 
-    public partial class FindPasswordMinigameUIViewModel : FindPasswordMinigameUIViewModelBase
+    public class FindPasswordMinigameUIViewModel : FindPasswordMinigameUIViewModelBase
     {
         public FindPasswordMinigameUIViewModel(uFrame.Kernel.IEventAggregator aggregator) : base(aggregator)
         {

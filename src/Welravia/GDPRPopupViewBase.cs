@@ -10,10 +10,5 @@ namespace Welravia
         {
             get { return typeof(IntroRootViewModel); }
         }
-
-        public IntroRootViewModel IntroRoot
-        {
-            get { return (IntroRootViewModel)ViewModelObject; }
-        }
     }
 }

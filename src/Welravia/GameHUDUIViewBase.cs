@@ -22,11 +22,5 @@ namespace Welravia
             command.Sender = GameHUDUI;
             GameHUDUI.ShowDirectly.OnNext(command);
         }
-
-        public virtual void ExecuteShowDirectly(ShowDirectlyCommand command)
-        {
-            command.Sender = GameHUDUI;
-            GameHUDUI.ShowDirectly.OnNext(command);
-        }
     }
 }

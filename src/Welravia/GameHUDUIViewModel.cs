@@ -24,30 +24,10 @@ namespace Welravia
             ShowDirectly = new uFrame.MVVM.ViewModels.Signal<ShowDirectlyCommand>(this);
         }
 
-        public virtual void ExecuteShowDirectly()
-        {
-            ShowDirectly.OnNext(new ShowDirectlyCommand());
-        }
-
-        public override void Read(uFrame.Kernel.Serialization.ISerializerStream stream)
-        {
-            base.Read(stream);
-        }
-
-        public override void Write(uFrame.Kernel.Serialization.ISerializerStream stream)
-        {
-            base.Write(stream);
-        }
-
         protected override void FillCommands(System.Collections.Generic.List<uFrame.MVVM.ViewModels.ViewModelCommandInfo> list)
         {
             base.FillCommands(list);
             list.Add(new uFrame.MVVM.ViewModels.ViewModelCommandInfo("ShowDirectly", ShowDirectly) { ParameterType = typeof(void) });
-        }
-
-        protected override void FillProperties(System.Collections.Generic.List<uFrame.MVVM.ViewModels.ViewModelPropertyInfo> list)
-        {
-            base.FillProperties(list);
         }
     }
 

@@ -5,7 +5,7 @@
  */
 namespace Welravia
 {
-    public partial class GameManagerControllerBase : uFrame.MVVM.Controller
+    public class GameManagerControllerBase : uFrame.MVVM.Controller
     {
         private uFrame.MVVM.ViewModels.IViewModelManager _GameManagerViewModelManager;
 
@@ -33,25 +33,10 @@ namespace Welravia
             set { this._EventManager = value; }
         }
 
-        public System.Collections.Generic.IEnumerable<GameManagerViewModel> GameManagerViewModels
-        {
-            get { return System.Linq.Enumerable.OfType<GameManagerViewModel>(this.GameManagerViewModelManager); }
-        }
-
-        public override void Setup()
-        {
-            base.Setup();
-        }
-
         public override void Initialize(uFrame.MVVM.ViewModels.ViewModel viewModel)
         {
             base.Initialize(viewModel);
             this.InitializeGameManager(((GameManagerViewModel)(viewModel)));
-        }
-
-        public virtual GameManagerViewModel CreateGameManager()
-        {
-            return ((GameManagerViewModel)(this.Create(System.Guid.NewGuid().ToString())));
         }
 
         public override uFrame.MVVM.ViewModels.ViewModel CreateEmpty()

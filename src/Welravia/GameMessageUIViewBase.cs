@@ -10,10 +10,5 @@ namespace Welravia
         {
             get { return typeof(GameMessageUIViewModel); }
         }
-
-        public GameMessageUIViewModel GameMessageUI
-        {
-            get { return (GameMessageUIViewModel)ViewModelObject; }
-        }
     }
 }

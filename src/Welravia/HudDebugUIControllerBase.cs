@@ -1,8 +1,6 @@
 // Generated half of the HUD debug screen controller (uFrame MVVM): keeps its view models in the injected "HudDebugUI" manager from initialization to disposal.
 namespace Welravia
 {
-    using System.Linq;
-
     public class HudDebugUIControllerBase : BaseDebugUIController
     {
         [uFrame.IOC.Inject("HudDebugUI")]
@@ -12,25 +10,10 @@ namespace Welravia
             set;
         }
 
-        public System.Collections.Generic.IEnumerable<HudDebugUIViewModel> HudDebugUIViewModels
-        {
-            get { return HudDebugUIViewModelManager.OfType<HudDebugUIViewModel>(); }
-        }
-
-        public override void Setup()
-        {
-            base.Setup();
-        }
-
         public override void Initialize(uFrame.MVVM.ViewModels.ViewModel viewModel)
         {
             base.Initialize(viewModel);
             this.InitializeHudDebugUI((HudDebugUIViewModel)viewModel);
-        }
-
-        public virtual HudDebugUIViewModel CreateHudDebugUI()
-        {
-            return (HudDebugUIViewModel)Create(System.Guid.NewGuid().ToString());
         }
 
         public override uFrame.MVVM.ViewModels.ViewModel CreateEmpty()

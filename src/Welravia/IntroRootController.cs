@@ -8,7 +8,6 @@ using System;
 using uFrame.IOC;
 using uFrame.Kernel;
 using Random = UnityEngine.Random;
-using Debug = MMTools.MMDebug;
 namespace Welravia {
     public class IntroRootController : IntroRootControllerBase {
         public IntroRootController() { }

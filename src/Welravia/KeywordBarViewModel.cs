@@ -80,7 +80,7 @@ namespace Welravia
         }
     }
 
-    public partial class KeywordBarViewModel : KeywordBarViewModelBase
+    public class KeywordBarViewModel : KeywordBarViewModelBase
     {
         public KeywordBarViewModel(uFrame.Kernel.IEventAggregator aggregator) : base(aggregator)
         {

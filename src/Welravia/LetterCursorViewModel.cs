@@ -48,7 +48,7 @@ namespace Welravia
         }
     }
 
-    public partial class LetterCursorViewModel : LetterCursorViewModelBase
+    public class LetterCursorViewModel : LetterCursorViewModelBase
     {
         public LetterCursorViewModel(uFrame.Kernel.IEventAggregator aggregator) : base(aggregator)
         {

@@ -93,24 +93,9 @@ namespace Welravia
             _ItemCollection = new uFrame.MVVM.ViewModels.ModelCollection<LondonJournalItemViewModel>(this, "ItemCollection");
         }
 
-        public virtual void ExecuteSave()
-        {
-            Save.OnNext(new SaveCommand());
-        }
-
-        public virtual void ExecuteLoad()
-        {
-            Load.OnNext(new LoadCommand());
-        }
-
         public virtual void ExecuteReload()
         {
             Reload.OnNext(new ReloadCommand());
-        }
-
-        public virtual void ExecuteUnlockLondonJournalItem(UnlockLondonJournalItemCommand argument)
-        {
-            UnlockLondonJournalItem.OnNext(argument);
         }
 
         public virtual void ExecuteRestoreLondonJournalItem()

@@ -81,11 +81,6 @@ namespace Welravia
             _LevelGroupProperty = new uFrame.MVVM.ViewModels.P<LevelGroup>(this, "LevelGroup");
         }
 
-        public virtual void ExecuteSelectMapPiece()
-        {
-            SelectMapPiece.OnNext(new SelectMapPieceCommand());
-        }
-
         public override void Read(uFrame.Kernel.Serialization.ISerializerStream stream)
         {
             base.Read(stream);

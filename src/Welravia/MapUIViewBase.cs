@@ -55,11 +55,5 @@ namespace Welravia
             command.Sender = MapUI;
             MapUI.SetupMapPiece.OnNext(command);
         }
-
-        public virtual void ExecuteSetupMapPiece(SetupMapPieceCommand command)
-        {
-            command.Sender = MapUI;
-            MapUI.SetupMapPiece.OnNext(command);
-        }
     }
 }

@@ -32,11 +32,6 @@ namespace Welravia
             _MapPieceCollection = new uFrame.MVVM.ViewModels.ModelCollection<MapPieceViewModel>(this, "MapPieceCollection");
         }
 
-        public virtual void ExecuteSetupMapPiece()
-        {
-            SetupMapPiece.OnNext(new SetupMapPieceCommand());
-        }
-
         public override void Read(uFrame.Kernel.Serialization.ISerializerStream stream)
         {
             base.Read(stream);

@@ -93,16 +93,6 @@ namespace Welravia
             _ItemCollection = new uFrame.MVVM.ViewModels.ModelCollection<QuestJournalItemViewModel>(this, "ItemCollection");
         }
 
-        public virtual void ExecuteSave()
-        {
-            Save.OnNext(new SaveCommand());
-        }
-
-        public virtual void ExecuteLoad()
-        {
-            Load.OnNext(new LoadCommand());
-        }
-
         public virtual void ExecuteReload()
         {
             Reload.OnNext(new ReloadCommand());
@@ -111,11 +101,6 @@ namespace Welravia
         public virtual void ExecuteSetQuestJournalItemSaveData()
         {
             SetQuestJournalItemSaveData.OnNext(new SetQuestJournalItemSaveDataCommand());
-        }
-
-        public virtual void ExecuteUnlockQuestJournalItemInfo(UnlockQuestJournalItemInfoCommand argument)
-        {
-            UnlockQuestJournalItemInfo.OnNext(argument);
         }
 
         public override void Read(uFrame.Kernel.Serialization.ISerializerStream stream)

@@ -150,7 +150,7 @@ namespace Welravia
         /// <summary>The GDE record of a key, once GDEHelper has loaded the data file.</summary>
         private static bool TryGetData(string gdeKey, out Dictionary<string, object> data)
         {
-            GDEHelper loader = AutoSingletonManager<GDEHelper>.Instance; // its Awake loads the data file
+            AutoSingletonManager<GDEHelper>.InitInstance(false); // its Awake loads the data file
             return GDEDataManager.Get(gdeKey, out data);
         }
 

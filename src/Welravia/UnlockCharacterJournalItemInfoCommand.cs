@@ -1,5 +1,5 @@
 /*
- * Unlocks a character journal entry by GDE key; ShouldShowMessage announces it.
+ * Unlocks a character journal entry by GDE key. Its senders set ShouldShowMessage; the handler reads only the key.
  */
 namespace Welravia
 {

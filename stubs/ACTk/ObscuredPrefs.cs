@@ -15,7 +15,5 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static string GetString(string key, string defaultValue = "") => PlayerPrefs.GetString(key, defaultValue);
         public static bool HasKey(string key) => PlayerPrefs.HasKey(key);
         public static void DeleteKey(string key) => PlayerPrefs.DeleteKey(key);
-        public static void DeleteAll() => PlayerPrefs.DeleteAll();
-        public static void Save() => PlayerPrefs.Save();
     }
 }

@@ -192,12 +192,9 @@ namespace BehaviorDesigner.Runtime
 
         public SharedVariable GetVariable(string name) => VariableList.Get(Variables, name);
         public void SetVariable(string name, SharedVariable item) { item.IsShared = true; VariableList.Set(Variables, name, item); }
-        public void SetVariableValue(string name, object value) => GetVariable(name)?.SetValue(value);
 
         public void RegisterEvent(string name, System.Action handler) { events0.TryGetValue(name, out var h); events0[name] = h + handler; }
         public void RegisterEvent<T>(string name, System.Action<T> handler) { events1.TryGetValue(name, out var h); events1[name] = Delegate.Combine(h, handler); }
-        public void UnregisterEvent(string name, System.Action handler) { if (events0.TryGetValue(name, out var h)) events0[name] = h - handler; }
-        public void UnregisterEvent<T>(string name, System.Action<T> handler) { if (events1.TryGetValue(name, out var h)) events1[name] = Delegate.Remove(h, handler); }
         public void SendEvent(string name) => Raise(name, null, false);
         public void SendEvent<T>(string name, T arg) => Raise(name, arg, true);
 

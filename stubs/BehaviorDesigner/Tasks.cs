@@ -86,11 +86,12 @@ namespace BehaviorDesigner.Runtime.Tasks
         }
     }
 
-    [AttributeUsage(AttributeTargets.Class)] public class TaskCategoryAttribute : Attribute { public string Category { get; } public TaskCategoryAttribute(string category) => Category = category; }
-    [AttributeUsage(AttributeTargets.Class)] public class TaskDescriptionAttribute : Attribute { public string Description { get; } public TaskDescriptionAttribute(string description) => Description = description; }
-    [AttributeUsage(AttributeTargets.Class)] public class TaskIconAttribute : Attribute { public string IconPath { get; } public TaskIconAttribute(string iconPath) => IconPath = iconPath; }
-    [AttributeUsage(AttributeTargets.Class)] public class HelpURLAttribute : Attribute { public string URL { get; } public HelpURLAttribute(string url) => URL = url; }
-    [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public string Tooltip { get; } public TooltipAttribute(string tooltip) => Tooltip = tooltip; }
+    // Editor annotations: nothing reads them at run time.
+    [AttributeUsage(AttributeTargets.Class)] public class TaskCategoryAttribute : Attribute { public TaskCategoryAttribute(string category) { } }
+    [AttributeUsage(AttributeTargets.Class)] public class TaskDescriptionAttribute : Attribute { public TaskDescriptionAttribute(string description) { } }
+    [AttributeUsage(AttributeTargets.Class)] public class TaskIconAttribute : Attribute { public TaskIconAttribute(string iconPath) { } }
+    [AttributeUsage(AttributeTargets.Class)] public class HelpURLAttribute : Attribute { public HelpURLAttribute(string url) { } }
+    [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
     [AttributeUsage(AttributeTargets.Field)] public class RequiredFieldAttribute : Attribute { }
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequiredComponentAttribute : Attribute { public Type ComponentType { get; } public RequiredComponentAttribute(Type componentType) => ComponentType = componentType; }
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequiredComponentAttribute : Attribute { public RequiredComponentAttribute(Type componentType) { } }
 }

@@ -62,7 +62,6 @@ namespace BehaviorDesigner.Runtime
         public List<SharedVariable> Variables = new List<SharedVariable>();
         public SharedVariable GetVariable(string name) => VariableList.Get(Variables, name);
         public void SetVariable(string name, SharedVariable item) { item.IsGlobal = true; VariableList.Set(Variables, name, item); }
-        public void SetVariableValue(string name, object value) => GetVariable(name)?.SetValue(value);
     }
 
     // A tree kept apart from any object (editor asset in Behavior Designer): its tasks and variables are copied into each tree that uses it.
@@ -70,8 +69,6 @@ namespace BehaviorDesigner.Runtime
     {
         public List<BTask> Tasks = new List<BTask>();
         public List<SharedVariable> Variables = new List<SharedVariable>();
-        public SharedVariable GetVariable(string name) => VariableList.Get(Variables, name);
-        public void SetVariable(string name, SharedVariable item) { item.IsShared = true; VariableList.Set(Variables, name, item); }
     }
 
     public enum UpdateIntervalType { EveryFrame, SpecifySeconds, Manual }
@@ -87,11 +84,6 @@ namespace BehaviorDesigner.Runtime
         public Component targetComponent;
         public string targetName;
         public bool targetGlobal;
-        public SynchronizedVariable(bool setVariable, Behavior behavior, string variableName, bool global, Component targetComponent, string targetName, bool targetGlobal)
-        {
-            this.setVariable = setVariable; this.behavior = behavior; this.variableName = variableName; this.global = global;
-            this.targetComponent = targetComponent; this.targetName = targetName; this.targetGlobal = targetGlobal;
-        }
     }
 
     public class VariableSynchronizer : MonoBehaviour

@@ -7,30 +7,22 @@ using DG.Tweening.Core;
 
 namespace DG.Tweening.Core
 {
-    public delegate T DOGetter<out T>();
     public delegate void DOSetter<in T>(T pNewValue);
 }
 
 namespace DG.Tweening
 {
     public delegate void TweenCallback();
-    public enum Ease { Unset, Linear, InQuad, OutQuad, InOutQuad }
-    public enum LoopType { Restart, Yoyo, Incremental }
-    public enum LogBehaviour { Default, Verbose, ErrorsOnly }
+    public enum Ease { Linear, OutQuad }
+    public enum LoopType { Restart, Yoyo }
+    public enum LogBehaviour { ErrorsOnly }
 
     public static class DOTween
     {
         internal static readonly List<Tween> tweens = new List<Tween>();
-        public static LogBehaviour logBehaviour = LogBehaviour.ErrorsOnly;
-        public static Ease defaultEaseType = Ease.OutQuad;
-        public static bool defaultAutoKill = true;
-        public static bool useSafeMode = true;
 
-        public static void Init(bool? recycleAllByDefault = null, bool? useSafeMode = null, LogBehaviour? logBehaviour = null)
-        {
-            if (useSafeMode.HasValue) DOTween.useSafeMode = useSafeMode.Value;
-            if (logBehaviour.HasValue) DOTween.logBehaviour = logBehaviour.Value;
-        }
+        // Recycling, safe mode and logging have no effect here.
+        public static void Init(bool? recycleAllByDefault = null, bool? useSafeMode = null, LogBehaviour? logBehaviour = null) { }
 
         public static Sequence Sequence() => Add(new Sequence());
         public static Tweener To(DOSetter<float> setter, float startValue, float endValue, float duration)
@@ -54,51 +46,33 @@ namespace DG.Tweening
         static void Tick()
         {
             foreach (var t in tweens.ToArray())
-                if (t.active && !t.sequenced) t.Advance(t.independentUpdate ? Time.unscaledDeltaTime : Time.deltaTime);
+                if (t.active && !t.sequenced) t.Goto(t.position + Time.deltaTime);
             tweens.RemoveAll(t => !t.active || t.sequenced);
         }
 
-        internal static float Evaluate(Ease ease, float t)
-        {
-            switch (ease)
-            {
-                case Ease.Linear: return t;
-                case Ease.InQuad: return t * t;
-                case Ease.InOutQuad: return t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t);
-                default: return 1 - (1 - t) * (1 - t);
-            }
-        }
+        internal static float Evaluate(Ease ease, float t) => ease == Ease.Linear ? t : 1 - (1 - t) * (1 - t);
     }
 
     public abstract class Tween
     {
         public object target;
-        internal float duration, delay, delayLeft, position;
+        internal float duration, position;
         internal int loops = 1;
         internal LoopType loopType;
-        internal Ease ease = DOTween.defaultEaseType;
-        internal bool autoKill = DOTween.defaultAutoKill, independentUpdate, playing = true, active = true, complete, started, sequenced, delayInit;
-        internal TweenCallback onComplete, onUpdate;
+        internal Ease ease = Ease.OutQuad;
+        internal bool autoKill = true, active = true, complete, started, sequenced;
+        internal TweenCallback onComplete;
 
-        internal virtual float Duration => duration;
-        internal float FullDuration => loops < 0 ? float.PositiveInfinity : Duration * loops;
+        internal float FullDuration => loops < 0 ? float.PositiveInfinity : duration * loops;
 
-        internal void Advance(float dt)
-        {
-            if (!active || !playing || complete) return;
-            if (!delayInit) { delayInit = true; delayLeft = delay; }
-            if (delayLeft > 0) { delayLeft -= dt; if (delayLeft > 0) return; dt = -delayLeft; delayLeft = 0; }
-            Goto(position + dt);
-        }
-
-        // Moves the tween to a time (delay excluded), applies its value and raises its callbacks.
+        // Moves the tween to a time, applies its value and raises its callbacks.
         internal void Goto(float to)
         {
             if (!active || complete) return;
             if (!started) { started = true; Startup(); }
             float full = FullDuration, from = position;
             position = Math.Min(to, full);
-            float d = Duration;
+            float d = duration;
             if (d <= 0) Render(0, 0, 0, 0);
             else
             {
@@ -107,7 +81,6 @@ namespace DG.Tweening
                 for (int l = loopA; l <= loopB; l++)
                     Render(l == loopA ? from - l * d : 0, l == loopB ? position - l * d : d, d, l);
             }
-            onUpdate?.Invoke();
             if (position >= full)
             {
                 complete = true;
@@ -126,8 +99,6 @@ namespace DG.Tweening
             if (complete && !this.complete && loops >= 0) { var k = autoKill; autoKill = false; Goto(FullDuration); autoKill = k; }
             active = false;
         }
-        public bool IsActive() => active;
-        public bool IsComplete() => complete;
     }
 
     public class Tweener : Tween
@@ -149,21 +120,18 @@ namespace DG.Tweening
         sealed class Item { public float at; public Tween tween; public TweenCallback callback; }
         readonly List<Item> items = new List<Item>();
         float lastStart;
-        internal Sequence() { ease = Ease.Linear; }
-        internal override float Duration => duration;
+        internal Sequence() { }
 
         Sequence Put(float at, Tween t, TweenCallback cb)
         {
             if (t != null) { t.sequenced = true; DOTween.tweens.Remove(t); }
             items.Add(new Item { at = at, tween = t, callback = cb });
-            duration = Math.Max(duration, at + (t == null ? 0 : t.delay + t.FullDuration));
+            duration = Math.Max(duration, at + (t == null ? 0 : t.FullDuration));
             return this;
         }
         public Sequence Append(Tween t) { lastStart = duration; return Put(duration, t, null); }
         public Sequence Join(Tween t) => Put(lastStart, t, null);
-        public Sequence Insert(float atPosition, Tween t) => Put(atPosition, t, null);
         public Sequence AppendCallback(TweenCallback callback) => Put(duration, null, callback);
-        public Sequence InsertCallback(float atPosition, TweenCallback callback) => Put(atPosition, null, callback);
         public Sequence AppendInterval(float interval) { lastStart = duration; duration += interval; return this; }
 
         internal override void Render(float from, float to, float d, int loop)
@@ -175,7 +143,7 @@ namespace DG.Tweening
                     if (it.at >= from && (it.at < to || to >= d && it.at <= to)) it.callback();
                     continue;
                 }
-                float local = to - it.at - it.tween.delay;
+                float local = to - it.at;
                 if (local < 0 || to < it.at) continue;
                 if (from == 0 && it.tween.position > 0) { it.tween.position = 0; it.tween.complete = false; }
                 it.tween.Goto(Math.Min(local, it.tween.FullDuration));
@@ -186,18 +154,15 @@ namespace DG.Tweening
     public static class TweenSettingsExtensions
     {
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
-        public static T SetLoops<T>(this T t, int loops) where T : Tween { t.loops = loops == 0 ? 1 : loops; return t; }
-        public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween { t.loopType = loopType; return t.SetLoops(loops); }
-        public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
-        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { t.independentUpdate = isIndependentUpdate; return t; }
+        public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween { t.loops = loops == 0 ? 1 : loops; t.loopType = loopType; return t; }
         public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion = true) where T : Tween { t.autoKill = autoKillOnCompletion; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
-        public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
     }
 
     public static class TweenExtensions
     {
-        public static T Play<T>(this T t) where T : Tween { t.playing = true; return t; }
+        // Tweens play from their creation, so Play has nothing left to start.
+        public static T Play<T>(this T t) where T : Tween => t;
         public static CustomYieldInstruction WaitForCompletion(this Tween t) => new WaitUntil(() => !t.active || t.complete);
     }
 
@@ -212,11 +177,10 @@ namespace DG.Tweening
 
         public static int DOKill(this Component target, bool complete = false) => DOTween.Kill(target, complete);
 
-        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
-            => Make(target, duration, () => { var s = target.localPosition; return n => { var v = Vector3.LerpUnclamped(s, endValue, n); target.localPosition = snapping ? Round(v) : v; }; });
-        public static Tweener DOScale(this Transform target, float endValue, float duration) => target.DOScale(new Vector3(endValue, endValue, endValue), duration);
-        public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
-            => Make(target, duration, () => { var s = target.localScale; return n => target.localScale = Vector3.LerpUnclamped(s, endValue, n); });
+        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
+            => Make(target, duration, () => { var s = target.localPosition; return n => target.localPosition = Vector3.LerpUnclamped(s, endValue, n); });
+        public static Tweener DOScale(this Transform target, float endValue, float duration)
+            => Make(target, duration, () => { var s = target.localScale; return n => target.localScale = Vector3.LerpUnclamped(s, endValue * Vector3.one, n); });
 
         // Springs the scale out by punch and back, vibrato swings with amplitude fading to nothing; the swing below the start is scaled by elasticity.
         public static Tweener DOPunchScale(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1)
@@ -231,7 +195,7 @@ namespace DG.Tweening
             }, Ease.Linear);
 
         // Shakes the scale by random offsets up to strength on each axis, vibrato times over the duration, fading out; it ends on the start scale.
-        public static Tweener DOShakeScale(this Transform target, float duration, float strength = 1, int vibrato = 10, float randomness = 90, bool fadeOut = true)
+        public static Tweener DOShakeScale(this Transform target, float duration, float strength = 1, int vibrato = 10, float randomness = 90)
             => Make(target, duration, () =>
             {
                 var s = target.localScale;
@@ -239,7 +203,7 @@ namespace DG.Tweening
                 int steps = Math.Max(1, vibrato);
                 var offs = new Vector3[steps];
                 for (int i = 0; i < steps; i++) offs[i] = new Vector3((float)rnd.NextDouble() * 2 - 1, (float)rnd.NextDouble() * 2 - 1, (float)rnd.NextDouble() * 2 - 1) * strength;
-                return n => target.localScale = n >= 1 ? s : s + offs[Math.Min(steps - 1, (int)(n * steps))] * (fadeOut ? 1 - n : 1);
+                return n => target.localScale = n >= 1 ? s : s + offs[Math.Min(steps - 1, (int)(n * steps))] * (1 - n);
             }, Ease.Linear);
 
         public static Tweener DOSizeDelta(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
@@ -247,7 +211,5 @@ namespace DG.Tweening
 
         public static Tweener DOFade(this Graphic target, float endValue, float duration)
             => Make(target, duration, () => { float s = target.color.a; return n => { var c = target.color; c.a = s + (endValue - s) * n; target.color = c; }; });
-
-        static Vector3 Round(Vector3 v) => new Vector3(Mathf.Round(v.x), Mathf.Round(v.y), Mathf.Round(v.z));
     }
 }

@@ -8,19 +8,10 @@ namespace PixelCrushers.DialogueSystem
     {
         public string overrideName;
         public string internalName;
-        public string GetName() => string.IsNullOrEmpty(overrideName) ? name : overrideName;
     }
 
-    // Runs luaCode when used (OnUse message) and its condition is true.
-    public class LuaTrigger : MonoBehaviour
-    {
-        public string condition;
-        public string luaCode;
-        public void OnUse(Transform actor)
-        {
-            if (Lua.IsTrue(condition)) Lua.Run(luaCode);
-        }
-    }
+    // The game only holds references to its Lua triggers.
+    public class LuaTrigger : MonoBehaviour { }
 
     // Player-side selector of usable objects; the game only requires it on the player.
     public class Selector : MonoBehaviour { }
@@ -39,7 +30,6 @@ namespace PixelCrushers.DialogueSystem.TextMeshPro
     public class TextMeshProBarkUI : MonoBehaviour
     {
         public TMPro.TextMeshProUGUI barkText;
-        public TMPro.TextMeshProUGUI nameText;
         public float duration = 4f;
         public bool IsPlaying { get; private set; }
 
@@ -47,11 +37,6 @@ namespace PixelCrushers.DialogueSystem.TextMeshPro
         {
             if (barkText == null) barkText = GetComponentInChildren<TMPro.TextMeshProUGUI>(true);
             if (barkText != null) barkText.text = subtitle.formattedText;
-            if (nameText != null && subtitle.speaker != null)
-            {
-                var o = subtitle.speaker.GetComponent<OverrideActorName>();
-                nameText.text = o != null ? o.GetName() : subtitle.speaker.name;
-            }
             IsPlaying = true;
             Show();
         }

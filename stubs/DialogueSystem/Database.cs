@@ -118,7 +118,7 @@ namespace PixelCrushers.DialogueSystem
         public DialogueEntry GetFirstDialogueEntry() => dialogueEntries.Find(e => e.Title == "START") ?? dialogueEntries.FirstOrDefault();
     }
 
-    public enum DatabaseResetOptions { RevertToDefault, KeepAllLoaded }
+    public enum DatabaseResetOptions { KeepAllLoaded }
 
     public class DialogueDatabase
     {
@@ -213,27 +213,17 @@ namespace PixelCrushers.DialogueSystem
 
     public class DatabaseManager
     {
-        readonly List<DialogueDatabase> loaded = new List<DialogueDatabase>();
         public DialogueDatabase DefaultDatabase { get; private set; }
-        public DialogueDatabase MasterDatabase { get; private set; } = new DialogueDatabase();
+        public DialogueDatabase MasterDatabase { get; } = new DialogueDatabase();
 
         public void Add(DialogueDatabase database)
         {
-            if (database == null || loaded.Contains(database)) return;
+            if (database == null) return;
             DefaultDatabase ??= database;
-            loaded.Add(database);
             MasterDatabase.Add(database);
         }
 
-        public void Reset(DatabaseResetOptions options)
-        {
-            if (options == DatabaseResetOptions.RevertToDefault && DefaultDatabase != null)
-            {
-                loaded.Clear(); loaded.Add(DefaultDatabase);
-                MasterDatabase = new DialogueDatabase();
-                MasterDatabase.Add(DefaultDatabase);
-            }
-            DialogueLua.InitializeTables(MasterDatabase);
-        }
+        // Rebuilds the Lua tables from the loaded databases (KeepAllLoaded, the one option the game uses).
+        public void Reset(DatabaseResetOptions options) => DialogueLua.InitializeTables(MasterDatabase);
     }
 }

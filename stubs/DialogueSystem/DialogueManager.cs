@@ -133,14 +133,11 @@ namespace PixelCrushers.DialogueSystem
 
         public static void StartConversation(string title, Transform actor = null, Transform conversant = null, int initialDialogueEntryID = -1)
             => Instance.StartConversation(title, actor, conversant, initialDialogueEntryID);
-        public static void StopConversation() => Instance.StopConversation();
         public static bool ConversationHasValidEntry(string title, Transform actor = null, Transform conversant = null, int initialDialogueEntryID = -1)
             => new ConversationModel(MasterDatabase, title, actor, conversant, AllowLuaExceptions, null, initialDialogueEntryID, true, true).HasValidEntry;
-        public static void Bark(string conversationTitle, Transform speaker, Transform listener, BarkHistory barkHistory) => Instance.Bark(conversationTitle, speaker, listener, barkHistory);
         public static void Bark(string conversationTitle, Transform speaker, BarkHistory barkHistory) => Instance.Bark(conversationTitle, speaker, null, barkHistory);
-        public static void Bark(string conversationTitle, Transform speaker, Transform listener = null) => Instance.Bark(conversationTitle, speaker, listener, new BarkHistory(BarkOrder.Random));
         public static Sequencer PlaySequence(string sequence, Transform speaker = null, Transform listener = null) => Instance.PlaySequence(sequence, speaker, listener);
-        public static void ResetDatabase(DatabaseResetOptions databaseResetOptions = DatabaseResetOptions.RevertToDefault) => Instance.ResetDatabase(databaseResetOptions);
+        public static void ResetDatabase(DatabaseResetOptions databaseResetOptions) => Instance.ResetDatabase(databaseResetOptions);
     }
 
     // The Dialogue Manager component. Loads initialDatabase (or Resources "Data/dialogue_database") in Awake.
@@ -216,7 +213,6 @@ namespace PixelCrushers.DialogueSystem
                 var entry = state.subtitle.dialogueEntry;
                 if (!string.IsNullOrWhiteSpace(entry.Sequence))
                 {
-                    Notify("OnConversationLine", state.subtitle.speaker, state.subtitle.listener, state.subtitle);
                     conversationSequencer = PlaySequence(entry.Sequence, state.subtitle.speaker, state.subtitle.listener);
                     while (conversationSequencer != null && conversationSequencer.IsPlaying) yield return null;
                     conversationSequencer = null;

@@ -7,19 +7,18 @@ using PixelCrushers.DialogueSystem.SequencerCommands;
 
 namespace PixelCrushers.DialogueSystem
 {
-    // Runs sequence text: steps "[required] Name(arg, ...)[@seconds|@Message(x)][->Message(y)]" separated by ';'.
+    // Runs sequence text: steps "Name(arg, ...)[@seconds]" separated by ';'.
     // Each step runs the class SequencerCommand<Name> as a component on this GameObject until it calls Stop().
     public class Sequencer : MonoBehaviour
     {
         public delegate void FinishedSequenceDelegate();
         public event FinishedSequenceDelegate FinishedSequenceHandler;
 
-        class Step { public string name, waitMessage, endMessage; public string[] args; public float time; }
+        class Step { public string name; public string[] args; public float time; }
 
-        static readonly List<Sequencer> playing = new List<Sequencer>();
         static readonly Dictionary<string, Type> commandTypes = new Dictionary<string, Type>();
         readonly List<Step> queued = new List<Step>();
-        readonly List<(SequencerCommand command, Step step)> active = new List<(SequencerCommand, Step)>();
+        readonly List<SequencerCommand> active = new List<SequencerCommand>();
         float startTime;
 
         public Transform Speaker { get; private set; }
@@ -28,17 +27,11 @@ namespace PixelCrushers.DialogueSystem
 
         internal static float Now => Time.realtimeSinceStartup;
 
-        public static void Message(string message)
-        {
-            foreach (var s in playing.ToArray()) s.OnSequencerMessage(message);
-        }
-
         public void Play(string sequence, Transform speaker, Transform listener)
         {
             Speaker = speaker; Listener = listener;
             startTime = Now;
             IsPlaying = true;
-            playing.Add(this);
             foreach (var text in (sequence ?? string.Empty).Split(';'))
             {
                 var step = Parse(text);
@@ -47,16 +40,10 @@ namespace PixelCrushers.DialogueSystem
             ActivateDue();
         }
 
-        public void OnSequencerMessage(string message)
-        {
-            foreach (var s in queued) if (s.waitMessage == message) { s.waitMessage = null; s.time = 0; }
-            ActivateDue();
-        }
-
         public void Stop()
         {
             if (!IsPlaying) return;
-            foreach (var a in active) if (a.command != null) Destroy(a.command);
+            foreach (var command in active) if (command != null) Destroy(command);
             active.Clear(); queued.Clear();
             Finish();
         }
@@ -67,21 +54,17 @@ namespace PixelCrushers.DialogueSystem
             ActivateDue();
             for (int i = active.Count - 1; i >= 0; i--)
             {
-                var (command, step) = active[i];
+                var command = active[i];
                 if (command != null && command.isPlaying) continue;
                 active.RemoveAt(i);
                 if (command != null) Destroy(command);
-                if (step.endMessage != null) Message(step.endMessage);
             }
             if (queued.Count == 0 && active.Count == 0) Finish();
         }
 
-        void OnDestroy() => playing.Remove(this);
-
         void Finish()
         {
             IsPlaying = false;
-            playing.Remove(this);
             FinishedSequenceHandler?.Invoke();
             Destroy(gameObject);
         }
@@ -91,7 +74,7 @@ namespace PixelCrushers.DialogueSystem
             var elapsed = Now - startTime;
             foreach (var step in queued.ToArray())
             {
-                if (step.waitMessage != null || step.time > elapsed) continue;
+                if (step.time > elapsed) continue;
                 queued.Remove(step);
                 var type = FindCommand(step.name);
                 if (type == null)
@@ -101,7 +84,7 @@ namespace PixelCrushers.DialogueSystem
                 }
                 var command = (SequencerCommand)gameObject.AddComponent(type);
                 command.Initialize(this, Speaker, Listener, step.args);
-                active.Add((command, step));
+                active.Add(command);
             }
         }
 
@@ -121,21 +104,13 @@ namespace PixelCrushers.DialogueSystem
             text = text.Trim();
             if (text.Length == 0) return null;
             var step = new Step();
-            if (text.StartsWith("required ", StringComparison.Ordinal)) text = text.Substring(9).TrimStart();
             int open = text.IndexOf('('), close = MatchingParen(text, open);
             if (open < 0 || close < 0) { step.name = text; step.args = new string[0]; return step; }
             step.name = text.Substring(0, open).Trim();
             var inner = text.Substring(open + 1, close - open - 1).Trim();
             step.args = inner.Length == 0 ? new string[0] : Array.ConvertAll(inner.Split(','), a => a.Trim());
             var rest = text.Substring(close + 1).Trim();
-            int arrow = rest.IndexOf("->", StringComparison.Ordinal);
-            if (arrow >= 0) { step.endMessage = MessageName(rest.Substring(arrow + 2)); rest = rest.Substring(0, arrow).Trim(); }
-            if (rest.StartsWith("@"))
-            {
-                rest = rest.Substring(1).Trim();
-                if (rest.StartsWith("Message", StringComparison.Ordinal)) step.waitMessage = MessageName(rest);
-                else float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out step.time);
-            }
+            if (rest.StartsWith("@")) float.TryParse(rest.Substring(1).Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out step.time);
             return step;
         }
 
@@ -148,12 +123,6 @@ namespace PixelCrushers.DialogueSystem
                 else if (s[i] == ')' && --depth == 0) return i;
             }
             return -1;
-        }
-
-        static string MessageName(string s)
-        {
-            int open = s.IndexOf('('), close = s.LastIndexOf(')');
-            return open >= 0 && close > open ? s.Substring(open + 1, close - open - 1).Trim() : s.Trim();
         }
     }
 }

@@ -7,9 +7,7 @@ namespace HedgehogTeam.EasyTouch
 {
     public class Gesture
     {
-        public Vector2 startPosition;
         public Vector2 position;
-        public Vector2 deltaPosition;
         public GameObject pickedObject;
         public GameObject pickedUIElement;
         public bool isOverGui;
@@ -33,7 +31,7 @@ namespace HedgehogTeam.EasyTouch
         // Host side: a finger goes down at a screen position over the given scene object and/or UI element.
         public static Gesture RaiseTouchDown(Vector2 position, GameObject pickedObject = null, GameObject pickedUIElement = null)
         {
-            var g = new Gesture { position = position, startPosition = position, pickedObject = pickedObject, pickedUIElement = pickedUIElement, isOverGui = pickedUIElement != null };
+            var g = new Gesture { position = position, pickedObject = pickedObject, pickedUIElement = pickedUIElement, isOverGui = pickedUIElement != null };
             if (g.isOverGui) On_OverUIElement?.Invoke(g);
             if (!g.isOverGui || uiCompatibility) On_TouchDown?.Invoke(g);
             return g;
@@ -42,7 +40,6 @@ namespace HedgehogTeam.EasyTouch
         // Host side: the finger of a touch goes up, possibly after moving.
         public static void RaiseTouchUp(Gesture g, Vector2 position)
         {
-            g.deltaPosition = position - g.position;
             g.position = position;
             if (g.isOverGui) On_UIElementTouchUp?.Invoke(g);
             if (!g.isOverGui || uiCompatibility) On_TouchUp?.Invoke(g);
@@ -57,12 +54,11 @@ namespace HedgehogTeam.EasyTouch
         {
             var qd = element != null ? element.GetComponent<QuickDrag>() : null;
             if (qd == null || !qd.isActiveAndEnabled) return false;
-            var g = new Gesture { startPosition = from, position = from, pickedObject = element, pickedUIElement = element, isOverGui = element.GetComponent<RectTransform>() != null };
+            var g = new Gesture { position = from, pickedObject = element, pickedUIElement = element, isOverGui = element.GetComponent<RectTransform>() != null };
             qd.onDragStart.Invoke(g);
             for (int i = 1; i <= Math.Max(1, steps); i++)
             {
-                var p = Vector2.Lerp(from, to, (float)i / Math.Max(1, steps));
-                g.deltaPosition = p - g.position; g.position = p;
+                g.position = Vector2.Lerp(from, to, (float)i / Math.Max(1, steps));
                 qd.onDrag.Invoke(g);
             }
             qd.onDragEnd.Invoke(g);
@@ -75,8 +71,6 @@ namespace HedgehogTeam.EasyTouch
         [Serializable] public class OnDragStart : UnityEvent<Gesture> { }
         [Serializable] public class OnDrag : UnityEvent<Gesture> { }
         [Serializable] public class OnDragEnd : UnityEvent<Gesture> { }
-        public string quickActionName;
-        public bool isStopOncollisionEnter;
         public OnDragStart onDragStart = new OnDragStart();
         public OnDrag onDrag = new OnDrag();
         public OnDragEnd onDragEnd = new OnDragEnd();

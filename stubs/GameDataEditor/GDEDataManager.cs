@@ -3,18 +3,15 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Text.Json;
 using UnityEngine;
 
 namespace GameDataEditor
 {
-    /// <summary>Base of the generated data classes. Building one loads its record and any saved changes.</summary>
+    // Base of the generated data classes. Building one loads its record and any saved changes.
     public abstract class IGDEData
     {
         public string _key;
         public string Key => _key;
-
-        protected IGDEData() { }
 
         protected IGDEData(string key)
         {
@@ -35,11 +32,9 @@ namespace GameDataEditor
         static string SchemaOf(Type t) => t.Name.Substring(3, t.Name.Length - 7);
     }
 
-    /// <summary>
-    /// The data file (Resources, JSON) maps each schema name to an object holding "_fields" (every field with
-    /// its default value) and the schema's records by key (each giving only the fields that differ).
-    /// Changed fields live in ModifiedData; Save keeps them in PlayerPrefs and Init applies them again.
-    /// </summary>
+    // The data file (Resources, JSON) maps each schema name to an object holding "_fields" (every field with
+    // its default value) and the schema's records by key (each giving only the fields that differ).
+    // Changed fields live in ModifiedData; Save keeps them in PlayerPrefs and Init applies them again.
     public static class GDEDataManager
     {
         const string SaveKey = "GDE_ModifiedData";
@@ -54,7 +49,7 @@ namespace GameDataEditor
             if (asset == null || string.IsNullOrEmpty(asset.text)) return false;
             var data = new Dictionary<string, object>();
             keysBySchema.Clear();
-            foreach (var schema in (Dictionary<string, object>)GDEValue.Parse(asset.text))
+            foreach (var schema in (Dictionary<string, object>)MiniJson.Deserialize(asset.text))
             {
                 var items = (Dictionary<string, object>)schema.Value;
                 var defaults = items.TryGetValue("_fields", out var f) ? (Dictionary<string, object>)f : new Dictionary<string, object>();
@@ -69,7 +64,7 @@ namespace GameDataEditor
             }
             DataDictionary = data;
             ModifiedData = new Dictionary<string, Dictionary<string, object>>();
-            if (GDEValue.Parse(PlayerPrefs.GetString(SaveKey, "{}")) is Dictionary<string, object> saved)
+            if (MiniJson.Deserialize(PlayerPrefs.GetString(SaveKey, "{}")) is Dictionary<string, object> saved)
                 foreach (var kv in saved)
                     if (kv.Value is Dictionary<string, object> fields) ModifiedData[kv.Key] = fields;
             return true;
@@ -90,7 +85,7 @@ namespace GameDataEditor
             return true;
         }
 
-        /// <summary>False for a schema the data file lacks; the list is never null.</summary>
+        // False for a schema the data file lacks; the list is never null.
         public static bool GetAllDataKeysBySchema(string schema, out List<string> dataKeys)
         {
             var known = keysBySchema.TryGetValue(schema, out var keys);
@@ -130,7 +125,7 @@ namespace GameDataEditor
         public static void SetVector2(string key, string field, Vector2 value) => SetSaved(key, field, GDEValue.FromVector2(value));
         public static void SetStringList(string key, string field, List<string> value) => SetSaved(key, field, value == null ? null : new List<string>(value));
 
-        /// <summary>Drops the saved change, so the field reads its value from the data file again.</summary>
+        // Drops the saved change, so the field reads its value from the data file again.
         public static void ResetToDefault(string key, string field)
         {
             if (!ModifiedData.TryGetValue(key, out var fields)) return;
@@ -140,30 +135,14 @@ namespace GameDataEditor
 
         public static void Save()
         {
-            PlayerPrefs.SetString(SaveKey, JsonSerializer.Serialize(ModifiedData));
+            PlayerPrefs.SetString(SaveKey, MiniJson.Serialize(ModifiedData));
             PlayerPrefs.Save();
         }
     }
 
-    /// <summary>Reads and converts the plain values of the data file and of saved changes.</summary>
+    // Converts the plain values of the data file and of saved changes (as MiniJson reads them, or as set in code).
     static class GDEValue
     {
-        public static object Parse(string json) => FromJson(JsonDocument.Parse(json).RootElement);
-
-        static object FromJson(JsonElement e)
-        {
-            switch (e.ValueKind)
-            {
-                case JsonValueKind.Object: return e.EnumerateObject().ToDictionary(p => p.Name, p => FromJson(p.Value));
-                case JsonValueKind.Array: return e.EnumerateArray().Select(FromJson).ToList();
-                case JsonValueKind.String: return e.GetString();
-                case JsonValueKind.Number: return e.TryGetInt32(out var i) ? i : (object)e.GetSingle();
-                case JsonValueKind.True: return true;
-                case JsonValueKind.False: return false;
-                default: return null;
-            }
-        }
-
         public static string ToStr(object v) => v as string ?? Convert.ToString(v, CultureInfo.InvariantCulture);
         public static int ToInt(object v) => Convert.ToInt32(v, CultureInfo.InvariantCulture);
         public static float ToFloat(object v) => Convert.ToSingle(v, CultureInfo.InvariantCulture);
@@ -175,7 +154,7 @@ namespace GameDataEditor
             v is System.Collections.IEnumerable items && !(v is string) ? items.Cast<object>().Select(ToStr).ToList() : null;
     }
 
-    /// <summary>The dictionary and value helpers the generated data classes call.</summary>
+    // The dictionary and value helpers the generated data classes call.
     public static class GDEExtensionMethods
     {
         static bool TryGet<T>(Dictionary<string, object> dict, string key, Func<object, T> convert, out T value)
@@ -193,10 +172,8 @@ namespace GameDataEditor
         public static bool TryGetVector2(this Dictionary<string, object> dict, string key, out Vector2 value) => TryGet(dict, key, GDEValue.ToVector2, out value);
         public static bool TryGetStringList(this Dictionary<string, object> dict, string key, out List<string> value) => TryGet(dict, key, GDEValue.ToStringList, out value);
 
-        /// <summary>
-        /// Builds the data object for an item: the entry under key is either the item's record (as in
-        /// DataDictionary) or the key of another item (a custom field). False when no such item exists.
-        /// </summary>
+        // Builds the data object for an item: the entry under key is either the item's record (as in
+        // DataDictionary) or the key of another item (a custom field). False when no such item exists.
         public static bool TryGetCustom<T>(this Dictionary<string, object> dict, string key, out T value) where T : IGDEData
         {
             value = default;

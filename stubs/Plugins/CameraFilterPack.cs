@@ -3,19 +3,12 @@ using UnityEngine;
 
 public class CameraFilterPack_Blur_Bloom : MonoBehaviour
 {
-    [Range(0, 10)] public float Amount = 4.5f;
     [Range(0, 1)] public float Glow = 0.5f;
 }
 
-public class CameraFilterPack_Color_Sepia : MonoBehaviour
-{
-    [Range(0, 1)] public float _Fade = 1f;
-}
+public class CameraFilterPack_Color_Sepia : MonoBehaviour { }
 
 public class CameraFilterPack_Colors_Adjust_ColorRGB : MonoBehaviour
 {
-    [Range(-2, 2)] public float Red;
-    [Range(-2, 2)] public float Green;
-    [Range(-2, 2)] public float Blue;
     [Range(-1, 1)] public float Brightness;
 }

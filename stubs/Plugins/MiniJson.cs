@@ -1,5 +1,4 @@
 // Stand-in for the MiniJSON serializer: JSON text made and read with System.Text.Json, giving MiniJSON's object shapes; not the original code.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
@@ -37,7 +36,7 @@ public static class MiniJson
         }
     }
 
-    // Dictionaries, lists, strings, numbers and bools as JSON; anything else as its ToString() text.
+    // Dictionaries, lists, strings, int/long/float/double numbers and bools as JSON; anything else as its ToString() text.
     public static string Serialize(object obj)
     {
         using (var ms = new MemoryStream())
@@ -54,7 +53,6 @@ public static class MiniJson
         {
             case null: w.WriteNullValue(); break;
             case string s: w.WriteStringValue(s); break;
-            case char c: w.WriteStringValue(c.ToString()); break;
             case bool b: w.WriteBooleanValue(b); break;
             case IDictionary d:
                 w.WriteStartObject();
@@ -68,10 +66,8 @@ public static class MiniJson
                 break;
             case float f: w.WriteNumberValue(double.Parse(f.ToString("R", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture)); break;
             case double db: w.WriteNumberValue(db); break;
-            case decimal m: w.WriteNumberValue(m); break;
-            case Enum _: w.WriteNumberValue(Convert.ToInt64(v)); break;
-            case ulong u: w.WriteNumberValue(u); break;
-            case IConvertible n when v is sbyte || v is byte || v is short || v is ushort || v is int || v is uint || v is long: w.WriteNumberValue(n.ToInt64(CultureInfo.InvariantCulture)); break;
+            case int i: w.WriteNumberValue(i); break;
+            case long l: w.WriteNumberValue(l); break;
             default: w.WriteStringValue(v.ToString()); break;
         }
     }

@@ -7,8 +7,7 @@ public static class RectTransformExtensions
     public static float GetWidth(this RectTransform rt) => rt.rect.width;
     public static float GetHeight(this RectTransform rt) => rt.rect.height;
     public static Vector2 GetSize(this RectTransform rt) => rt.rect.size;
-    public static void SetWidth(this RectTransform rt, float width) => rt.SetSize(new Vector2(width, rt.rect.height));
-    public static void SetHeight(this RectTransform rt, float height) => rt.SetSize(new Vector2(rt.rect.width, height));
-    // The rect grows by the change in sizeDelta whatever the anchors, so the difference is added there.
-    public static void SetSize(this RectTransform rt, Vector2 size) => rt.sizeDelta += size - rt.rect.size;
+    public static void SetWidth(this RectTransform rt, float width) => rt.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, width);
+    public static void SetHeight(this RectTransform rt, float height) => rt.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, height);
+    public static void SetSize(this RectTransform rt, Vector2 size) { rt.SetWidth(size.x); rt.SetHeight(size.y); }
 }

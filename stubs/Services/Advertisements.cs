@@ -14,12 +14,10 @@ namespace UnityEngine.Advertisements
     {
         public static bool isInitialized { get; private set; }
         public static bool isShowing { get; private set; }
-        public static bool testMode { get; private set; }
-        public static string gameId { get; private set; }
         public static readonly System.Collections.Generic.List<string> Shown = new System.Collections.Generic.List<string>();
         static Advertisement() => UnityHost.OnReset += () => { isInitialized = isShowing = false; Shown.Clear(); };
 
-        public static void Initialize(string gameId, bool testMode = false) { Advertisement.gameId = gameId; Advertisement.testMode = testMode; isInitialized = true; }
+        public static void Initialize(string gameId, bool testMode = false) => isInitialized = true;
         public static bool IsReady() => isInitialized && !isShowing;
         public static bool IsReady(string placementId) => IsReady();
 

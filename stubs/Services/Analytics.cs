@@ -3,18 +3,15 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Analytics
 {
-    public enum AnalyticsResult { Ok, NotInitialized, AnalyticsDisabled, TooManyItems, SizeLimitReached, TooManyRequests, InvalidData, UnsupportedPlatform }
+    public enum AnalyticsResult { Ok }
 
     public static class Analytics
     {
         public static readonly List<KeyValuePair<string, IDictionary<string, object>>> Sent = new List<KeyValuePair<string, IDictionary<string, object>>>();
         static Analytics() => UnityHost.OnReset += Sent.Clear;
-        public static bool enabled { get; set; } = true;
 
-        public static AnalyticsResult CustomEvent(string customEventName) => CustomEvent(customEventName, null);
         public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
         {
-            if (!enabled) return AnalyticsResult.AnalyticsDisabled;
             Sent.Add(new KeyValuePair<string, IDictionary<string, object>>(customEventName, eventData == null ? new Dictionary<string, object>() : new Dictionary<string, object>(eventData)));
             return AnalyticsResult.Ok;
         }

@@ -1,5 +1,4 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing): a store that lists the configured products and answers unpaid; every purchase fails. Not Unity's code.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -13,18 +12,12 @@ namespace UnityEngine.Purchasing
     public class ProductDefinition
     {
         public string id { get; }
-        public string storeSpecificId { get; }
-        public ProductType type { get; }
-        public ProductDefinition(string id, string storeSpecificId, ProductType type) { this.id = id; this.storeSpecificId = storeSpecificId ?? id; this.type = type; }
-        public ProductDefinition(string id, ProductType type) : this(id, id, type) { }
+        public ProductDefinition(string id, ProductType type) => this.id = id;
     }
 
     public class ProductMetadata
     {
         public string localizedPriceString { get; } = "";
-        public string localizedTitle { get; } = "";
-        public string localizedDescription { get; } = "";
-        public string isoCurrencyCode { get; } = "";
         public decimal localizedPrice { get; }
     }
 
@@ -32,8 +25,6 @@ namespace UnityEngine.Purchasing
     {
         public ProductDefinition definition { get; }
         public ProductMetadata metadata { get; } = new ProductMetadata();
-        public bool availableToPurchase => false;
-        public bool hasReceipt => false;
         internal Product(ProductDefinition d) => definition = d;
     }
 
@@ -41,7 +32,6 @@ namespace UnityEngine.Purchasing
     {
         readonly List<Product> products;
         internal ProductCollection(IEnumerable<Product> p) => products = p.ToList();
-        public Product[] all => products.ToArray();
         public Product WithID(string id) => products.FirstOrDefault(p => p.definition.id == id);
     }
 
@@ -51,16 +41,13 @@ namespace UnityEngine.Purchasing
         internal PurchaseEventArgs(Product p) => purchasedProduct = p;
     }
 
-    public interface IExtensionProvider { T GetExtension<T>() where T : IStoreExtension; }
-    public interface IStoreExtension { }
+    public interface IExtensionProvider { }
     public interface IPurchasingModule { }
 
     public interface IStoreController
     {
         ProductCollection products { get; }
-        void InitiatePurchase(Product product);
         void InitiatePurchase(string productId);
-        void ConfirmPendingPurchase(Product product);
     }
 
     public interface IStoreListener
@@ -89,20 +76,19 @@ namespace UnityEngine.Purchasing
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
             => listener.OnInitialized(new Store(listener, builder.products.Select(d => new Product(d))), new Extensions());
 
-        sealed class Extensions : IExtensionProvider { public T GetExtension<T>() where T : IStoreExtension => default; }
+        sealed class Extensions : IExtensionProvider { }
 
         sealed class Store : IStoreController
         {
             readonly IStoreListener listener;
             public ProductCollection products { get; }
             public Store(IStoreListener l, IEnumerable<Product> p) { listener = l; products = new ProductCollection(p); }
-            public void InitiatePurchase(Product product)
+            public void InitiatePurchase(string productId)
             {
-                Debug.Log("[IAP stand-in] purchase of " + product?.definition.id + " declined: no payment available");
-                listener.OnPurchaseFailed(product, product == null ? PurchaseFailureReason.ProductUnavailable : PurchaseFailureReason.PurchasingUnavailable);
+                var product = products.WithID(productId);
+                Debug.Log("[IAP stand-in] purchase of " + productId + " declined: no payment available");
+                listener.OnPurchaseFailed(product ?? new Product(new ProductDefinition(productId, ProductType.Consumable)), product == null ? PurchaseFailureReason.ProductUnavailable : PurchaseFailureReason.PurchasingUnavailable);
             }
-            public void InitiatePurchase(string productId) => InitiatePurchase(products.WithID(productId) ?? new Product(new ProductDefinition(productId, ProductType.Consumable)));
-            public void ConfirmPendingPurchase(Product product) { }
         }
     }
 }

@@ -1,5 +1,4 @@
 // Stand-in for VoxelBusters Native Plugins' cloud key-value store and game-service sign-in: a local store kept in a file and a local player; not the vendor's code.
-using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -67,7 +66,6 @@ namespace VoxelBusters.NativePlugins
     // The player of this machine, signed in locally at once (no platform account exists here).
     public class LocalUser
     {
-        public bool IsAuthenticated { get; private set; } = true;
-        public void Authenticate(Action<bool, string> onCompletion) { IsAuthenticated = true; onCompletion?.Invoke(true, null); }
+        public bool IsAuthenticated { get; } = true;
     }
 }

@@ -20,12 +20,8 @@ namespace UniRx
         public static IObservable<T> First<T>(this IObservable<T> source) => Rx.FirstAsync(source);
         public static IObservable<T> Repeat<T>(this IObservable<T> source) => Rx.Repeat(source);
 
-        public static IObservable<Unit> OnClickAsObservable(this UnityEngine.UI.Button button) => Rx.Create<Unit>(o =>
-        {
-            UnityEngine.Events.UnityAction call = () => o.OnNext(Unit.Default);
-            button.onClick.AddListener(call);
-            return Disposable.Create(() => button.onClick.RemoveListener(call));
-        });
+        public static IObservable<Unit> OnClickAsObservable(this UnityEngine.UI.Button button)
+            => Rx.Create<Unit>(o => uFrame.MVVM.Bindings.ViewBindings.OnClick(button, () => o.OnNext(Unit.Default)));
 
         // Emits the current value on subscribe, then each frame where it differs; completes when a Unity source is destroyed.
         public static IObservable<TP> ObserveEveryValueChanged<TS, TP>(this TS source, Func<TS, TP> selector) where TS : class => Rx.Create<TP>(o =>
@@ -63,6 +59,4 @@ namespace UniRx
 public static class UniRxSubscribeExtensions
 {
     public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext) => System.ObservableExtensions.Subscribe(source, onNext);
-    public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext, Action<Exception> onError) => System.ObservableExtensions.Subscribe(source, onNext, onError);
-    public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext, Action onCompleted) => System.ObservableExtensions.Subscribe(source, onNext, onCompleted);
 }

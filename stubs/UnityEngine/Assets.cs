@@ -1,4 +1,4 @@
-// Stand-in for Unity's asset types: TextAsset, Sprite, Texture, Material, Shader, Font (not Unity's code).
+// Stand-in for Unity's asset types: TextAsset, Sprite, Texture2D, Material, Shader, Font (not Unity's code).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,44 +9,28 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] data;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) => data = Encoding.UTF8.GetBytes(text ?? "");
+        public TextAsset() => data = Array.Empty<byte>();
         internal TextAsset(byte[] bytes) => data = bytes;
         public string text { get { var s = Encoding.UTF8.GetString(data); return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s; } }
-        public byte[] bytes => data;
         public override string ToString() => text;
     }
 }
 
 namespace UnityEngine
 {
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-    public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TextureWrapMode { Repeat, Clamp, Mirror, MirrorOnce }
+    public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
     public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 
-    public class Texture : Object
+    public class Texture2D : Object
     {
-        [SerializeField] protected int m_Width = 1, m_Height = 1;
-        public virtual int width { get => m_Width; set => m_Width = value; }
-        public virtual int height { get => m_Height; set => m_Height = value; }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode { get; set; }
-    }
-
-    public class Texture2D : Texture
-    {
+        [SerializeField] int m_Width = 1, m_Height = 1;
         Color32[] px;
         public TextureFormat format { get; }
-        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
         {
             m_Width = width; m_Height = height; format = textureFormat; px = new Color32[Math.Max(0, width * height)];
         }
-        public Color GetPixel(int x, int y) => px[Math.Clamp(y, 0, m_Height - 1) * m_Width + Math.Clamp(x, 0, m_Width - 1)];
         public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < m_Width && y < m_Height) px[y * m_Width + x] = c; }
-        public Color32[] GetPixels32() => (Color32[])px.Clone();
-        public void SetPixels32(Color32[] colors) => Array.Copy(colors, px, Math.Min(colors.Length, px.Length));
         // Nothing is rendered: the screen read back is the camera's clear colour.
         public void ReadPixels(Rect source, int destX, int destY)
         {
@@ -54,8 +38,6 @@ namespace UnityEngine
             for (int y = 0; y < (int)source.height; y++) for (int x = 0; x < (int)source.width; x++) SetPixel(destX + x, destY + y, bg);
         }
         public void Apply() { }
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable = false) { }
-        public bool LoadImage(byte[] data) => false;
         public byte[] EncodeToPNG()
         {
             int bpp = format == TextureFormat.RGB24 ? 3 : 4;
@@ -90,53 +72,25 @@ namespace UnityEngine
         [SerializeField] Rect m_Rect = new Rect(0, 0, 100, 100);
         [SerializeField] Vector2 m_Pivot = new Vector2(.5f, .5f);
         [SerializeField] float m_PixelsPerUnit = 100;
-        public Texture2D texture => m_Texture;
+        // Every sprite sits on a texture; a placeholder sprite gets one of its own size and name.
+        public Texture2D texture => m_Texture ??= new Texture2D((int)m_Rect.width, (int)m_Rect.height, TextureFormat.RGBA32, false) { name = name };
         public Rect rect => m_Rect;
-        public Rect textureRect => m_Rect;
-        public Vector2 pivot => Vector2.Scale(m_Pivot, m_Rect.size);
-        public float pixelsPerUnit => m_PixelsPerUnit;
         public Bounds bounds => new Bounds(Vector2.Scale(new Vector2(.5f, .5f) - m_Pivot, m_Rect.size) / m_PixelsPerUnit, m_Rect.size / m_PixelsPerUnit);
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f) =>
-            new Sprite { m_Texture = texture, m_Rect = rect, m_Pivot = pivot, m_PixelsPerUnit = pixelsPerUnit, name = texture?.name ?? "" };
     }
 
     public class Font : Object { }
 
     public class Shader : Object
     {
-        static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
         public static Shader Find(string name) => new Shader { name = name };
-        public static int PropertyToID(string name) { if (!ids.TryGetValue(name, out var i)) ids[name] = i = ids.Count + 1; return i; }
     }
 
     public class Material : Object
     {
-        [SerializeField] Shader m_Shader;
         [SerializeField] List<string> keys = new List<string>();
-        [SerializeField] List<Vector4> vals = new List<Vector4>();
-        [SerializeField] List<Texture> texs = new List<Texture>();
-        public Material(Shader shader) { m_Shader = shader; name = shader?.name ?? ""; }
-        public Material(Material source) { m_Shader = source.m_Shader; keys.AddRange(source.keys); vals.AddRange(source.vals); texs.AddRange(source.texs); name = source.name; }
+        [SerializeField] List<float> vals = new List<float>();
+        public Material(Shader shader) => name = shader?.name ?? "";
         internal Material() { }
-        public Shader shader { get => m_Shader; set => m_Shader = value; }
-        public int renderQueue { get; set; } = 2000;
-        int Slot(string n) { var i = keys.IndexOf(n); if (i < 0) { keys.Add(n); vals.Add(default); texs.Add(null); i = keys.Count - 1; } return i; }
-        Vector4 Get(string n) { var i = keys.IndexOf(n); return i < 0 ? default : vals[i]; }
-        public bool HasProperty(string n) => keys.Contains(n);
-        public void SetFloat(string n, float v) => vals[Slot(n)] = new Vector4(v, 0, 0, 0);
-        public float GetFloat(string n) => Get(n).x;
-        public void SetInt(string n, int v) => SetFloat(n, v);
-        public int GetInt(string n) => (int)GetFloat(n);
-        public void SetColor(string n, Color c) => vals[Slot(n)] = c;
-        public Color GetColor(string n) { var v = Get(n); return new Color(v.x, v.y, v.z, v.w); }
-        public void SetVector(string n, Vector4 v) => vals[Slot(n)] = v;
-        public Vector4 GetVector(string n) => Get(n);
-        public void SetTexture(string n, Texture t) => texs[Slot(n)] = t;
-        public Texture GetTexture(string n) { var i = keys.IndexOf(n); return i < 0 ? null : texs[i]; }
-        public Color color { get => HasProperty("_Color") ? GetColor("_Color") : Color.white; set => SetColor("_Color", value); }
-        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
-        public void EnableKeyword(string k) => SetFloat("kw:" + k, 1);
-        public void DisableKeyword(string k) => SetFloat("kw:" + k, 0);
-        public bool IsKeywordEnabled(string k) => GetFloat("kw:" + k) != 0;
+        public void SetFloat(string n, float v) { var i = keys.IndexOf(n); if (i < 0) { keys.Add(n); vals.Add(v); } else vals[i] = v; }
     }
 }

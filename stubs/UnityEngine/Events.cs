@@ -7,8 +7,6 @@ namespace UnityEngine.Events
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
-    public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
 
     [Serializable]
     public abstract class UnityEventBase
@@ -16,7 +14,6 @@ namespace UnityEngine.Events
         [NonSerialized] internal List<Delegate> calls = new List<Delegate>();
         internal List<Delegate> Calls => calls ??= new List<Delegate>();
         public void RemoveAllListeners() => Calls.Clear();
-        public int GetPersistentEventCount() => 0;
         internal void Add(Delegate d) { if (d != null) Calls.Add(d); }
         internal void Remove(Delegate d) { var i = Calls.LastIndexOf(d); if (i >= 0) Calls.RemoveAt(i); }
     }
@@ -31,17 +28,5 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call) => Add(call);
         public void RemoveListener(UnityAction<T0> call) => Remove(call);
         public void Invoke(T0 a) { foreach (var d in Calls.ToArray()) try { ((UnityAction<T0>)d)(a); } catch (Exception e) { Debug.LogException(e); } }
-    }
-    [Serializable] public class UnityEvent<T0, T1> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1> call) => Add(call);
-        public void RemoveListener(UnityAction<T0, T1> call) => Remove(call);
-        public void Invoke(T0 a, T1 b) { foreach (var d in Calls.ToArray()) try { ((UnityAction<T0, T1>)d)(a, b); } catch (Exception e) { Debug.LogException(e); } }
-    }
-    [Serializable] public class UnityEvent<T0, T1, T2> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1, T2> call) => Add(call);
-        public void RemoveListener(UnityAction<T0, T1, T2> call) => Remove(call);
-        public void Invoke(T0 a, T1 b, T2 c) { foreach (var d in Calls.ToArray()) try { ((UnityAction<T0, T1, T2>)d)(a, b, c); } catch (Exception e) { Debug.LogException(e); } }
     }
 }

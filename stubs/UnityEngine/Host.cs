@@ -53,8 +53,8 @@ namespace UnityEngine
             foreach (var i in invokes.ToArray())
             {
                 if (!invokes.Contains(i) || Time.time < i.at) continue;
-                if (i.repeat < 0) invokes.Remove(i); else i.at += Math.Max(i.repeat, 1e-4f);
-                if (Object.Alive(i.owner)) Life.Send(i.owner, i.method); else invokes.Remove(i);
+                invokes.Remove(i);
+                if (Object.Alive(i.owner)) Life.Send(i.owner, i.method);
             }
             Life.StepCoroutines(false);
             Life.RunStarts();
@@ -86,7 +86,7 @@ namespace UnityEngine
 
     static class Life
     {
-        internal class Invocation { public MonoBehaviour owner; public string method; public float at, repeat; }
+        internal class Invocation { public MonoBehaviour owner; public string method; public float at; }
         static readonly Dictionary<(Type, string), MethodInfo> cache = new Dictionary<(Type, string), MethodInfo>();
         const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
@@ -231,23 +231,16 @@ namespace UnityEngine
 
     public static class Time
     {
-        static float t, ut, dt = 1f / 30f, udt = 1f / 30f, scale = 1f, levelStart;
+        static float t, ut, dt = 1f / 30f, scale = 1f;
         static int frame;
-        internal static void Advance() { frame++; udt = UnityHost.DeltaTime; dt = udt * scale; ut += udt; t += dt; }
-        internal static void ResetClock() { t = ut = levelStart = 0; frame = 0; scale = 1; dt = udt = UnityHost.DeltaTime; }
-        internal static void LevelLoaded() => levelStart = t;
+        internal static void Advance() { frame++; dt = UnityHost.DeltaTime * scale; ut += UnityHost.DeltaTime; t += dt; }
+        internal static void ResetClock() { t = ut = 0; frame = 0; scale = 1; dt = UnityHost.DeltaTime; }
         public static float deltaTime => dt;
-        public static float unscaledDeltaTime => udt;
-        public static float smoothDeltaTime => dt;
         public static float time => t;
         public static float unscaledTime => ut;
         public static float realtimeSinceStartup => ut;
-        public static float timeSinceLevelLoad => t - levelStart;
         public static int frameCount => frame;
         public static float timeScale { get => scale; set => scale = Math.Max(0, value); }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime => t;
-        public static float maximumDeltaTime { get; set; } = 1f / 3f;
     }
 
     public enum LogType { Error, Assert, Warning, Log, Exception }
@@ -270,7 +263,6 @@ namespace UnityEngine
         static readonly Logger log = new Logger();
         internal static void ResetLogger() { log.logEnabled = true; log.filterLogType = LogType.Log; }
         public static ILogger logger => log;
-        public static ILogger unityLogger => log;
         public static bool isDebugBuild => UnityHost.IsDebugBuild;
         internal static void Write(LogType type, object message, string trace = "")
         {
@@ -286,18 +278,10 @@ namespace UnityEngine
         public static void LogWarning(object message) => Write(LogType.Warning, message);
         public static void LogWarning(object message, Object context) => Write(LogType.Warning, message);
         public static void LogWarningFormat(string format, params object[] args) => Write(LogType.Warning, string.Format(format, args));
-        public static void LogWarningFormat(Object context, string format, params object[] args) => Write(LogType.Warning, string.Format(format, args));
         public static void LogError(object message) => Write(LogType.Error, message);
         public static void LogError(object message, Object context) => Write(LogType.Error, message);
         public static void LogErrorFormat(string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
-        public static void LogErrorFormat(Object context, string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
         public static void LogException(Exception exception) => Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace);
         public static void LogException(Exception exception, Object context) => LogException(exception);
-        public static void LogAssertion(object message) => Write(LogType.Assert, message);
-        public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message); }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0f) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0f) { }
-        public static void Break() { }
     }
 }

@@ -2,24 +2,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout { get; set; } = true;
-        public static void print(object message) => Debug.Log(message);
-
-        public Coroutine StartCoroutine(IEnumerator routine) => StartCo(routine, null);
-        public Coroutine StartCoroutine(string methodName, object value = null)
-        {
-            var m = Life.Find(GetType(), methodName);
-            if (m is null) { Debug.LogError($"Coroutine '{methodName}' couldn't be started!"); return null; }
-            return StartCo((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }), methodName);
-        }
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
-        Coroutine StartCo(IEnumerator routine, string method)
+        public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine is null) throw new NullReferenceException("routine is null");
             if (go is null || !go.activeInHierarchy || destroyed)
@@ -27,22 +15,15 @@ namespace UnityEngine
                 Debug.LogError($"Coroutine couldn't be started because the the game object '{name}' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = this, routine = routine, method = method };
+            var c = new Coroutine { owner = this, routine = routine };
             UnityHost.coroutines.Add(c);
             c.Step();
             return c;
         }
         public void StopCoroutine(Coroutine routine) { if (routine is not null && routine.owner == this) routine.Stop(); }
-        public void StopCoroutine(IEnumerator routine) { foreach (var c in UnityHost.coroutines.ToArray()) if (c.owner == this && c.routine == routine) c.Stop(); }
-        public void StopCoroutine(string methodName) { foreach (var c in UnityHost.coroutines.ToArray()) if (c.owner == this && c.method == methodName) c.Stop(); }
         public void StopAllCoroutines() { foreach (var c in UnityHost.coroutines.ToArray()) if (c.owner == this) c.Stop(); }
 
-        public void Invoke(string methodName, float time) => UnityHost.invokes.Add(new Life.Invocation { owner = this, method = methodName, at = Time.time + time, repeat = -1 });
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => UnityHost.invokes.Add(new Life.Invocation { owner = this, method = methodName, at = Time.time + time, repeat = repeatRate });
-        public void CancelInvoke() => UnityHost.invokes.RemoveAll(i => i.owner == this);
-        public void CancelInvoke(string methodName) => UnityHost.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-        public bool IsInvoking() => UnityHost.invokes.Any(i => i.owner == this);
-        public bool IsInvoking(string methodName) => UnityHost.invokes.Any(i => i.owner == this && i.method == methodName);
+        public void Invoke(string methodName, float time) => UnityHost.invokes.Add(new Life.Invocation { owner = this, method = methodName, at = Time.time + time });
     }
 
     public class ScriptableObject : Object
@@ -56,7 +37,6 @@ namespace UnityEngine
             Life.Send(so, "Awake"); Life.Send(so, "OnEnable");
             return so;
         }
-        public static ScriptableObject CreateInstance(string className) => CreateInstance(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(className)).First(t => t != null));
     }
 
     public class YieldInstruction { }
@@ -65,7 +45,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal string method;
         internal bool done, finished, endOfFrame;
         internal int readyFrame;
         internal float resumeAt = float.NegativeInfinity, resumeAtReal = float.NegativeInfinity;
@@ -114,7 +93,6 @@ namespace UnityEngine
 
     public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) => this.seconds = seconds; }
     public class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -144,12 +122,6 @@ namespace UnityEngine
         public WaitUntil(Func<bool> predicate) => p = predicate;
         public override bool keepWaiting => !p();
     }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> p;
-        public WaitWhile(Func<bool> predicate) => p = predicate;
-        public override bool keepWaiting => p();
-    }
 
     public class AsyncOperation : YieldInstruction
     {
@@ -159,7 +131,6 @@ namespace UnityEngine
         public bool isDone => done;
         public float progress => done ? 1f : 0.9f;
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         public event Action<AsyncOperation> completed { add { if (done) value(this); else onDone += value; } remove => onDone -= value; }
         internal void Complete() { if (done) return; run?.Invoke(); done = true; onDone?.Invoke(this); }
     }

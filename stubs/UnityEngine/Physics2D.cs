@@ -4,8 +4,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
-
     public class Collider2D : Behaviour
     {
         internal static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
@@ -24,9 +22,7 @@ namespace UnityEngine
                 return new Rect(c.x - w / 2, c.y - h / 2, w, h);
             }
         }
-        public Bounds bounds { get { var r = WorldRect; return new Bounds(new Vector3(r.center.x, r.center.y, transform.position.z), new Vector3(r.width, r.height, 0)); } }
         public bool OverlapPoint(Vector2 p) => WorldRect.Contains(p);
-        public bool IsTouching(Collider2D other) => touching.Contains((this, other)) || touching.Contains((other, this));
 
         static bool Live(Collider2D c) => Object.Alive(c) && c.isActiveAndEnabled;
         internal static void StepTriggers()
@@ -60,28 +56,8 @@ namespace UnityEngine
         public Vector2 size { get => m_Size; set => m_Size = value; }
         internal override Vector2 LocalSize => m_Size;
     }
-    public class CircleCollider2D : Collider2D
-    {
-        [SerializeField] float m_Radius = 0.5f;
-        public float radius { get => m_Radius; set => m_Radius = value; }
-        internal override Vector2 LocalSize => new Vector2(m_Radius * 2, m_Radius * 2);
-    }
-    public class PolygonCollider2D : Collider2D
-    {
-        [SerializeField] Vector2[] m_Points = { new Vector2(-.5f, -.5f), new Vector2(.5f, -.5f), new Vector2(.5f, .5f), new Vector2(-.5f, .5f) };
-        public Vector2[] points { get => m_Points; set => m_Points = value; }
-        public int pathCount => 1;
-        internal override Vector2 LocalSize => m_Points.Length == 0 ? Vector2.zero : new Vector2(m_Points.Max(p => p.x) - m_Points.Min(p => p.x), m_Points.Max(p => p.y) - m_Points.Min(p => p.y));
-    }
+    // Keeps Unity's default shape, a unit square.
+    public class PolygonCollider2D : Collider2D { internal override Vector2 LocalSize => Vector2.one; }
 
-    public class Rigidbody2D : Component
-    {
-        public Vector2 velocity { get; set; }
-        public float gravityScale { get; set; } = 1;
-        public bool isKinematic { get => bodyType == RigidbodyType2D.Kinematic; set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
-        public RigidbodyType2D bodyType { get; set; }
-        public bool simulated { get; set; } = true;
-        public Vector2 position { get => transform.position; set => transform.position = new Vector3(value.x, value.y, transform.position.z); }
-        public void MovePosition(Vector2 p) => position = p;
-    }
+    public class Rigidbody2D : Component { }
 }

@@ -5,19 +5,12 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-    public enum SpriteDrawMode { Simple, Sliced, Tiled }
+    public enum CameraClearFlags { Skybox = 1, SolidColor = 2 }
 
     public struct LayerMask
     {
         static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
-        public int value { get; set; }
-        public static implicit operator int(LayerMask m) => m.value;
-        public static implicit operator LayerMask(int v) => new LayerMask { value = v };
         public static string LayerToName(int layer) => layer >= 0 && layer < names.Length ? names[layer] : "";
-        public static int NameToLayer(string name) => Array.IndexOf(names, name);
-        public static int GetMask(params string[] layerNames) => layerNames.Select(NameToLayer).Where(i => i >= 0).Aggregate(0, (m, i) => m | 1 << i);
     }
 
     public class Camera : Behaviour
@@ -26,13 +19,8 @@ namespace UnityEngine
         void OnEnable() { if (!cams.Contains(this)) cams.Add(this); }
         void OnDisable() => cams.Remove(this);
         public static Camera main => cams.FirstOrDefault(c => Object.Alive(c) && c.isActiveAndEnabled && c.CompareTag("MainCamera"));
-        public static Camera current => main;
         public static Camera[] allCameras => cams.Where(c => Object.Alive(c) && c.isActiveAndEnabled).ToArray();
-        public static int allCamerasCount => allCameras.Length;
-        public bool orthographic { get; set; } = true;
         public float orthographicSize { get; set; } = 5;
-        public float fieldOfView { get; set; } = 60;
-        public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000;
         public float depth { get; set; }
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
@@ -43,8 +31,6 @@ namespace UnityEngine
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0);
         public int cullingMask { get; set; } = -1;
-        public Texture targetTexture { get; set; }
-        public void Render() { }
         Vector2 HalfView => new Vector2(orthographicSize * aspect, orthographicSize);
         public Vector3 ViewportToWorldPoint(Vector3 v)
         {
@@ -72,28 +58,9 @@ namespace UnityEngine
     [RequireComponent(typeof(RectTransform))]
     public class Canvas : Behaviour
     {
-        public RenderMode renderMode { get; set; }
         public int sortingOrder { get; set; }
         public string sortingLayerName { get; set; } = "Default";
-        public int sortingLayerID { get; set; }
-        public bool overrideSorting { get; set; }
-        public bool pixelPerfect { get; set; }
         public Camera worldCamera { get; set; }
-        public float planeDistance { get; set; } = 100;
-        public float scaleFactor { get; set; } = 1;
-        public bool isRootCanvas => transform.parent is null || transform.parent.GetComponentInParent<Canvas>() is null;
-        public Canvas rootCanvas { get { var c = this; foreach (var p in GetComponentsInParent<Canvas>(true)) c = p; return c; } }
-        public static void ForceUpdateCanvases() { }
-    }
-
-    public class CanvasRenderer : Component
-    {
-        Color col = Color.white;
-        public void SetAlpha(float a) => col.a = a;
-        public float GetAlpha() => col.a;
-        public void SetColor(Color c) => col = c;
-        public Color GetColor() => col;
-        public bool cull { get; set; }
     }
 
     public class CanvasGroup : Behaviour
@@ -111,12 +78,8 @@ namespace UnityEngine
         [SerializeField] Material[] m_Materials = new Material[0];
         public bool enabled { get => m_Enabled; set => m_Enabled = value; }
         public string sortingLayerName { get; set; } = "Default";
-        public int sortingLayerID { get; set; }
         public int sortingOrder { get; set; }
         public Material material { get => m_Materials.Length > 0 ? m_Materials[0] : null; set => m_Materials = new[] { value }; }
-        public Material sharedMaterial { get => material; set => material = value; }
-        public Material[] materials { get => m_Materials; set => m_Materials = value ?? new Material[0]; }
-        public Material[] sharedMaterials { get => m_Materials; set => materials = value; }
         internal virtual Vector3 LocalSize => Vector3.one;
         internal virtual Vector3 LocalCenter => Vector3.zero;
         public Bounds bounds
@@ -136,104 +99,44 @@ namespace UnityEngine
         [SerializeField] Color m_Color = Color.white;
         public Sprite sprite { get => m_Sprite; set => m_Sprite = value; }
         public Color color { get => m_Color; set => m_Color = value; }
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
-        public SpriteDrawMode drawMode { get; set; }
-        public Vector2 size { get; set; } = Vector2.one;
         internal override Vector3 LocalSize => m_Sprite is null ? Vector3.zero : m_Sprite.bounds.size;
         internal override Vector3 LocalCenter => m_Sprite is null ? Vector3.zero : m_Sprite.bounds.center;
     }
-    public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { public bool updateWhenOffscreen { get; set; } }
 
-    public class RuntimeAnimatorController : Object { }
-    public struct AnimatorStateInfo
-    {
-        internal string state; internal float time, len;
-        public bool IsName(string name) => state == name || state != null && state.EndsWith("." + name);
-        public int shortNameHash => Animator.StringToHash(state ?? "");
-        public float normalizedTime => len > 0 ? time / len : 0;
-        public float length => len;
-    }
     public class Animator : Behaviour
     {
         readonly Dictionary<string, object> pars = new Dictionary<string, object>();
-        string state; float stateStart;
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public float speed { get; set; } = 1;
-        public bool applyRootMotion { get; set; }
-        public static int StringToHash(string name) { unchecked { int h = 17; foreach (var c in name) h = h * 31 + c; return h; } }
         public void SetTrigger(string name) => pars[name] = true;
         public void ResetTrigger(string name) => pars[name] = false;
         public void SetBool(string name, bool value) => pars[name] = value;
-        public bool GetBool(string name) => pars.TryGetValue(name, out var v) && v is bool b && b;
-        public void SetInteger(string name, int value) => pars[name] = value;
-        public int GetInteger(string name) => pars.TryGetValue(name, out var v) && v is int i ? i : 0;
-        public void SetFloat(string name, float value) => pars[name] = value;
-        public float GetFloat(string name) => pars.TryGetValue(name, out var v) && v is float f ? f : 0;
-        public void Play(string stateName, int layer = -1, float normalizedTime = 0) { state = stateName; stateStart = Time.time; }
-        public void CrossFade(string stateName, float duration, int layer = -1) => Play(stateName);
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { state = state, time = (Time.time - stateStart) * speed, len = 1 };
-        public void Rebind() => pars.Clear();
     }
 
     public class ParticleSystem : Component
     {
-        public enum ParticleSystemStopBehavior { StopEmittingAndClear, StopEmitting }
-        public enum MinMaxCurveMode { Constant, Curve, TwoCurves, TwoConstants }
         [Serializable]
         public struct MinMaxCurve
         {
-            public MinMaxCurveMode mode; public float constantMin, constantMax, curveMultiplier;
-            public MinMaxCurve(float constant) { mode = MinMaxCurveMode.Constant; constantMin = constantMax = curveMultiplier = constant; }
-            public MinMaxCurve(float min, float max) { mode = MinMaxCurveMode.TwoConstants; constantMin = min; constantMax = max; curveMultiplier = max; }
-            public float constant { get => constantMax; set { constantMin = constantMax = value; mode = MinMaxCurveMode.Constant; } }
+            public float constant;
+            public MinMaxCurve(float constant) => this.constant = constant;
             public static implicit operator MinMaxCurve(float constant) => new MinMaxCurve(constant);
-        }
-        [Serializable]
-        public struct MinMaxGradient
-        {
-            public Color color;
-            public MinMaxGradient(Color color) => this.color = color;
-            public static implicit operator MinMaxGradient(Color color) => new MinMaxGradient(color);
-        }
-        public struct MainModule
-        {
-            readonly ParticleSystem s; internal MainModule(ParticleSystem s) => this.s = s;
-            public bool loop { get => s.m_Loop; set => s.m_Loop = value; }
-            public float duration { get => s.m_Duration; set => s.m_Duration = value; }
-            public bool playOnAwake { get => s.m_PlayOnAwake; set => s.m_PlayOnAwake = value; }
-            public MinMaxCurve startLifetime { get => s.m_Lifetime; set => s.m_Lifetime = value; }
-            public MinMaxGradient startColor { get => s.m_StartColor; set => s.m_StartColor = value; }
-            public float simulationSpeed { get => s.m_Speed; set => s.m_Speed = value; }
         }
         public struct EmissionModule
         {
             readonly ParticleSystem s; internal EmissionModule(ParticleSystem s) => this.s = s;
-            public bool enabled { get => s.m_Emission; set => s.m_Emission = value; }
             public MinMaxCurve rateOverTime { get => s.m_Rate; set => s.m_Rate = value; }
-            public float rateOverTimeMultiplier { get => s.m_Rate.constant; set => s.m_Rate.constant = value; }
         }
-        [SerializeField] bool m_Loop = true, m_PlayOnAwake = true, m_Emission = true;
-        [SerializeField] float m_Duration = 5, m_Speed = 1;
+        [SerializeField] bool m_Loop = true, m_PlayOnAwake = true;
+        [SerializeField] float m_Duration = 5;
         [SerializeField] MinMaxCurve m_Lifetime = 5, m_Rate = 10;
-        [SerializeField] MinMaxGradient m_StartColor = Color.white;
-        bool playing, paused; float playStart;
+        bool playing; float playStart;
         void Awake() { if (m_PlayOnAwake) Play(false); }
-        public MainModule main => new MainModule(this);
         public EmissionModule emission => new EmissionModule(this);
         public bool loop { get => m_Loop; set => m_Loop = value; }
-        public float duration => m_Duration;
-        public bool isPlaying => playing && !paused && (m_Loop || Time.time - playStart < m_Duration + m_Lifetime.constantMax);
-        public bool isPaused => paused;
-        public bool isStopped => !isPlaying && !paused;
-        public bool isEmitting => isPlaying && (m_Loop || Time.time - playStart < m_Duration);
+        public bool isPlaying => playing && (m_Loop || Time.time - playStart < m_Duration + m_Lifetime.constant);
         IEnumerable<ParticleSystem> Family(bool withChildren) => withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this };
-        public void Play(bool withChildren = true) { foreach (var p in Family(withChildren)) { if (!p.paused) p.playStart = Time.time; p.playing = true; p.paused = false; } }
-        public void Stop(bool withChildren = true, ParticleSystemStopBehavior stopBehavior = ParticleSystemStopBehavior.StopEmitting) { foreach (var p in Family(withChildren)) p.playing = p.paused = false; }
-        public void Pause(bool withChildren = true) { foreach (var p in Family(withChildren)) if (p.isPlaying) p.paused = true; }
-        public void Clear(bool withChildren = true) { }
-        public void Simulate(float t, bool withChildren = true, bool restart = true) { }
+        public void Play(bool withChildren = true) { foreach (var p in Family(withChildren)) { p.playStart = Time.time; p.playing = true; } }
+        public void Stop(bool withChildren = true) { foreach (var p in Family(withChildren)) p.playing = false; }
         public bool IsAlive(bool withChildren = true) => Family(withChildren).Any(p => p.isPlaying);
     }
 }

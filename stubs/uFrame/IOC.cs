@@ -19,8 +19,6 @@ namespace uFrame.IOC
 
     public interface IUFrameContainer
     {
-        void Register(Type source, Type target, string name = null);
-        void Register<TSource, TTarget>(string name = null) where TTarget : TSource;
         void RegisterInstance(Type type, object instance, string name = null);
         void RegisterInstance<T>(T instance, string name = null);
         object Resolve(Type type, string name = null);
@@ -38,13 +36,9 @@ namespace uFrame.IOC
     public class UFrameContainer : IUFrameContainer
     {
         readonly List<(Type type, string name, object instance)> instances = new List<(Type, string, object)>();
-        readonly Dictionary<(Type, string), Type> mappings = new Dictionary<(Type, string), Type>();
         const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
         static string Key(string name) => string.IsNullOrEmpty(name) ? null : name;
-
-        public void Register(Type source, Type target, string name = null) => mappings[(source, Key(name))] = target;
-        public void Register<TSource, TTarget>(string name = null) where TTarget : TSource => Register(typeof(TSource), typeof(TTarget), name);
 
         public void RegisterInstance(Type type, object instance, string name = null)
         {
@@ -54,13 +48,13 @@ namespace uFrame.IOC
         }
         public void RegisterInstance<T>(T instance, string name = null) => RegisterInstance(typeof(T), instance, name);
 
-        // An instance registered under the type and name; else, for a name, any instance of that type under the name; else a mapping.
+        // An instance registered under the type and name; else, for a name, any instance of that type under the name.
         public object Resolve(Type type, string name = null)
         {
             name = Key(name);
             foreach (var e in instances) if (e.type == type && e.name == name) return e.instance;
             if (name != null) foreach (var e in instances) if (e.name == name && type.IsInstanceOfType(e.instance)) return e.instance;
-            return mappings.TryGetValue((type, name), out var target) ? CreateInstance(target) : null;
+            return null;
         }
         public T Resolve<T>(string name = null) => Resolve(typeof(T), name) is T t ? t : default;
 
@@ -80,23 +74,12 @@ namespace uFrame.IOC
         }
         public void InjectAll() { foreach (var o in instances.Select(e => e.instance).Distinct().ToArray()) Inject(o); }
 
-        // Takes the constructor with the most parameters; each is filled from the given arguments by type, else resolved.
+        // Takes the constructor with the most parameters and resolves each (the callers pass no arguments).
         public object CreateInstance(Type type, params object[] args)
         {
-            args ??= Array.Empty<object>();
             var ctor = type.GetConstructors().OrderByDescending(c => c.GetParameters().Length).FirstOrDefault();
-            object obj;
-            if (ctor == null) obj = Activator.CreateInstance(type, true);
-            else
-            {
-                var pool = args.Where(a => a != null).ToList();
-                obj = ctor.Invoke(ctor.GetParameters().Select(p =>
-                {
-                    var given = pool.FirstOrDefault(p.ParameterType.IsInstanceOfType);
-                    if (given != null) { pool.Remove(given); return given; }
-                    return Resolve(p.ParameterType, p.GetCustomAttribute<InjectAttribute>()?.Name) ?? (p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null);
-                }).ToArray());
-            }
+            var obj = ctor == null ? Activator.CreateInstance(type, true) : ctor.Invoke(ctor.GetParameters().Select(p =>
+                Resolve(p.ParameterType, p.GetCustomAttribute<InjectAttribute>()?.Name) ?? (p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null)).ToArray());
             Inject(obj);
             return obj;
         }

@@ -1,4 +1,4 @@
-// Stand-in for uFrame.Json (a SimpleJSON-style tree, parser and writer) and uFrame's serializer stream over it (not uFrame's code).
+// Stand-in for uFrame.Json (a SimpleJSON-style tree, parser and writer) and uFrame's serializer interfaces (not uFrame's code).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,10 +12,9 @@ namespace uFrame.Json
     public abstract class JSONNode
     {
         static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
-        public virtual JSONNode this[string key] { get => new JSONLazy(); set { } }
-        public virtual string Value { get => ""; set { } }
+        public virtual JSONNode this[string key] => new JSONLazy();
+        public virtual string Value => "";
         public virtual void Add(string key, JSONNode item) { }
-        public void Add(JSONNode item) => Add(null, item);
         public string AsString => Value;
         public int AsInt => int.TryParse(Value, NumberStyles.Integer, Inv, out var v) ? v : 0;
         public float AsFloat => float.TryParse(Value, NumberStyles.Float, Inv, out var v) ? v : 0f;
@@ -60,7 +59,7 @@ namespace uFrame.Json
 
     public class JSONData : JSONNode
     {
-        string data;
+        readonly string data;
         bool raw;
         public JSONData(string value) => data = value;
         public JSONData(int value) : this(value.ToString(CultureInfo.InvariantCulture)) => raw = true;
@@ -68,7 +67,7 @@ namespace uFrame.Json
         public JSONData(bool value) : this(value ? "true" : "false") => raw = true;
         public JSONData(Vector3 value) : this(string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", value.x, value.y, value.z)) { }
         internal static JSONData Raw(string token) => new JSONData(token) { raw = true };
-        public override string Value { get => data; set { data = value; raw = false; } }
+        public override string Value => data;
         public override string ToString() => raw ? data : Quote(data);
     }
 
@@ -78,11 +77,9 @@ namespace uFrame.Json
         public override JSONNode this[string key]
         {
             get { foreach (var kv in items) if (kv.Key == key) return kv.Value; return new JSONLazy(); }
-            set => Add(key, value);
         }
         public override void Add(string key, JSONNode item)
         {
-            if (string.IsNullOrEmpty(key)) key = Guid.NewGuid().ToString();
             var i = items.FindIndex(kv => kv.Key == key);
             var entry = new KeyValuePair<string, JSONNode>(key, item);
             if (i >= 0) items[i] = entry; else items.Add(entry);
@@ -173,8 +170,6 @@ namespace uFrame.Json
 
 namespace uFrame.Kernel.Serialization
 {
-    using uFrame.Json;
-
     public interface IUFSerializable
     {
         string Identifier { get; set; }
@@ -197,52 +192,5 @@ namespace uFrame.Kernel.Serialization
         T DeserializeObject<T>(string name) where T : IUFSerializable;
         void SerializeArray<T>(string name, IEnumerable<T> items) where T : IUFSerializable;
         IEnumerable<T> DeserializeObjectArray<T>(string name) where T : IUFSerializable;
-    }
-
-    // Objects are written with their type name; reading one whose identifier is registered in the kernel's container fills that instance.
-    public class JsonStream : ISerializerStream
-    {
-        public JsonStream() : this(new JSONClass()) { }
-        public JsonStream(string json) : this(JSON.Parse(json)) { }
-        JsonStream(JSONNode node) => Node = node;
-        public JSONNode Node { get; }
-        public bool DeepSerialize { get; set; } = true;
-        public void SerializeInt(string name, int value) => Node.Add(name, new JSONData(value));
-        public int DeserializeInt(string name) => Node[name].AsInt;
-        public void SerializeBool(string name, bool value) => Node.Add(name, new JSONData(value));
-        public bool DeserializeBool(string name) => Node[name].AsBool;
-        public void SerializeFloat(string name, float value) => Node.Add(name, new JSONData(value));
-        public float DeserializeFloat(string name) => Node[name].AsFloat;
-        public void SerializeString(string name, string value) => Node.Add(name, new JSONData(value));
-        public string DeserializeString(string name) => Node[name] == null ? null : Node[name].Value;
-        public void SerializeObject(string name, IUFSerializable value) => Node.Add(name, WriteObject(value));
-        public T DeserializeObject<T>(string name) where T : IUFSerializable => ReadObject<T>(Node[name]);
-        public void SerializeArray<T>(string name, IEnumerable<T> items) where T : IUFSerializable
-        {
-            var array = new JSONArray();
-            foreach (var item in items) array.Add(WriteObject(item));
-            Node.Add(name, array);
-        }
-        public IEnumerable<T> DeserializeObjectArray<T>(string name) where T : IUFSerializable
-            => Node[name] is JSONArray a ? a.Select(ReadObject<T>).ToList() : new List<T>();
-        public override string ToString() => Node.ToString();
-
-        JSONNode WriteObject(IUFSerializable value)
-        {
-            if (value == null) return new JSONData((string)null);
-            var s = new JsonStream { DeepSerialize = DeepSerialize };
-            s.Node.Add("$type", new JSONData(value.GetType().AssemblyQualifiedName));
-            value.Write(s);
-            return s.Node;
-        }
-        T ReadObject<T>(JSONNode node) where T : IUFSerializable
-        {
-            if (!(node is JSONClass)) return default;
-            var type = Type.GetType(node["$type"].Value ?? "") ?? typeof(T);
-            var id = node["Identifier"].Value;
-            var obj = (T)(!string.IsNullOrEmpty(id) && uFrameKernel.Container.Resolve(type, id) is T known ? known : uFrameKernel.Container.CreateInstance(type));
-            obj.Read(new JsonStream(node) { DeepSerialize = DeepSerialize });
-            return obj;
-        }
     }
 }

@@ -81,9 +81,6 @@ namespace uFrame.MVVM.ViewModels
 
     public interface IObservableProperty
     {
-        object ObjectValue { get; set; }
-        string PropertyName { get; }
-        Type ValueType { get; }
         IDisposable SubscribeChanged(Action<object> changed);
     }
 
@@ -94,17 +91,13 @@ namespace uFrame.MVVM.ViewModels
         T value;
         public P() { }
         public P(T value) => this.value = value;
-        public P(ViewModel owner, string propertyName) { Owner = owner; PropertyName = propertyName; }
-        public ViewModel Owner { get; set; }
-        public string PropertyName { get; set; }
+        public P(ViewModel owner, string propertyName) { }
         public T LastValue { get; private set; }
         public T Value
         {
             get => value;
             set { LastValue = this.value; this.value = value; changed.OnNext(value); }
         }
-        public object ObjectValue { get => Value; set => Value = (T)value; }
-        public Type ValueType => typeof(T);
         public IDisposable Subscribe(IObserver<T> observer) => changed.Subscribe(observer);
         public IDisposable SubscribeChanged(Action<object> action) => changed.Subscribe(System.Reactive.Observer.Create<T>(v => action(v)));
         public void OnNext(T v) => Value = v;
@@ -150,12 +143,8 @@ namespace uFrame.MVVM.ViewModels
     public class ModelCollection<T> : Collection<T>, INotifyCollectionChanged, IObservableProperty
     {
         public ModelCollection() { }
-        public ModelCollection(ViewModel owner, string propertyName) { Owner = owner; PropertyName = propertyName; }
+        public ModelCollection(ViewModel owner, string propertyName) { }
         public event NotifyCollectionChangedEventHandler CollectionChanged;
-        public ViewModel Owner { get; set; }
-        public string PropertyName { get; set; }
-        public object ObjectValue { get => this; set { Clear(); AddRange((IEnumerable<T>)value); } }
-        public Type ValueType => typeof(ModelCollection<T>);
         public void AddRange(IEnumerable<T> items) { foreach (var i in items.ToArray()) Add(i); }
         public IDisposable SubscribeChanged(Action<object> changed)
         {
@@ -174,25 +163,16 @@ namespace uFrame.MVVM.ViewModels
         protected override void ClearItems() { var old = this.ToArray(); base.ClearItems(); if (old.Length > 0) Raise(NotifyCollectionChangedAction.Remove, old); }
     }
 
+    // FillCommands/FillProperties entries of the generated view models; nothing reads them.
     public class ViewModelCommandInfo
     {
-        public ViewModelCommandInfo(string name, object signal) { Name = name; Signal = signal; }
-        public string Name { get; }
-        public object Signal { get; }
+        public ViewModelCommandInfo(string name, object signal) { }
         public Type ParameterType { get; set; }
     }
 
     public class ViewModelPropertyInfo
     {
-        public ViewModelPropertyInfo(IObservableProperty property, bool isElementProperty, bool isCollectionProperty, bool isEnum, bool isComputed = false)
-        {
-            Property = property; IsElementProperty = isElementProperty; IsCollectionProperty = isCollectionProperty; IsEnum = isEnum; IsComputed = isComputed;
-        }
-        public IObservableProperty Property { get; }
-        public bool IsElementProperty { get; }
-        public bool IsCollectionProperty { get; }
-        public bool IsEnum { get; }
-        public bool IsComputed { get; }
+        public ViewModelPropertyInfo(IObservableProperty property, bool isElementProperty, bool isCollectionProperty, bool isEnum, bool isComputed = false) { }
     }
 
     public interface IViewModelManager : IEnumerable<ViewModel>
@@ -228,7 +208,7 @@ namespace uFrame.MVVM.ViewModels
             this.aggregator = aggregator;
             Bind();
         }
-        public IEventAggregator Aggregator { get => aggregator ?? uFrameKernel.EventAggregator; set => aggregator = value; }
+        IEventAggregator Aggregator => aggregator ?? uFrameKernel.EventAggregator;
         public string Identifier { get; set; }
         public ICollection<IDisposable> Disposer => disposer;
         public virtual void Bind() { }
@@ -261,10 +241,4 @@ namespace uFrame.MVVM.Attributes
     public class UFGroup : Attribute { public UFGroup(string name) => Name = name; public string Name { get; } }
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = true)]
     public class UFToggleGroup : Attribute { public UFToggleGroup(string name) => Name = name; public string Name { get; } }
-}
-
-namespace uFrame.Attributes
-{
-    [AttributeUsage(AttributeTargets.Class)]
-    public class ViewModelAttribute : Attribute { public ViewModelAttribute(Type viewModelType) => ViewModelType = viewModelType; public Type ViewModelType { get; } }
 }

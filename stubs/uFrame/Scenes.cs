@@ -56,7 +56,6 @@ namespace uFrame.Kernel
         public IScene SceneRoot { get; set; }
         public string Name { get; set; }
         public float Progress { get; set; }
-        public string ProgressMessage { get; set; }
     }
 
     public class LoadSceneCommand
@@ -128,7 +127,7 @@ namespace uFrame.Kernel
             yield return null; // the scene's views bind on their first frame, before the scene reports loading
             Publish(new SceneLoaderEvent { State = SceneState.Loading, SceneRoot = scene, Name = scene.Name });
             var loader = LoaderFor(scene);
-            if (loader != null) yield return StartCoroutine(loader.Load(scene, (p, m) => Publish(new SceneLoaderEvent { State = SceneState.Update, SceneRoot = scene, Name = scene.Name, Progress = p, ProgressMessage = m })));
+            if (loader != null) yield return StartCoroutine(loader.Load(scene, (p, m) => Publish(new SceneLoaderEvent { State = SceneState.Update, SceneRoot = scene, Name = scene.Name, Progress = p })));
             Publish(new SceneLoaderEvent { State = SceneState.Loaded, SceneRoot = scene, Name = scene.Name, Progress = 1f });
         }
 
@@ -138,7 +137,7 @@ namespace uFrame.Kernel
             loaded.Remove(scene);
             Publish(new SceneLoaderEvent { State = SceneState.Unloading, SceneRoot = scene, Name = name });
             var loader = scene != null ? LoaderFor(scene) : null;
-            if (loader != null) yield return StartCoroutine(loader.Unload(scene, (p, m) => Publish(new SceneLoaderEvent { State = SceneState.Unloading, SceneRoot = scene, Name = name, Progress = p, ProgressMessage = m })));
+            if (loader != null) yield return StartCoroutine(loader.Unload(scene, (p, m) => Publish(new SceneLoaderEvent { State = SceneState.Unloading, SceneRoot = scene, Name = name, Progress = p })));
             Publish(new SceneLoaderEvent { State = SceneState.Unloaded, SceneRoot = scene, Name = name, Progress = 1f });
             Publish(new SceneLoaderEvent { State = SceneState.Destructing, SceneRoot = scene, Name = name });
             var op = SceneManager.GetSceneByName(name).IsValid() ? SceneManager.UnloadSceneAsync(name) : null;

@@ -8,6 +8,7 @@ using Welravia;
 using Xunit;
 using Task = BehaviorDesigner.Runtime.Tasks.Task;
 using static FieldScenes;
+using static Scenes;
 
 public class BehaviorTaskTests
 {
@@ -48,7 +49,7 @@ public class BehaviorTaskTests
     public void GetObjectWithNameFindsAFieldPositionByName()
     {
         Boot();
-        var door = Kid(Path(FieldScenes.Field, "Positions"), "Door");
+        var door = Kid(FieldScenes.Field, "Positions/Door");
         var found = new SharedGameObject();
         Run(new GameObject("Host"), new GetObjectWithName { objType = ObjectType.Position, name = "Door", result = found });
         Assert.Same(door, found.Value);

@@ -7,6 +7,7 @@ using UnityEngine.UI;
 using Welravia;
 using Xunit;
 using static UIScenes;
+using static Scenes;
 
 public class DebugUITests
 {
@@ -104,7 +105,7 @@ public class DebugUITests
     {
         var root = Overlay();
         var sounds = Catch<PlayEffectSoundCommand>();
-        var logs = Logs();
+        var logs = Logs;
         Select(root, "LuaConsole");
         Assert.True(Panel(root, "Lua").activeSelf);
         var field = root.transform.Find("BtnContainer/Sequence");

@@ -5,6 +5,7 @@ using UnityEngine;
 using Welravia;
 using Xunit;
 using static FieldScenes;
+using static Scenes;
 
 public class DialogueQuestTests
 {
@@ -227,8 +228,7 @@ public class DialogueQuestTests
     {
         Boot();
         DialogueLua.SetQuestField("Direction_1", "IsIAPEvent", true);
-        GameDataEditor.GDEDataManager.DataDictionary["NC_IAP_Direction_1"] = new System.Collections.Generic.Dictionary<string, object>
-            { ["_gdeSchema"] = "Game_NonConsumableIAPProduct", ["purchaseCost"] = 30 };
+        Gde("Game_NonConsumableIAPProduct", "NC_IAP_Direction_1", "purchaseCost", 30);
         var offers = Catch<ShowModalPopupCommand>();
         var shop = Catch<ShowPredefinedPopupCommand>();
         var info = (EventInfo)Find("Direction/Enfield");

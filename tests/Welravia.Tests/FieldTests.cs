@@ -1,7 +1,5 @@
 // Tests of field play (jobs 2.1–2.13 of the inventory) and the rules they rest on.
-using System.Collections.Generic;
 using System.Linq;
-using GameDataEditor;
 using HedgehogTeam.EasyTouch;
 using PixelCrushers.DialogueSystem;
 using PixelCrushers.DialogueSystem.TextMeshPro;
@@ -11,16 +9,10 @@ using UnityEngine.UI;
 using Welravia;
 using Xunit;
 using static FieldScenes;
+using static Scenes;
 
 public class FieldTests
 {
-    static void Record(string schema, string key, Dictionary<string, object> fields)
-    {
-        fields["_gdeSchema"] = schema;
-        GDEDataManager.DataDictionary[key] = fields;
-        GDEDataManager.RegisterItem(schema, key);
-    }
-
     [Fact] // 2.1
     public void TappingTheGroundWalksThePlayerThere()
     {
@@ -168,9 +160,9 @@ public class FieldTests
     public void OnLevelEntryTheFirstSequenceWhoseConditionHoldsPlays()
     {
         Boot();
-        Record("Game_SequenceTrigger", "Seq_Study_1", new Dictionary<string, object> { ["luaCondition"] = "Variable[\"Chapter\"] == 2", ["sequence"] = "PlayEffectSound(Door)" });
-        Record("Game_SequenceTrigger", "Seq_All_1", new Dictionary<string, object> { ["luaCondition"] = "true", ["sequence"] = "PlayEffectSound(Bell)" });
-        Record("Game_SequenceTrigger", "Seq_Pub_1", new Dictionary<string, object> { ["luaCondition"] = "true", ["sequence"] = "PlayEffectSound(Glass)" });
+        Gde("Game_SequenceTrigger", "Seq_Study_1", "luaCondition", "Variable[\"Chapter\"] == 2", "sequence", "PlayEffectSound(Door)");
+        Gde("Game_SequenceTrigger", "Seq_All_1", "luaCondition", "true", "sequence", "PlayEffectSound(Bell)");
+        Gde("Game_SequenceTrigger", "Seq_Pub_1", "luaCondition", "true", "sequence", "PlayEffectSound(Glass)");
         var trigger = new GameObject("SequenceTrigger").AddComponent<MMSequenceTrigger>();
         trigger.sequenceAction = new MMSequenceTrigger.SequenceAction[0]; // as the scene serializes it
         UnityHost.RunFrames(2);
@@ -185,7 +177,7 @@ public class FieldTests
     public void OnLevelStartTheCameraGetsTheLevelsSkyAndCentersOnThePlayer()
     {
         Boot();
-        Record("Game_LevelInfo", "LevelInfo_Study", new Dictionary<string, object> { ["levelName"] = "Study", ["backgroundImage"] = "Utterson_Study" });
+        Gde("Game_LevelInfo", "LevelInfo_Study", "levelName", "Study", "backgroundImage", "Utterson_Study");
         var sky = Camera.main.GetComponent<Skybox>();
         Pub(new LevelStartReadyEvent { State = LevelStartReadyEventState.Start, LevelScene = Level });
         Assert.EndsWith("UttersonsMansion_Background", sky.material.name);

@@ -10,6 +10,7 @@ using UnityEngine.UI;
 using Welravia;
 using Xunit;
 using static UIScenes;
+using static Scenes;
 
 public class MinigameTests
 {

@@ -7,6 +7,7 @@ using UnityEngine;
 using Welravia;
 using Xunit;
 using static Flow;
+using static Scenes;
 
 public class SaveLoadTests
 {

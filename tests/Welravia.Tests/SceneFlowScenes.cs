@@ -1,21 +1,18 @@
 // Scene building for the scene-flow, save/load and service tests: a booted game, the scenes a level start loads,
-// the player prefab the level spawns, GDE records a test needs, and a record of what is published and logged.
+// the save file and views on object trees.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using GameDataEditor;
 using PixelCrushers.DialogueSystem;
 using uFrame.Kernel;
 using UnityEngine;
 using UnityEngine.UI;
 using Welravia;
+using static Scenes;
 
 static class Flow
 {
-    public static readonly List<string> Logs = new List<string>();
-    static Flow() => Application.logMessageReceived += (text, _, __) => Logs.Add(text);
-
     /// <summary>Where the game keeps its save: on a phone, under the persistent data folder each test gets afresh.</summary>
     public static string SaveFile => MMTools.GetPathForDocumentsFile("/Resources/Data/SaveData.txt");
 
@@ -25,7 +22,6 @@ static class Flow
         File.WriteAllText(SaveFile, text);
     }
 
-    public static GameManagerViewModel GM => uFrameKernel.Container.Resolve<GameManagerViewModel>("GameManager");
     public static string Var(string name) => DialogueLua.GetVariable(name).AsString;
 
     /// <summary>
@@ -34,16 +30,14 @@ static class Flow
     /// </summary>
     public static void Boot(bool agreed = true, Action seed = null)
     {
-        Logs.Clear();
-        var path = BootTests.FreshDataPath();
+        var path = FreshDataPath();
         UnityHost.PersistentDataPath = path;
         Application.platform = RuntimePlatform.Android;
         if (agreed) foreach (var k in new[] { "Key_PolicyAgreement", "Key_GDPRAgreement", "Key_TriggerWarningAgreement" }) PlayerPrefs.SetInt(k, 1);
         seed?.Invoke();
         PlayerPrefs.Save();
-        global::Boot.Start(path);
+        StartGame(path);
         SceneManagementService.SceneContent = s => s.StartsWith("Level_") ? Level(s) : Prefab(global::Boot.SceneRoot(s));
-        typeof(MMTools).GetField("_gameManager", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         Keep(new GameObject("GameManager") { tag = "GameManager" }.AddComponent<GameManagerView>());
         Keep(new GameObject("LevelManager").AddComponent<LevelManagerView>());
         UnityHost.RunFrames(2);
@@ -70,35 +64,6 @@ static class Flow
         return root;
     }
 
-    /// <summary>The player prefab (the kernel's start pooled a blank placeholder) and the status record it is set up from.</summary>
-    public static void PlayerPrefab()
-    {
-        var player = UnityHost.NewPrefab("Player", typeof(IsoObject), typeof(PolyNav.PolyNavAgent), typeof(Rigidbody2D), typeof(Selector), typeof(BasePlayerView), typeof(BasePlayerTouchControllerVC));
-        player.tag = "Player";
-        Kid(player, "BarkUI", typeof(PixelCrushers.DialogueSystem.TextMeshPro.TextMeshProBarkUI));
-        var box = Kid(player, "TriggerBox", typeof(BoxCollider2D), typeof(BasePlayerTriggerBoxVC));
-        box.tag = "PlayerTriggerBox";
-        box.GetComponent<BoxCollider2D>().isTrigger = true;
-        UnityHost.AddResource("Prefabs/UI/TouchPointerUI", UnityHost.NewPrefab("TouchPointerUI", typeof(Animator)));
-        UnityHost.AddResource("Prefabs/Characters/Parents/Player", player);
-        UnityHost.AddResource("Prefabs/Characters/Bodies/Body", UnityHost.NewPrefab("Body", typeof(SmoothMoves.BoneAnimation), typeof(SkinnedMeshRenderer), typeof(CharacterAutoAction)));
-        ObjectPoolingManager.Instance.RemoveObjectPool("Player");
-        ObjectPoolingManager.Instance.CreatePool("Player", player, 1, 1);
-        var actor = DialogueLua.GetActorField("Player", "CharacterType").AsString;
-        Gde("Game_ObjectStatusData", actor + "_" + ((int)DialogueLua.GetActorField(actor, "Status").AsString.ConvertStringToEnum<ObjectStatus>() - 1),
-            ("bodyType", "Body"), ("defaultAnimationName", ""), ("directionType", "Eight"), ("isDirectionChangeAvailable", true), ("spriteKey", ""),
-            ("triggerIconOffset", new Dictionary<string, object> { ["x"] = 0, ["y"] = 0 }));
-    }
-
-    /// <summary>Adds (or replaces) a GDE record, as the data file would hold it.</summary>
-    public static void Gde(string schema, string key, params (string field, object value)[] fields)
-    {
-        var record = new Dictionary<string, object> { ["_gdeSchema"] = schema };
-        foreach (var (f, v) in fields) record[f] = v;
-        GDEDataManager.DataDictionary[key] = record;
-        GDEDataManager.RegisterItem(schema, key);
-    }
-
     /// <summary>Runs the intro's guide popup and the transition until the main menu's screen shows (and, on tap, its menu).</summary>
     public static MenuScreenView ToMainMenu(bool tap = true)
     {
@@ -114,45 +79,15 @@ static class Flow
     public static void StartNewGame()
     {
         PlayerPrefab();
+        Status(DialogueLua.GetActorField("Player", "CharacterType").AsString);
         var menu = ToMainMenu();
         Click(menu.uiContainer.transform.Find("PnlMenu/PnlStickMenu/BtnPlayGame"));
         global::Boot.Run(() => GM.GameStatus == GameStatus.Normal && Var("CurSceneName") == "Level_Study", 600);
     }
 
-    public static List<T> Catch<T>()
-    {
-        var list = new List<T>();
-        uFrameKernel.EventAggregator.GetEvent<T>().Subscribe(list.Add);
-        return list;
-    }
-
-    public static void Pub<T>(T evt) => uFrameKernel.EventAggregator.Publish(evt);
-
-    /// <summary>The player's tap on a button.</summary>
-    public static void Click(Component c) =>
-        c.GetComponent<Button>().OnPointerClick(new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current));
-
-    /// <summary>Makes (or finds) the child at path (an empty one is parent itself) and gives it the components.</summary>
-    public static GameObject Kid(GameObject parent, string path, params Type[] components)
-    {
-        var t = parent.transform;
-        foreach (var name in path.Split('/', StringSplitOptions.RemoveEmptyEntries))
-        {
-            var next = t.Find(name);
-            if (next == null)
-            {
-                next = new GameObject(name, typeof(RectTransform)).transform;
-                next.SetParent(t, false);
-            }
-            t = next;
-        }
-        foreach (var c in components) if (t.GetComponent(c) == null) t.gameObject.AddComponent(c);
-        return t.gameObject;
-    }
-
     /// <summary>
     /// A view on a new object whose tree holds the paths of spec ("path:codes", space-separated; codes B Button,
-    /// G Toggle, I Image, T TextMeshProUGUI, C CanvasGroup, S ScrollRect, L Slider). A UI view's paths go under its
+    /// I Image, T TextMeshProUGUI, C CanvasGroup, S ScrollRect). A UI view's paths go under its
     /// uiContainer. The view wakes when the object is activated, under parent (if given).
     /// </summary>
     public static T View<T>(string spec, GameObject parent = null, bool container = true) where T : Component
@@ -174,7 +109,6 @@ static class Flow
 
     static readonly Dictionary<char, Type> Codes = new Dictionary<char, Type>
     {
-        ['B'] = typeof(Button), ['G'] = typeof(Toggle), ['I'] = typeof(Image), ['T'] = typeof(TMPro.TextMeshProUGUI),
-        ['C'] = typeof(CanvasGroup), ['S'] = typeof(ScrollRect), ['L'] = typeof(Slider),
+        ['B'] = typeof(Button), ['I'] = typeof(Image), ['T'] = typeof(TMPro.TextMeshProUGUI), ['C'] = typeof(CanvasGroup), ['S'] = typeof(ScrollRect),
     };
 }

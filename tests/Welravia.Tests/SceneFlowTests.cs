@@ -11,6 +11,7 @@ using UnityEngine.UI;
 using Welravia;
 using Xunit;
 using static Flow;
+using static Scenes;
 
 public class SceneFlowTests
 {
@@ -190,8 +191,8 @@ public class SceneFlowTests
     public void LoadingScreenShowsAHintWhileTheLevelLoads()
     {
         Boot();
-        Gde("Game_LoadingMessage", "Loading_Hint_1", ("luaCondition", "Variable[\"Chapter\"] == 2"), ("LoadingMessage", "Local_Ads"));
-        Gde("Game_LoadingMessage", "Loading_Hint_2", ("luaCondition", "Variable[\"Chapter\"] == 1"), ("LoadingMessage", "Local_Backup"));
+        Gde("Game_LoadingMessage", "Loading_Hint_1", "luaCondition", "Variable[\"Chapter\"] == 2", "LoadingMessage", "Local_Ads");
+        Gde("Game_LoadingMessage", "Loading_Hint_2", "luaCondition", "Variable[\"Chapter\"] == 1", "LoadingMessage", "Local_Backup");
         var ends = Catch<LoadingEndEvent>();
         TMPro.TextMeshProUGUI hint = null;
         float start = 0, end = 0;
@@ -239,7 +240,7 @@ public class SceneFlowTests
         Boot();
         SceneManagementService.SceneContent = ChapterScene;
         DialogueLua.SetVariable("IsChapterChanged", true);
-        Gde("Game_ChapterDirection", "ChapterDirection_2", ("ChapterNum", "Local_Ads"), ("ChapterName", "Local_Backup"), ("condition", condition));
+        Gde("Game_ChapterDirection", "ChapterDirection_2", "ChapterNum", "Local_Ads", "ChapterName", "Local_Backup", "condition", condition);
     }
 
     [Fact] // 1.9

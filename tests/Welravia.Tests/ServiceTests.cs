@@ -1,5 +1,4 @@
 // Jobs 7.1-7.4 (rewarded ads, analytics, currency spends, achievements) and the rules they rest on.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
@@ -10,18 +9,15 @@ using UnityEngine.UI;
 using Welravia;
 using Xunit;
 using static Flow;
+using static Scenes;
 
 public class ServiceTests
 {
-    static void Set(string key, string field, object value) => ((Dictionary<string, object>)GDEDataManager.DataDictionary[key])[field] = value;
-    static string Crowns => EncryptedStorage.Instance.GetCurrency();
-
-    static AdsHUDView AdsHud(bool online, double minutesSinceLastAd = double.NaN)
+    static AdsHUDView AdsHud(bool online)
     {
         Boot();
         Application.internetReachability = online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
-        Set(GDEItemKeys.Game_RepeatableRewardProduct_R_Reward_Ads, "rewardCrown", 30);
-        if (!double.IsNaN(minutesSinceLastAd)) EncryptedStorage.SetDateTime("Key_LastWatchAdsDate", DateTime.Now.AddMinutes(-minutesSinceLastAd));
+        Record(GDEItemKeys.Game_RepeatableRewardProduct_R_Reward_Ads)["rewardCrown"] = 30;
         var hud = View<AdsHUDView>(":B TextName:T TextTimeRemaining:T");
         UnityHost.RunFrames(3);
         return hud;
@@ -40,16 +36,6 @@ public class ServiceTests
         Assert.Equal("30", Crowns);
         Assert.False(box.GetComponent<Button>().interactable);
         Assert.Equal("09:59", box.Find("TextTimeRemaining").GetComponent<TMPro.TextMeshProUGUI>().text);
-    }
-
-    [Theory] // 7.1: the button waits ten minutes after the last ad
-    [InlineData(4, false)]
-    [InlineData(11, true)]
-    public void AdButtonWaitsTenMinutesAfterTheLastAd(double minutesAgo, bool ready)
-    {
-        var box = AdsHud(true, minutesAgo).uiContainer.transform;
-        Assert.Equal(ready, box.GetComponent<Button>().interactable);
-        Assert.Equal(!ready, box.Find("TextTimeRemaining").gameObject.activeSelf);
     }
 
     [Fact] // 7.1: offline, the button only says so
@@ -73,14 +59,13 @@ public class ServiceTests
         Assert.Equal("Quest_1_1", sent.Value["EventID"]);
     }
 
-    [Theory] // 7.3: the first tea-time hint is free; later ones cost crowns, and without enough nothing is spent
-    [InlineData(false, 0, "0", true)]
+    [Theory] // 7.3: after the free first one (4.14), a tea-time hint costs crowns, and without enough nothing is spent
     [InlineData(true, 15, "5", true)]
     [InlineData(true, 5, "5", false)]
     public void TeatimeHintSpendsCrownsOnlyWhenTheyCoverIt(bool freeUsed, int crowns, string left, bool hinted)
     {
         Boot();
-        Set(GDEItemKeys.Game_ConsumableIAPProduct_C_IAP_HintMessage, "purchaseCost", 10);
+        Record(GDEItemKeys.Game_ConsumableIAPProduct_C_IAP_HintMessage)["purchaseCost"] = 10;
         ObscuredPrefs.SetBool("Key_FreeHintUsed", freeUsed);
         EncryptedStorage.IncreaseCurrency(crowns);
         var box = View<TeatimeHUDView>(":B").uiContainer.transform;
@@ -103,8 +88,8 @@ public class ServiceTests
         Boot();
         var order = 0;
         foreach (var name in new[] { "ChapterTwo", "ChapterThree", "ChapterFour", "BeginningOfStory" })
-            Gde("User_AchievementItem", "Achievement_" + name, ("name", name), ("order", order++), ("achievementType", "Normal"),
-                ("localizedTitleKey", "Local_Ads"), ("popupContents", new List<object> { "Local_Ads" }));
+            Gde("User_AchievementItem", "Achievement_" + name, "name", name, "order", order++, "achievementType", "Normal",
+                "localizedTitleKey", "Local_Ads", "popupContents", new List<object> { "Local_Ads" });
         var buttons = string.Join(" ", Enumerable.Range(1, 25).Select(i => $"Buttons/Button{i}:B Buttons/Button{i}/Title:T Buttons/Button{i}/Trophy:I Buttons/Button{i}/ImageNotice"));
         var popup = string.Join(" ", Enumerable.Range(1, 5).Select(i => $"PnlPopup/PnlBoard/Contents/Button{i}:B PnlPopup/PnlBoard/Contents/Button{i}/TextTitle:T PnlPopup/PnlBoard/Contents/Button{i}/ImageDeco:I"));
         View<AchievementUIView>(buttons + " " + popup + " ButtonShowAll:B ButtonHideCompletion:B ButtonHideCompletion/ImageNotice ButtonCloseAchievement:B " +

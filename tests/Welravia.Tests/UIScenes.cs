@@ -1,29 +1,27 @@
-// Scene building for the UI, minigame and debug screen tests: a booted game, views on object trees shaped as
-// their Find paths need, and a record of what is published.
+// Scene building for the UI, minigame and debug screen tests: a booted game and views on object trees shaped as
+// their Find paths need.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using uFrame.Kernel;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Welravia;
+using static Scenes;
 
 static class UIScenes
 {
     static readonly Dictionary<char, Type> Codes = new Dictionary<char, Type>
     {
-        ['B'] = typeof(Button), ['G'] = typeof(Toggle), ['S'] = typeof(Slider), ['I'] = typeof(Image), ['T'] = typeof(TMPro.TextMeshProUGUI),
-        ['X'] = typeof(Text), ['A'] = typeof(Animator), ['C'] = typeof(CanvasGroup), ['R'] = typeof(ScrollRect), ['Q'] = typeof(ToggleGroup),
-        ['U'] = typeof(DoozyUI.UIElement), ['V'] = typeof(Canvas),
+        ['B'] = typeof(Button), ['I'] = typeof(Image), ['T'] = typeof(TMPro.TextMeshProUGUI), ['X'] = typeof(Text), ['A'] = typeof(Animator),
+        ['C'] = typeof(CanvasGroup), ['R'] = typeof(ScrollRect), ['Q'] = typeof(ToggleGroup), ['U'] = typeof(DoozyUI.UIElement),
     };
 
     /// <summary>Boots the game (kernel scene and intro) and lets the kernel load its data.</summary>
     public static void Boot(Action beforeKernel = null)
     {
-        global::Boot.Start(BootTests.FreshDataPath());
+        StartGame();
         beforeKernel?.Invoke(); // what it subscribes to hears events before the services do
-        typeof(MMTools).GetField("_gameManager", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
         UnityHost.RunFrames(3);
     }
 
@@ -41,19 +39,6 @@ static class UIScenes
         typeof(MMTools).GetField("_player", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, player);
         return player.BasePlayer;
     }
-
-    /// <summary>Records every T published from now on.</summary>
-    public static List<T> Catch<T>()
-    {
-        var list = new List<T>();
-        uFrameKernel.EventAggregator.GetEvent<T>().Subscribe(list.Add);
-        return list;
-    }
-
-    public static void Pub<T>(T evt) => uFrameKernel.EventAggregator.Publish(evt);
-
-    /// <summary>The player's tap on a button (only an active, interactable one reacts).</summary>
-    public static void Click(Component c) => c.GetComponent<Button>().OnPointerClick(new PointerEventData(EventSystem.current));
 
     /// <summary>Shell-like braces: "A/{b,c/{d,e}}" gives A/b, A/c/d, A/c/e; "{1..3}" counts.</summary>
     static IEnumerable<string> Expand(string s)
@@ -102,20 +87,8 @@ static class UIScenes
     public static GameObject Tree(GameObject parent, string spec)
     {
         var parts = spec.Split(':');
-        var t = parent.transform;
-        foreach (var name in parts[0].Split('/'))
-        {
-            var next = t.Find(name);
-            if (next == null)
-            {
-                next = new GameObject(name, typeof(RectTransform)).transform;
-                next.SetParent(t, false);
-                foreach (var type in Guess(name)) next.gameObject.AddComponent(type);
-            }
-            t = next;
-        }
-        if (parts.Length > 1) foreach (var type in parts[1].Select(c => Codes[c])) if (t.GetComponent(type) == null) t.gameObject.AddComponent(type);
-        return t.gameObject;
+        foreach (var name in parts[0].Split('/')) parent = parent.transform.Find(name)?.gameObject ?? Kid(parent, name, Guess(name).ToArray());
+        return Kid(parent, "", parts.Length > 1 ? parts[1].Select(c => Codes[c]).ToArray() : Type.EmptyTypes);
     }
 
     static IEnumerable<Type> Guess(string name)
@@ -136,8 +109,6 @@ static class UIScenes
     /// <summary>The text shown at path.</summary>
     public static string Txt(Component view, string path) => At<TMPro.TextMeshProUGUI>(view, path).text;
 
-    public static string Crowns => EncryptedStorage.Instance.GetCurrency();
-
     static System.Reflection.FieldInfo Field(object target, string name)
     {
         for (var t = target.GetType(); t != null; t = t.BaseType)
@@ -150,23 +121,6 @@ static class UIScenes
 
     /// <summary>Reads a private field: what the player sees on screen.</summary>
     public static T Get<T>(object target, string field) => (T)Field(target, field).GetValue(target);
-
-    /// <summary>Adds a record to the loaded game data (fields as name, value pairs).</summary>
-    public static void Gde(string schema, string key, params object[] fields)
-    {
-        var record = new Dictionary<string, object> { ["_gdeSchema"] = schema };
-        for (int i = 0; i + 1 < fields.Length; i += 2) record[(string)fields[i]] = fields[i + 1];
-        GameDataEditor.GDEDataManager.DataDictionary[key] = record;
-        GameDataEditor.GDEDataManager.RegisterItem(schema, key);
-    }
-
-    /// <summary>Records the log lines from now on.</summary>
-    public static List<string> Logs()
-    {
-        var list = new List<string>();
-        Application.logMessageReceived += (text, trace, type) => list.Add(text);
-        return list;
-    }
 
     /// <summary>The generic modal popup, as the game scene holds it.</summary>
     public static BaseModalPopupUIView Modal() => View<BaseModalPopupUIView>(

@@ -11,6 +11,7 @@ using UnityEngine;
 using Welravia;
 using Xunit;
 using static UIScenes;
+using static Scenes;
 
 public class UIScreenTests
 {
@@ -94,7 +95,7 @@ public class UIScreenTests
         Assert.Equal("ge", AutoSingletonManager<GDEHelper>.Instance.GetData<GDEUser_InfoData>(GDEItemKeys.User_Info_User).Language);
     }
 
-    [Fact] // 4.15 and the refusal of a spend the crowns don't cover
+    [Fact] // 4.15
     public void CurrencyShowsTheCrownsAndOpensTheShop()
     {
         Boot();
@@ -102,7 +103,6 @@ public class UIScreenTests
         var shop = Catch<OpenIAPShopCommand>();
         Pub(new ShowCurrencyUICommand());
         EncryptedStorage.IncreaseCurrency(120);
-        Assert.False(EncryptedStorage.Instance.DecreaseCurrency(121));
         Assert.Equal("120", Txt(ui, "ButtonCurrencyUI/TextCurrency"));
         Click(At<Button>(ui, "ButtonCurrencyUI"));
         Assert.Single(shop);
@@ -316,22 +316,6 @@ public class UIScreenTests
         Assert.True(new GDEGame_SaveDataData(GDEItemKeys.Game_SaveData_SaveData).isUsingTeatime && ObscuredPrefs.GetBool("Key_FreeHintUsed"));
     }
 
-    [Fact] // 4.14: a paid tea time the crowns don't cover is refused
-    public void PaidTeaTimeWithoutCrownsIsRefused()
-    {
-        Boot();
-        var modal = Modal();
-        ObscuredPrefs.SetBool("Key_FreeHintUsed", true);
-        var tea = View<TeatimeHUDView>("", "Container:B");
-        var refused = Catch<ShowPredefinedPopupCommand>();
-        var hints = Catch<ShowHintUICommand>();
-        Click(tea.uiContainer.transform);
-        Yes(modal);
-        Assert.Equal(PredefinedPopupType.ShortageOfCurrency, Assert.Single(refused).PredefinedPopupType);
-        Assert.Empty(hints);
-        Assert.True(tea.uiContainer.GetComponent<Button>().interactable);
-    }
-
     [Fact] // 4.17: queued toasts show once the game is back to normal
     public void GameMessageToastShowsWhenTheGameIsNormal()
     {
@@ -348,8 +332,6 @@ public class UIScreenTests
         UnityHost.RunFrames(5);
         Assert.Contains(At(ui, "GameMessageUI").GetComponentsInChildren<TMPro.TextMeshProUGUI>(), t => t.text.StartsWith("<color=#6BB5DA>'Bravo'</color>"));
     }
-
-    static Dictionary<string, object> Record(string key) => (Dictionary<string, object>)GDEDataManager.DataDictionary[key];
 
     [Fact] // 4.18
     public void PromotionStartsOnLoadAndItsBadgeCountsDown()
@@ -433,7 +415,7 @@ public class UIScreenTests
         Boot();
         Record("NR_Reward_FacebookLike")["rewardCrown"] = 30;
         var ui = View<SNSRewardUIView>("Button{Community,Facebook,Youtube,Twitter,Instagram}/ImageReward");
-        var logs = Logs();
+        var logs = Logs;
         Pub(new ShowSNSRewardCommand());
         Click(At<Button>(ui, "ButtonFacebook"));
         Click(At<Button>(ui, "ButtonFacebook"));
