@@ -69,6 +69,8 @@ public static class Boot
         GameUICanvas.AddComponent<Canvas>();
         UnityEngine.Object.DontDestroyOnLoad(GameUICanvas);
         UnityEngine.Object.DontDestroyOnLoad(new GameObject("GameManager") { tag = "GameManager" }.AddComponent<GameManagerView>().gameObject);
+        UnityEngine.Object.DontDestroyOnLoad(new GameObject("LevelManager").AddComponent<LevelManagerView>().gameObject);
+        PlayerPrefab();
         SceneManagementService.SceneContent = SceneRoot;
         new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
 
@@ -92,8 +94,29 @@ public static class Boot
     /// <summary>What a scene loaded later holds: its uFrame scene root and its root view.</summary>
     public static GameObject SceneRoot(string scene)
     {
+        if (scene.StartsWith("Level_")) return LevelRoot(scene);
         switch (scene)
         {
+            case "ExperimentJournalScene":
+            {
+                var root = new GameObject(scene);
+                root.AddComponent<uFrame.Kernel.Scene>();
+                Child(root, "ExperimentJournalSceneRoot").AddComponent<ExperimentJournalSceneRootView>();
+                return root;
+            }
+            case "ChapterScene":
+            {
+                var root = new GameObject(scene) { tag = "ChapterScene" };
+                root.AddComponent<ChapterScene>();
+                var view = Child(root, "ChapterSceneRoot");
+                Child(view, "PnlChapterUI").AddComponent<Image>();
+                foreach (var panel in new[] { "PnlChapterHeader", "PnlChapterNarration" }) Child(view, "PnlChapterUI/" + panel).AddComponent<CanvasGroup>();
+                foreach (var text in new[] { "PnlChapterHeader/TextChapterNum", "PnlChapterHeader/TextChapterName", "PnlChapterNarration/TextChapterNarration" })
+                    Child(view, "PnlChapterUI/" + text).AddComponent<TMPro.TextMeshProUGUI>();
+                Child(view, "PnlChapterUI/BtnSkip").AddComponent<Button>();
+                view.AddComponent<ChapterSceneRootView>();
+                return root;
+            }
             case "LoadingScene":
             {
                 var root = new GameObject(scene);
@@ -127,6 +150,40 @@ public static class Boot
         return null;
     }
 
+    /// <summary>A level scene: its root with the (inactive) field, the parents its objects go under and its entrance.</summary>
+    static GameObject LevelRoot(string scene)
+    {
+        var root = new GameObject("_GameSceneRoot") { tag = "LevelScene" };
+        var level = root.AddComponent<LevelScene>();
+        level.levelField = Child(root, "Field");
+        level.levelField.SetActive(false);
+        foreach (var f in new[] { "Characters", "Items", "Settings", "Positions/QuestCancels", "Triggers", "Tiles" }) Child(level.levelField, f);
+        Child(level.levelField, "Positions/Entrances/Entrance_" + scene.Substring("Level_".Length)).AddComponent<IsoObject>();
+        return root;
+    }
+
+    /// <summary>The Player prefab as Resources holds it (and the pools take it at boot): its parts, its touch pointer and its body.</summary>
+    static void PlayerPrefab()
+    {
+        UnityHost.AddResource("Prefabs/UI/TouchPointerUI", UnityHost.NewPrefab("TouchPointerUI", typeof(Animator)));
+        var player = UnityHost.NewPrefab("Player", typeof(IsoObject), typeof(PolyNav.PolyNavAgent), typeof(Rigidbody2D), typeof(Selector),
+            typeof(BasePlayerView), typeof(BasePlayerTouchControllerVC));
+        player.tag = "Player";
+        Child(player, "BarkUI").AddComponent<PixelCrushers.DialogueSystem.TextMeshPro.TextMeshProBarkUI>();
+        var trigger = Child(player, "TriggerBox");
+        trigger.tag = "PlayerTriggerBox";
+        trigger.AddComponent<BoxCollider2D>().isTrigger = true;
+        trigger.AddComponent<BasePlayerTriggerBoxVC>();
+        UnityHost.AddResource("Prefabs/Characters/Parents/Player", player);
+        var body = UnityHost.NewPrefab("Utterson", typeof(SmoothMoves.BoneAnimation), typeof(SkinnedMeshRenderer), typeof(CharacterAutoAction));
+        body.GetComponent<SmoothMoves.BoneAnimation>().mAnimationClips.AddRange(new[]
+        {
+            new SmoothMoves.AnimationClipSMR { animationName = "Stand_1", wrapMode = WrapMode.Loop },
+            new SmoothMoves.AnimationClipSMR { animationName = "Nod_1" },
+        });
+        UnityHost.AddResource("Prefabs/Characters/Bodies/Utterson", body);
+    }
+
     /// <summary>The player's part: ticks every toggle of the consent pop-up on screen and presses its agree button.</summary>
     public static bool TapShownPopup()
     {
@@ -141,6 +198,18 @@ public static class Boot
             return true;
         }
         return false;
+    }
+
+    /// <summary>The player's part on the main menu: taps the title, then presses Play once the menu shows; true when Play was pressed.</summary>
+    public static bool TapMainMenu()
+    {
+        var menu = UnityEngine.Object.FindObjectOfType<MenuScreenView>();
+        if (menu == null || !menu.uiContainer.activeSelf) return false;
+        bool play = menu.uiContainer.transform.Find("PnlMenu").gameObject.activeSelf;
+        var button = menu.uiContainer.transform.Find(play ? "PnlMenu/PnlStickMenu/BtnPlayGame" : "Background/BtnTapToStart");
+        if (!button.gameObject.activeInHierarchy) return false;
+        button.GetComponent<Button>().OnPointerClick(new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current));
+        return play;
     }
 
     /// <summary>A pop-up of the intro scene: its container holds the buttons and toggles its view finds by path.</summary>

@@ -11,10 +11,10 @@ namespace Welravia
         public override void Setup()
         {
  	        base.Setup();
-	        Send<AnalyticsQuestStartEvent>(); Send<AnalyticsQuestEndEvent>(); Send<AnalyticsQuestEntryEndEvent>(); Send<AnalyticsMinigameClearEvent>();
-	        Send<AnalyticsHintUseEvent>(); Send<AnalyticsGalleryCollectEvent>(); Send<AnalyticsGalleryPopupReadEvent>(); Send<AnalyticsIllustPurchaseEvent>();
-	        Send<AnalyticsStoreProductPurchaseEvent>(); Send<AnalyticsWatchAdsEvent>(); Send<AnalyticsBasketUseEvent>(); Send<AnalyticsBasketStoneNavUseEvent>();
-	        Send<AnalyticsStartSecondGameEvent>();
+	        Send<AnalyticsQuestStartEvent>();
+	        Send<AnalyticsQuestEndEvent>();
+	        Send<AnalyticsMinigameClearEvent>();
+	        Send<AnalyticsHintUseEvent>();
         }
 
         // Hands each analytics event to Unity Analytics under its type name, with its JSON fields as the event data.

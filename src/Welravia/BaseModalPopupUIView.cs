@@ -74,6 +74,9 @@ namespace Welravia
             this.OnEvent<ShowPredefinedPopupCommand>().Subscribe(ShowPredefinedPopup)
                 .DisposeWith(this);
 
+            this.OnEvent<CloseModalPopupCommand>().Subscribe(_ => { ExecuteClose(); })
+                .DisposeWith(this);
+
             this.OnEvent<LanguageChangedEvent>().Subscribe(_ => { LocalizeUI(); })
                 .DisposeWith(this);
         }

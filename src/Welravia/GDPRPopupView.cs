@@ -65,7 +65,7 @@ namespace Welravia
         void OnPrivacyPolicyClicked()
         {
             string url = string.Empty;
-            if (string.Equals(Localization.Language, "ko"))
+            if (string.Equals(Localization.Language, "kr"))
             {
                 url = "http://studio.example/home/privacy-policy-kor.html";
             }

@@ -90,7 +90,7 @@ namespace Welravia
         void OnPrivacyPolicyClicked()
         {
             string url = string.Empty;
-            if (string.Equals(Localization.Language, "ko"))
+            if (string.Equals(Localization.Language, "kr"))
             {
                 url = "http://studio.example/home/privacy-policy-kor.html";
             }
@@ -105,7 +105,7 @@ namespace Welravia
         void OnTermsofServiceClicked()
         {
             string url = string.Empty;
-            if (string.Equals(Localization.Language, "ko"))
+            if (string.Equals(Localization.Language, "kr"))
             {
                 url = "http://studio.example/home/terms-of-service-kor.html";
             }

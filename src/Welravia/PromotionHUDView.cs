@@ -2,10 +2,10 @@
  * Shows a countdown badge for a timed promotion and opens the promotion popup when tapped. A
  * ShowPromotionHUDCommand stores the promotion data and shows the view. Activation then starts a
  * coroutine that reads the start date kept in ObscuredPrefs and redraws the remaining time every
- * real-time second. The view closes on a Purchase or TimeOut PromotionEvent, or on a purchase of
- * the compatibility product. While shown, it restarts the countdown when the game returns to
- * Normal status and pauses it otherwise. The promotion data must be set before activation, since
- * the timer and the click handler read it.
+ * real-time second. The view closes on a Purchase or TimeOut PromotionEvent, on a purchase of
+ * the compatibility product, or on a ClosePromotionHUDCommand. While shown, it restarts the
+ * countdown when the game returns to Normal status and pauses it otherwise. The promotion data
+ * must be set before activation, since the timer and the click handler read it.
  */
 using System.Collections;
 using System.Runtime.CompilerServices;
@@ -72,6 +72,10 @@ namespace Welravia
             this.OnEvent<IAPHelper.PurchasedStorePackageProductEvent>()
                 .Where(_ => BaseUI.IsActive)
                 .Where(a => _promotionGDEData.compatibilityStoreProductID.Contains(a.storeProductID))
+                .Subscribe(_ => ExecuteClose())
+                .DisposeWith(this);
+            
+            this.OnEvent<ClosePromotionHUDCommand>()
                 .Subscribe(_ => ExecuteClose())
                 .DisposeWith(this);
             

@@ -275,6 +275,7 @@ namespace Welravia
             yield return new WaitForSeconds(IMAGE_TWEENMOVE_TIME);
 
             _itemBeingDragged = null;
+            SetQuickDragActive(_remainTryCount > 0);
         }
 
         private void SetQuickDragActive(bool active)

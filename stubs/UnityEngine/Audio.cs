@@ -41,7 +41,8 @@ namespace UnityEngine.Audio
         [NonSerialized] readonly Dictionary<string, AudioMixerSnapshot> snapshots = new Dictionary<string, AudioMixerSnapshot>();
         public AudioMixerSnapshot currentSnapshot { get; internal set; }
         public bool SetFloat(string name, float value) { var i = names.IndexOf(name); if (i < 0) { names.Add(name); values.Add(value); } else values[i] = value; return true; }
-        public bool GetFloat(string name, out float value) { var i = names.IndexOf(name); value = i < 0 ? 0 : values[i]; return i >= 0; }
+        // Every name is exposed (SetFloat takes any): one not set yet reads as its default, 0 dB.
+        public bool GetFloat(string name, out float value) { var i = names.IndexOf(name); value = i < 0 ? 0 : values[i]; return true; }
         // The mixer asset is not there: a group path asked for is made on first use under Master.
         public AudioMixerGroup[] FindMatchingGroups(string subPath)
         {

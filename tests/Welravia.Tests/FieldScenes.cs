@@ -14,19 +14,19 @@ static class FieldScenes
     public static GameObject Player { get; private set; }
     public static LevelScene Level { get; private set; }
 
-    /// <summary>Boots the game with a level's object roots and the player (away from the origin), as a level holds them.</summary>
+    /// <summary>Boots the game with the start's level scene, whose setup spawns the player at its entrance (away from the origin).</summary>
     public static void Boot()
     {
         StartGame();
-        PlayerPrefab();
         NpcPrefab();
-        var root = new GameObject("_GameSceneRoot") { tag = "LevelScene" };
-        Level = root.AddComponent<LevelScene>();
+        var root = global::Boot.SceneRoot("Level_Study");
+        Level = root.GetComponent<LevelScene>();
         Level.Name = "Level_Study";
-        Field = Kid(root, "Field");
-        foreach (var f in new[] { "Characters", "Items", "Settings", "Positions/Entrances", "Positions/QuestCancels", "Triggers", "Tiles" }) Kid(Field, f);
-        UnityHost.RunFrames(3);
-        Player = Spawn("Player", 20, 0);
+        Level.Settings = new LevelSceneSettings { prevSceneName = "MainMenuScene" };
+        Field = Level.levelField;
+        Field.transform.Find("Positions/Entrances/Entrance_Study").GetComponent<IsoObject>().Position = new Vector3(20, 0, 0);
+        UnityHost.RunFrames(5);
+        Player = MMTools.Player.gameObject;
     }
 
     static void NpcPrefab()

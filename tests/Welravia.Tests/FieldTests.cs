@@ -177,7 +177,6 @@ public class FieldTests
     public void OnLevelStartTheCameraGetsTheLevelsSkyAndCentersOnThePlayer()
     {
         Boot();
-        Gde("Game_LevelInfo", "LevelInfo_Study", "levelName", "Study", "backgroundImage", "Utterson_Study");
         var sky = Camera.main.GetComponent<Skybox>();
         Pub(new LevelStartReadyEvent { State = LevelStartReadyEventState.Start, LevelScene = Level });
         Assert.EndsWith("UttersonsMansion_Background", sky.material.name);

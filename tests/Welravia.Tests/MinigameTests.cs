@@ -174,6 +174,7 @@ public class MinigameTests
         Place(ui, "ImageWrong0");
         UnityHost.RunSeconds(2.6f);
         Assert.Empty(over);
+        Assert.All(ui.GetComponentsInChildren<QuickDrag>(true), d => Assert.True(d.enabled));
         Place(ui, "ImageWrong1");
         UnityHost.RunSeconds(2.6f);
         Assert.Equal("MinigameMessage_48", Assert.Single(over).MinigameMessageKey);

@@ -26,7 +26,7 @@ static class Flow
 
     /// <summary>
     /// Boots as a phone with a fresh data folder (so no save file); consents are already given unless told otherwise, and
-    /// prefs (and a save) are seeded before the boot reads them. Level scenes hold a field and the game scene's managers stay.
+    /// prefs (and a save) are seeded before the boot reads them.
     /// </summary>
     public static void Boot(bool agreed = true, Action seed = null)
     {
@@ -37,31 +37,7 @@ static class Flow
         seed?.Invoke();
         PlayerPrefs.Save();
         StartGame(path);
-        SceneManagementService.SceneContent = s => s.StartsWith("Level_") ? Level(s) : Prefab(global::Boot.SceneRoot(s));
-        Keep(new GameObject("GameManager") { tag = "GameManager" }.AddComponent<GameManagerView>());
-        Keep(new GameObject("LevelManager").AddComponent<LevelManagerView>());
         UnityHost.RunFrames(2);
-    }
-
-    // As the menu prefab has it, the menu panel waits behind the title.
-    static GameObject Prefab(GameObject root)
-    {
-        root?.transform.Find("Canvas/MenuScreen/Container/PnlMenu")?.gameObject.SetActive(false);
-        return root;
-    }
-
-    static void Keep(Component c) => UnityEngine.Object.DontDestroyOnLoad(c.gameObject);
-
-    /// <summary>A level scene: its uFrame root with the (inactive) field, its entrance and object parents.</summary>
-    static GameObject Level(string scene)
-    {
-        var root = new GameObject("_GameSceneRoot");
-        var level = root.AddComponent<LevelScene>();
-        level.levelField = Kid(root, "Field");
-        level.levelField.SetActive(false);
-        foreach (var f in new[] { "Characters", "Items", "Settings", "Positions/QuestCancels", "Triggers", "Tiles" }) Kid(level.levelField, f);
-        Kid(level.levelField, "Positions/Entrances/Entrance_" + scene.Substring(6), typeof(IsoObject));
-        return root;
     }
 
     /// <summary>Runs the intro's guide popup and the transition until the main menu's screen shows (and, on tap, its menu).</summary>
@@ -70,7 +46,7 @@ static class Flow
         MenuScreenView menu = null;
         global::Boot.Run(() => global::Boot.TapShownPopup(), 300);
         global::Boot.Run(() => (menu = UnityEngine.Object.FindObjectOfType<MenuScreenView>()) != null && menu.uiContainer.activeSelf, 300);
-        if (tap) Click(menu.uiContainer.transform.Find("Background/BtnTapToStart"));
+        if (tap) global::Boot.TapMainMenu();
         if (tap) UnityHost.RunSeconds(1.1f);
         return menu;
     }
@@ -78,10 +54,8 @@ static class Flow
     /// <summary>From the main menu, presses Play with no save and runs until the level has started (status Normal).</summary>
     public static void StartNewGame()
     {
-        PlayerPrefab();
-        Status(DialogueLua.GetActorField("Player", "CharacterType").AsString);
-        var menu = ToMainMenu();
-        Click(menu.uiContainer.transform.Find("PnlMenu/PnlStickMenu/BtnPlayGame"));
+        ToMainMenu();
+        global::Boot.TapMainMenu();
         global::Boot.Run(() => GM.GameStatus == GameStatus.Normal && Var("CurSceneName") == "Level_Study", 600);
     }
 

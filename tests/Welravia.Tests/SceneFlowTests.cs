@@ -223,22 +223,9 @@ public class SceneFlowTests
         Assert.Equal(GameStatus.Normal, GM.GameStatus);
     }
 
-    /// <summary>A chapter scene holding the chapter title view, as LevelManagerView loads it.</summary>
-    static GameObject ChapterScene(string scene)
-    {
-        if (scene != "ChapterScene") return scene.StartsWith("Level_") ? null : global::Boot.SceneRoot(scene);
-        var root = new GameObject(scene) { tag = "ChapterScene" };
-        root.AddComponent<ChapterScene>();
-        View<ChapterSceneRootView>("PnlChapterUI:I PnlChapterUI/PnlChapterHeader:C PnlChapterUI/PnlChapterHeader/TextChapterNum:T " +
-            "PnlChapterUI/PnlChapterHeader/TextChapterName:T PnlChapterUI/PnlChapterNarration:C PnlChapterUI/PnlChapterNarration/TextChapterNarration:T " +
-            "PnlChapterUI/BtnSkip:B", root, false);
-        return root;
-    }
-
     static void ChapterChanged(string condition)
     {
         Boot();
-        SceneManagementService.SceneContent = ChapterScene;
         DialogueLua.SetVariable("IsChapterChanged", true);
         Gde("Game_ChapterDirection", "ChapterDirection_2", "ChapterNum", "Local_Ads", "ChapterName", "Local_Backup", "condition", condition);
     }
@@ -250,15 +237,30 @@ public class SceneFlowTests
         var loads = Catch<LoadSceneCommand>();
         var awards = Catch<UnlockWelraviaAchievementCommand>();
         var ends = Catch<ChapterDirectionEndEvent>();
-        Pub(new LoadingEndEvent { NextLevel = "Level_Study" });
-        Assert.Equal("ExperimentJournalScene", loads.Single().SceneName);
-        Pub(new ExperimentJournalEndEvent());
-        Assert.Equal("ChapterDirection_2", ((ChapterSceneSettings)loads[1].Settings).gdeChapterDirectionKey);
-        Assert.True(global::Boot.Run(() => ends.Count > 0, 400));
-        var view = UnityEngine.Object.FindObjectOfType<ChapterSceneRootView>();
-        Assert.Equal(ResourceManager.GetLocalizedText("Local_Backup"), view.transform.Find("PnlChapterUI/PnlChapterHeader/TextChapterName").GetComponent<TMPro.TextMeshProUGUI>().text);
+        var conversations = Catch<ConversationEvent>();
+        StartNewGame();
+        Assert.Equal(new[] { "ExperimentJournalScene", "ChapterScene" }, loads.Select(l => l.SceneName).SkipWhile(n => n != "ExperimentJournalScene"));
+        Assert.Equal("Quest/StrangeMan", DialogueManager.LastConversationStarted);
+        Assert.Contains(conversations, c => c.State == ConversationEventState.End);
+        Assert.Equal(QuestState.Success, QuestLog.GetQuestState("Quest_101"));
+        Assert.Equal("ChapterDirection_2", ((ChapterSceneSettings)loads.Single(l => l.SceneName == "ChapterScene").Settings).gdeChapterDirectionKey);
+        Assert.Single(ends);
         Assert.Equal("ChapterTwo", awards.Single().AchievementName);
         Assert.False(DialogueLua.GetVariable("IsChapterChanged").AsBool);
+        Assert.Equal(GameStatus.Normal, GM.GameStatus);
+    }
+
+    [Fact] // 1.9: with no experiment journal due, the title card follows at once
+    public void ChapterChangeWithoutAJournalGoesToTheTitleCard()
+    {
+        ChapterChanged("true");
+        QuestLog.SetQuestState("Quest_101", QuestState.Success);
+        var loads = Catch<LoadSceneCommand>();
+        var conversations = Catch<ConversationEvent>();
+        Pub(new LoadingEndEvent { NextLevel = "Level_Study" });
+        Assert.True(global::Boot.Run(() => loads.Count > 1, 100));
+        Assert.Equal("ChapterScene", loads[1].SceneName);
+        Assert.Empty(conversations);
     }
 
     [Fact] // 1.9: skipping the title card ends it at once, with no award

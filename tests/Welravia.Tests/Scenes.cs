@@ -1,5 +1,5 @@
 // What the scene building of every test group shares: a fresh boot of the start, a record of what is published and
-// logged, the player's tap, GDE records, object paths and the player prefab a level spawns.
+// logged, the player's tap, GDE records and object paths.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -61,10 +61,10 @@ static class Scenes
     /// <summary>A record of the loaded game data, to change its fields.</summary>
     public static Dictionary<string, object> Record(string key) => (Dictionary<string, object>)GDEDataManager.DataDictionary[key];
 
-    /// <summary>Gives an actor a status record for its Lua status (Status_1 reads Name_1) with a body, so that it can be spawned.</summary>
+    /// <summary>Gives an actor a status record for its Lua status (Status_1 reads Name_1) with the start's body, so that it can be spawned.</summary>
     public static void Status(string actor) =>
         Gde("Game_ObjectStatusData", actor + "_" + ((int)DialogueLua.GetActorField(actor, "Status").AsString.ConvertStringToEnum<ObjectStatus>() - 1),
-            "bodyType", "Body", "defaultAnimationName", "", "directionType", "Eight", "isDirectionChangeAvailable", true, "spriteKey", "",
+            "bodyType", "Utterson", "defaultAnimationName", "", "directionType", "Eight", "isDirectionChangeAvailable", true, "spriteKey", "",
             "triggerIconOffset", new Dictionary<string, object> { ["x"] = 0, ["y"] = 0 });
 
     /// <summary>Makes (or finds) the child at path (an empty one is parent itself) and gives it the components.</summary>
@@ -91,30 +91,10 @@ static class Scenes
         return go;
     }
 
-    // The kernel's start made the pools from blank placeholders (the prefabs are engine assets): remake them.
+    // The kernel's start made the NPC pool from a blank placeholder (the start holds only the Player prefab): remake it.
     public static void Pool(string name, GameObject prefab, int size)
     {
         ObjectPoolingManager.Instance.RemoveObjectPool(name);
         ObjectPoolingManager.Instance.CreatePool(name, prefab, size, size);
-    }
-
-    /// <summary>The player prefab in its pool, with the touch pointer and the body that its spawn loads.</summary>
-    public static void PlayerPrefab()
-    {
-        UnityHost.AddResource("Prefabs/UI/TouchPointerUI", UnityHost.NewPrefab("TouchPointerUI", typeof(Animator)));
-        var player = UnityHost.NewPrefab("Player", typeof(IsoObject), typeof(PolyNav.PolyNavAgent), typeof(Rigidbody2D), typeof(Selector),
-            typeof(BasePlayerView), typeof(BasePlayerTouchControllerVC));
-        player.tag = "Player";
-        Kid(player, "BarkUI", typeof(TextMeshProBarkUI));
-        Trigger(Kid(player, "TriggerBox", typeof(BoxCollider2D), typeof(BasePlayerTriggerBoxVC))).tag = "PlayerTriggerBox";
-        UnityHost.AddResource("Prefabs/Characters/Parents/Player", player);
-        Pool("Player", player, 1);
-        var body = UnityHost.NewPrefab("Body", typeof(SmoothMoves.BoneAnimation), typeof(SkinnedMeshRenderer), typeof(CharacterAutoAction));
-        body.GetComponent<SmoothMoves.BoneAnimation>().mAnimationClips.AddRange(new[]
-        {
-            new SmoothMoves.AnimationClipSMR { animationName = "Stand_1", wrapMode = WrapMode.Loop },
-            new SmoothMoves.AnimationClipSMR { animationName = "Nod_1" },
-        });
-        UnityHost.AddResource("Prefabs/Characters/Bodies/Body", body);
     }
 }

@@ -1,9 +1,10 @@
 // Tests of the project's Dialogue System sequencer commands (jobs 10.1–10.6 of the inventory), played through
-// DialogueManager.PlaySequence as dialogue entries and sequence triggers play them.
+// DialogueManager.PlaySequence as dialogue entries and sequence triggers play them, or in conversations of the database.
 using System.Linq;
 using GameDataEditor;
 using PixelCrushers.DialogueSystem;
 using UnityEngine;
+using UnityEngine.UI;
 using Welravia;
 using Xunit;
 using static FieldScenes;
@@ -16,6 +17,19 @@ public class SequencerCommandTests
     {
         var sequencer = DialogueManager.PlaySequence(sequence);
         Assert.True(UnityHost.RunUntil(() => !sequencer.IsPlaying, (int)(seconds * 30) + 2));
+    }
+
+    /// <summary>Adds a conversation of one line that plays the sequence to the dialogue database.</summary>
+    static void Conversation(int id, string title, string sequence) =>
+        DialogueManager.MasterDatabase.conversations.AddRange(DialogueDatabase.FromJson("{\"conversations\":[{\"id\":" + id + ",\"Title\":\"" + title +
+            "\",\"Actor\":1,\"Conversant\":8,\"entries\":[{\"id\":0,\"Title\":\"START\",\"links\":[1]},{\"id\":1,\"Actor\":999,\"Conversant\":1,\"Sequence\":\"" + sequence + "\"}]}]}").conversations);
+
+    /// <summary>Plays a conversation of one line with the sequence to its end.</summary>
+    static void Talk(int id, string sequence)
+    {
+        Conversation(id, "Direction/Fx" + id, sequence);
+        DialogueManager.StartConversation("Direction/Fx" + id);
+        Assert.True(UnityHost.RunUntil(() => !DialogueManager.IsConversationActive, 30));
     }
 
     [Fact] // 10.1
@@ -105,5 +119,31 @@ public class SequencerCommandTests
         var queued = Catch<AddActionToNormalStatusActionCommand>();
         Play("ShowOperaPromotionUI()");
         Assert.Empty(queued);
+    }
+
+    [Fact] // StartMinigame and ShowPasswordMiniGamePopup in an item's minigame conversation
+    public void AMinigameConversationOpensTheLockAndEndsOnlyOnceItIsOpened()
+    {
+        Boot();
+        var ui = UIScenes.View<FindPasswordMinigameUIView>("PnlStartPopup/{ButtonStart,TextGuide} PnlPasswordHint:B PnlPasswordHint/PnlBook/{HintTextLeft,HintTextRight} " +
+            "PnlPasswordHint/{PnlMemo,PnlWoodBoard}/HintText PnlLockPopup/{ButtonCheck,ButtonBack} PnlLockPopup/ImageLock/PasswordNumbers/{1..4}:X " +
+            "PnlLockPopup/ImageLock/ChangeNumberButtons/{1..4}{Minus,Plus}:B", before: v => { foreach (var t in v.GetComponentsInChildren<Text>(true)) t.text = "0"; });
+        Conversation(90, "Minigame/Lock", "StartMinigame(FindPassword, 1, 0, 0, 0910); ShowPasswordMiniGamePopup(Lock)");
+        Pub(new StartMinigameConversationCommand { ConversationInfo = new ConversationInfo("Minigame/Lock") });
+        UnityHost.RunFrames(10);
+        Assert.True(UIScenes.At(ui, "PnlLockPopup").activeSelf && DialogueManager.IsConversationActive);
+        foreach (var b in new[] { "ImageLock/ChangeNumberButtons/2Minus", "ImageLock/ChangeNumberButtons/3Plus", "ButtonCheck" }) Click(UIScenes.At<Button>(ui, "PnlLockPopup/" + b));
+        Assert.True(UnityHost.RunUntil(() => !DialogueManager.IsConversationActive, 10));
+    }
+
+    [Fact] // GenerateFx and ClearFx in conversations
+    public void AnEffectIsMadeAtItsIsoPlaceAndClearedAgain()
+    {
+        Boot();
+        Talk(90, "GenerateFx(Smoke, 2, 1, Smoke1, 0, true)");
+        var fx = GameObject.Find("FxRoot/Smoke1");
+        Assert.Equal(new Vector3(1, 1.5f, 2.99f), fx.transform.position);
+        Talk(91, "ClearFx()");
+        Assert.True(fx == null);
     }
 }

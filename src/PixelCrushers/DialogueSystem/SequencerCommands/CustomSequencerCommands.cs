@@ -246,6 +246,189 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
         }
     }
 
+    /// <summary>
+    /// 미니게임을 시작하고, 미니게임이 끝나면 종료한다.
+    /// 
+    /// Sequencer:
+    /// StartMinigame(MinigameCategory, MinigameNumber, Timer, Goal)
+    /// StartMinigame(MinigameCategory, MinigameNumber, Timer, Goal, Password)
+    /// </summary>
+    public class SequencerCommandStartMinigame : SequencerCommand
+    {
+        private System.IDisposable _finishDisposer;
+
+        public SequencerCommandStartMinigame()
+        {
+        }
+
+        public void Start()
+        {
+            Debug.Log("[StartMinigame]");
+
+            var command = new Welravia.StartMinigameCommand();
+            command.MinigameCategory = MMTools.ConvertStringToEnum<Welravia.MinigameCategory>(GetParameter(0));
+            command.MinigameNumber = GetParameterAsInt(1);
+            command.Timer = GetParameterAsFloat(2);
+            command.Goal = GetParameterAsInt(3);
+            command.Password = GetParameter(4);
+            Debug.LogFormat("MinigameCategory : {0}, MinigameNumber : {1}, Timer : {2}, Goal : {3}, Password : {4}",
+                command.MinigameCategory, command.MinigameNumber, command.Timer, command.Goal, command.Password);
+
+            _finishDisposer = uFrameKernel.EventAggregator.GetEvent<Welravia.FinishMinigameCommand>().Subscribe(_ =>
+            {
+                Debug.Log("StartMinigame End");
+                Stop();
+            });
+            uFrameKernel.EventAggregator.Publish(command);
+        }
+
+        public void OnDestroy()
+        {
+            if (_finishDisposer != null)
+                _finishDisposer.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// 비밀번호 미니게임의 힌트 또는 자물쇠 팝업을 연다.
+    /// 
+    /// Sequencer:
+    /// ShowPasswordMiniGamePopup(HintType)
+    /// ShowPasswordMiniGamePopup(HintType, GdeKey)
+    /// </summary>
+    public class SequencerCommandShowPasswordMiniGamePopup : SequencerCommand
+    {
+        public SequencerCommandShowPasswordMiniGamePopup()
+        {
+        }
+
+        public void Start()
+        {
+            Debug.Log("[ShowPasswordMiniGamePopup]");
+
+            var command = new Welravia.ShowPasswordMiniGamePopupCommand();
+            command.hintType = GetParameter(0);
+            command.gdeKey = GetParameter(1);
+            Debug.LogFormat("hintType : {0}, gdeKey : {1}", command.hintType, command.gdeKey);
+            uFrameKernel.EventAggregator.Publish(command);
+
+            Debug.Log("ShowPasswordMiniGamePopup End");
+            Stop();
+        }
+    }
+
+    /// <summary>
+    /// 아이소 좌표에 이펙트를 생성한다.
+    /// 
+    /// Sequencer:
+    /// GenerateFx(FxName, PositionX, PositionY, Name, LoopDelay, PlayOnAwake)
+    /// </summary>
+    public class SequencerCommandGenerateFx : SequencerCommand
+    {
+        public SequencerCommandGenerateFx()
+        {
+        }
+
+        public void Start()
+        {
+            Debug.Log("[GenerateFx]");
+
+            var command = new Welravia.GenerateFxCommand();
+            command.FxName = GetParameter(0);
+            command.Position = new Vector3(GetParameterAsFloat(1), GetParameterAsFloat(2), 0);
+            command.Name = GetParameter(3);
+            command.LoopDelay = GetParameterAsFloat(4);
+            command.PlayOnAwake = GetParameterAsBool(5);
+            Debug.LogFormat("FxName : {0}, Position : {1}, Name : {2}, LoopDelay : {3}, PlayOnAwake : {4}",
+                command.FxName, command.Position, command.Name, command.LoopDelay, command.PlayOnAwake);
+            uFrameKernel.EventAggregator.Publish(command);
+
+            Debug.Log("GenerateFx End");
+            Stop();
+        }
+    }
+
+    /// <summary>
+    /// 대상 오브젝트에 이펙트를 붙여 생성한다.
+    /// 
+    /// Sequencer:
+    /// GenerateFxToTarget(FxName, TargetType, TargetName, Name, LoopDelay, PlayOnAwake)
+    /// </summary>
+    public class SequencerCommandGenerateFxToTarget : SequencerCommand
+    {
+        public SequencerCommandGenerateFxToTarget()
+        {
+        }
+
+        public void Start()
+        {
+            Debug.Log("[GenerateFxToTarget]");
+
+            var command = new Welravia.GenerateFxToTargetCommand();
+            command.FxName = GetParameter(0);
+            command.TargetObject = MMTools.GetObject(MMTools.ConvertStringToEnum<Welravia.ObjectType>(GetParameter(1)), GetParameter(2));
+            command.Name = GetParameter(3);
+            command.LoopDelay = GetParameterAsFloat(4);
+            command.PlayOnAwake = GetParameterAsBool(5);
+            Debug.LogFormat("FxName : {0}, TargetObject : {1}, Name : {2}, LoopDelay : {3}, PlayOnAwake : {4}",
+                command.FxName, command.TargetObject, command.Name, command.LoopDelay, command.PlayOnAwake);
+            uFrameKernel.EventAggregator.Publish(command);
+
+            Debug.Log("GenerateFxToTarget End");
+            Stop();
+        }
+    }
+
+    /// <summary>
+    /// 생성된 이펙트를 재생(play)하거나 정지(stop)한다.
+    /// 
+    /// Sequencer:
+    /// ControlFx(ObjectName, ControlCommand)
+    /// </summary>
+    public class SequencerCommandControlFx : SequencerCommand
+    {
+        public SequencerCommandControlFx()
+        {
+        }
+
+        public void Start()
+        {
+            Debug.Log("[ControlFx]");
+
+            var command = new Welravia.ControlFxCommand();
+            command.ObjectName = GetParameter(0);
+            command.ControlCommand = GetParameter(1);
+            Debug.LogFormat("ObjectName : {0}, ControlCommand : {1}", command.ObjectName, command.ControlCommand);
+            uFrameKernel.EventAggregator.Publish(command);
+
+            Debug.Log("ControlFx End");
+            Stop();
+        }
+    }
+
+    /// <summary>
+    /// 생성된 이펙트를 모두 제거한다.
+    /// 
+    /// Sequencer:
+    /// ClearFx()
+    /// </summary>
+    public class SequencerCommandClearFx : SequencerCommand
+    {
+        public SequencerCommandClearFx()
+        {
+        }
+
+        public void Start()
+        {
+            Debug.Log("[ClearFx]");
+
+            uFrameKernel.EventAggregator.Publish(new Welravia.ClearFxCommand());
+
+            Debug.Log("ClearFx End");
+            Stop();
+        }
+    }
+
     public class SequencerCommandTempletet : SequencerCommand
     {
         public SequencerCommandTempletet()
