@@ -1,5 +1,6 @@
 // The start does Unity's part of booting and nothing more. It builds the objects that the kernel scene and
-// the first scene (IntroScene) hold in the editor, then drives the Unity stand-in's frame loop.
+// the first scene (IntroScene) hold in the editor and the Player prefab that Resources holds, then drives the Unity
+// stand-in's frame loop; the scenes loaded later get their roots from SceneRoot.
 using System;
 using System.IO;
 using System.Linq;

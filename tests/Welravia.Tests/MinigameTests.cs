@@ -232,7 +232,7 @@ public class MinigameTests
         Assert.Equal("MinigameMessage_2", Assert.Single(over).MinigameMessageKey);
     }
 
-    static FindPasswordMinigameUIView Lock() => View<FindPasswordMinigameUIView>("PnlStartPopup/{ButtonStart,TextGuide} PnlPasswordHint:B " +
+    internal static FindPasswordMinigameUIView Lock() => View<FindPasswordMinigameUIView>("PnlStartPopup/{ButtonStart,TextGuide} PnlPasswordHint:B " +
         "PnlPasswordHint/PnlBook/{HintTextLeft,HintTextRight} PnlPasswordHint/{PnlMemo,PnlWoodBoard}/HintText PnlLockPopup/{ButtonCheck,ButtonBack} " +
         "PnlLockPopup/ImageLock/PasswordNumbers/{1..4}:X PnlLockPopup/ImageLock/ChangeNumberButtons/{1..4}{Minus,Plus}:B",
         before: v => { foreach (var t in v.GetComponentsInChildren<Text>(true)) t.text = "0"; });

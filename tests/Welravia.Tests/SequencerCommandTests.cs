@@ -125,9 +125,7 @@ public class SequencerCommandTests
     public void AMinigameConversationOpensTheLockAndEndsOnlyOnceItIsOpened()
     {
         Boot();
-        var ui = UIScenes.View<FindPasswordMinigameUIView>("PnlStartPopup/{ButtonStart,TextGuide} PnlPasswordHint:B PnlPasswordHint/PnlBook/{HintTextLeft,HintTextRight} " +
-            "PnlPasswordHint/{PnlMemo,PnlWoodBoard}/HintText PnlLockPopup/{ButtonCheck,ButtonBack} PnlLockPopup/ImageLock/PasswordNumbers/{1..4}:X " +
-            "PnlLockPopup/ImageLock/ChangeNumberButtons/{1..4}{Minus,Plus}:B", before: v => { foreach (var t in v.GetComponentsInChildren<Text>(true)) t.text = "0"; });
+        var ui = MinigameTests.Lock();
         Conversation(90, "Minigame/Lock", "StartMinigame(FindPassword, 1, 0, 0, 0910); ShowPasswordMiniGamePopup(Lock)");
         Pub(new StartMinigameConversationCommand { ConversationInfo = new ConversationInfo("Minigame/Lock") });
         UnityHost.RunFrames(10);
