@@ -38,7 +38,8 @@ static class FieldScenes
         Icon(npc);
         Kid(Kid(npc, "NameUI", typeof(Canvas)), "TextName", typeof(TMPro.TextMeshProUGUI));
         UnityHost.AddResource("Prefabs/Characters/Parents/NPC", npc);
-        Pool("NPC", npc, 3);
+        ObjectPoolingManager.Instance.RemoveObjectPool("NPC"); // the kernel's start pooled a blank placeholder: the start holds no NPC prefab
+        ObjectPoolingManager.Instance.CreatePool("NPC", npc, 3, 3);
     }
 
     /// <summary>Spawns a character as the level does (MMTools.CreateObject) and lets it bind.</summary>

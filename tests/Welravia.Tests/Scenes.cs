@@ -6,7 +6,6 @@ using System.IO;
 using System.Reflection;
 using GameDataEditor;
 using PixelCrushers.DialogueSystem;
-using PixelCrushers.DialogueSystem.TextMeshPro;
 using uFrame.Kernel;
 using UnityEngine;
 using UnityEngine.UI;
@@ -89,12 +88,5 @@ static class Scenes
     {
         go.GetComponent<BoxCollider2D>().isTrigger = true;
         return go;
-    }
-
-    // The kernel's start made the NPC pool from a blank placeholder (the start holds only the Player prefab): remake it.
-    public static void Pool(string name, GameObject prefab, int size)
-    {
-        ObjectPoolingManager.Instance.RemoveObjectPool(name);
-        ObjectPoolingManager.Instance.CreatePool(name, prefab, size, size);
     }
 }
