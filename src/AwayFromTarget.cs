@@ -45,7 +45,7 @@ public class AwayFromTarget : BehaviorDesigner.Runtime.Tasks.Action
 		if (_targetIsoObj == null)
 			return;
 
-		_direction = (_thisIsoObj.Position - _targetIsoObj.Position).normalized * runDistance;
+		_direction = (_thisIsoObj.Position - _targetIsoObj.Position).normalized;
 		// For example, runDistance 3 and speed 6 give 0.5 s; with runDistance above zero, a speed
 		// of zero makes this infinite and the task keeps running.
 		_duration = runDistance / speed;
@@ -68,7 +68,6 @@ public class AwayFromTarget : BehaviorDesigner.Runtime.Tasks.Action
 
 	private void GetComponentFromTarget()
 	{
-		if (_oldTarget != null)
-			_targetIsoObj = _oldTarget.GetComponent<IsoObject>();
+		_targetIsoObj = _oldTarget != null ? _oldTarget.GetComponent<IsoObject>() : null;
 	}
 }
