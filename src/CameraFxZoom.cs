@@ -30,6 +30,9 @@ public class CameraFxZoom : Action
 	public override void OnStart()
 	{
 		base.OnStart();
+		_zoomEnd = false;
+		if (_camMover == null)
+			return;
 		_camMover.CameraZoom(ratio, duration);
 		StartCoroutine(WaitFxEnd());
 	}
