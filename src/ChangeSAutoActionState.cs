@@ -42,6 +42,7 @@ public class ChangeSAutoActionState : BehaviorDesigner.Runtime.Tasks.Action
 	private void UpdateOldTargetAndComponent()
 	{
 		_oldTarget = target.Value;
+		_autoAction = null;
 		if (_oldTarget != null)
 		{
 			_autoAction = _oldTarget.GetComponent<CharacterAutoAction>();
