@@ -48,6 +48,7 @@ public class ChangeSortingLayer : BehaviorDesigner.Runtime.Tasks.Action
 	private void UpdateOldTargetAndComponent()
 	{
 		_oldTarget = target.Value;
+		_renderer = null;
 		if (_oldTarget != null)
 		{
 			_renderer = _oldTarget.GetComponent<SkinnedMeshRenderer>();
