@@ -315,7 +315,7 @@ public class CharacterAutoAction : MonoBehaviour
 		Debug.Log("animName : " + animName);
 		if (IsAnimNameIncludedIndex(animName) == true)
 		{
-			string[] splited = animName.Split('_');
+			string[] splited = new string[] { animName.Substring(0, animName.LastIndexOf('_')), animName.Substring(animName.LastIndexOf('_') + 1) };
 			string originAnimName = splited[0];
 			int animIndex = GetAdjustedAnimIndex(int.Parse(splited[1]));
 
@@ -456,7 +456,7 @@ public class CharacterAutoAction : MonoBehaviour
 			int newAnimIndex = GetAdjustedAnimIndex(originAnimIndex);
 			if (originAnimIndex != newAnimIndex)
 			{
-				animName = animName.Replace(originAnimIndex.ToString(), newAnimIndex.ToString());
+				animName = animName.Substring(0, animName.Length - 1) + newAnimIndex.ToString();
 			}
 
 			this.animIndex = newAnimIndex;
