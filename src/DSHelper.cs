@@ -94,7 +94,12 @@ public static class DSHelper {
         quests = DialogueManager.MasterDatabase.items.FindAll(item => item.Name.Contains("Quest"));
         quests.Sort((a, b) => a.LookupInt("QuestGameOrder").CompareTo(b.LookupInt("QuestGameOrder")));
         for (int i = 0; i < quests.Count; i++) {
-            _questInOrderOfGameDict.Add(quests[i].LookupInt("QuestGameOrder"), quests[i]);
+            int questGameOrder = quests[i].LookupInt("QuestGameOrder");
+            if (!_questInOrderOfGameDict.ContainsKey(questGameOrder)) {
+                _questInOrderOfGameDict.Add(questGameOrder, quests[i]);
+            } else {
+                Debug.LogError("same key exists in questInOrderOfGameDict. questGameOrder : " + questGameOrder);
+            }
         }
     }
 
