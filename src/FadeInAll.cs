@@ -32,7 +32,7 @@ public class FadeInAll : Action
                 }
                 else
                 {
-                    StartCoroutine(charAction.FadeIn(1.5f));
+                    StartCoroutine(charAction.FadeIn(duration));
                 }
             }
             
