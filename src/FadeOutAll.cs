@@ -32,7 +32,7 @@ public class FadeOutAll : Action
                 }
                 else
                 {
-                    StartCoroutine(charAction.FadeOut(1.5f));
+                    StartCoroutine(charAction.FadeOut(duration));
                 }
             }
 
