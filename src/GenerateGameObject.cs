@@ -21,6 +21,7 @@ public class GenerateGameObject : Action
 
         if (isoObj == null)
         {
+            GameObject.Destroy(generatedObject.Value);
             generatedObject.Value = null;
             return TaskStatus.Failure;
         }
