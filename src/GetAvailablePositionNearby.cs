@@ -37,7 +37,7 @@ public class GetAvailablePositionNearby : Action
         targetPos -= _iso.Position;
 
         float _curDist = minDistance.Value / maxDistance.Value;
-        result.Value = targetPos.normalized * (maxDistance.Value * (Random.value * (1.0f - _curDist) + _curDist));
+        result.Value = _iso.Position + targetPos.normalized * (maxDistance.Value * (Random.value * (1.0f - _curDist) + _curDist));
         
         return TaskStatus.Success;
     }
