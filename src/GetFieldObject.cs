@@ -12,7 +12,7 @@ public class GetFieldObject : Action
     {
         result.Value = MMTools.GetObject(MMTools.GetObjectType(objectName.Value), objectName.Value);
         
-        if (result.IsNone)
+        if (result.IsNone || result.Value == null)
             return TaskStatus.Failure;
 
         return TaskStatus.Success;
