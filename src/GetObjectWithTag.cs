@@ -15,6 +15,7 @@ public class GetObjectWithTag : Action
 
         if(objs.Length > 1)
         {
+            result.Value = null;
             for (int i = 0; i < objs.Length; i++)
             {
                 if (objs[i].name == name.Value)
@@ -32,7 +33,7 @@ public class GetObjectWithTag : Action
             return TaskStatus.Failure;
         }
 
-        if (result.IsNone)
+        if (result.IsNone || result.Value == null)
             return TaskStatus.Failure;
 
         return TaskStatus.Success;
