@@ -13,6 +13,7 @@ public class GetPlayerObject : Action
 
         if (objs.Length > 1)
         {
+            result.Value = null;
             for (int i = 0; i < objs.Length; i++)
             {
                 if (objs[i].name == "Player")
@@ -30,7 +31,7 @@ public class GetPlayerObject : Action
             result.Value = null;
         }
 
-        if (result.IsNone)
+        if (result.IsNone || result.Value == null)
             return TaskStatus.Failure;
 
         return TaskStatus.Success;
