@@ -48,6 +48,8 @@ public class GetRandomPosition : Action
             case BasePosition.usePositionList:
                 if (positionList.Value.Count == 0)
                     return TaskStatus.Failure;
+                if (positionList.Value.TrueForAll(p => Vector3.Distance(p, _iso.Position) < float.Epsilon))
+                    return TaskStatus.Failure;
 
                 do
                 {
@@ -88,8 +90,8 @@ public class GetRandomPosition : Action
                 break;
         }
 
-        targetPos.x += Random.value * variance;
-        targetPos.y += Random.value * variance;
+        targetPos.x += Random.Range(-variance, variance);
+        targetPos.y += Random.Range(-variance, variance);
         
         result.Value = targetPos;
         return TaskStatus.Success;
