@@ -16,6 +16,7 @@ public class MoveFindingPathWithSpeed : Action
     private PolyNav.PolyNavAgent _agent;
     private float _oldSpeed;
     private bool _moveComplete;
+    private bool _moveInvalid;
 
     public override void OnAwake()
     {
@@ -39,7 +40,7 @@ public class MoveFindingPathWithSpeed : Action
         _oldSpeed = _agent.maxSpeed;
         _agent.maxSpeed = speed.Value;
         _agent.OnDestinationReached += DestinationCallback;
-        _agent.OnDestinationInvalid += DestinationCallback;
+        _agent.OnDestinationInvalid += InvalidCallback;
         
         var dest = destination.Value;
         if (moveMethod == moveBy.UseDirection) {
@@ -47,12 +48,14 @@ public class MoveFindingPathWithSpeed : Action
         }
         dest = IsoObject.isoProjection(dest);
         _moveComplete = false;
+        _moveInvalid = false;
         _agent.SetDestination(dest);
     }
 
     public override TaskStatus OnUpdate()
     {
         if (_agent == null) return TaskStatus.Failure;
+        if (_moveInvalid) return TaskStatus.Failure;
         if (_moveComplete) return TaskStatus.Success;
         return TaskStatus.Running;
     }
@@ -60,16 +63,23 @@ public class MoveFindingPathWithSpeed : Action
     public override void OnEnd()
     {
         if (_agent == null) return;
+        // restore speed if move did not complete
+        if (!_moveComplete) _agent.maxSpeed = _oldSpeed;
         // remove callback
         _agent.OnDestinationReached -= DestinationCallback;
         // if other move function is called before move complete,
         // OnDestinationReached callback can reset speed wrong.
-        _agent.OnDestinationInvalid -= DestinationCallback; 
+        _agent.OnDestinationInvalid -= InvalidCallback; 
     }
 
     public void DestinationCallback() {
         _agent.maxSpeed = _oldSpeed;
         _moveComplete = true;
+    }
+
+    private void InvalidCallback() {
+        DestinationCallback();
+        _moveInvalid = true;
     }
 
     private void RefreshTargetComponent() {
