@@ -13,29 +13,34 @@ public class MoveSequence : Action {
     public SharedBool backtrack;
     private IsoObject isoObj;
     private int internalCount;
+    private Coroutine _loop;
+    private Coroutine _move;
 
     public override void OnAwake() {
         isoObj = gameObject.GetComponentInParent<IsoObject>();
         internalCount = 0;
     }
     public override TaskStatus OnUpdate() {
-        StartCoroutine(LoopSequence());
+        if (_loop != null) Owner.StopCoroutine(_loop);
+        if (_move != null) Owner.StopCoroutine(_move);
+        _loop = StartCoroutine(LoopSequence());
         return TaskStatus.Success;
     }
 
     public override void OnStart()
     {
         base.OnStart();
+        internalCount = 0;
     }
 
     private IEnumerator LoopSequence() {
         while (isInfinite.Value || internalCount < repeat.Value) {
             for (int i = 0; i < movePositions.Value.Count; ++i) {
-                yield return StartCoroutine(MoveTo(isoObj, movePositions.Value[i], 3.0f));
+                yield return _move = StartCoroutine(MoveTo(isoObj, movePositions.Value[i], 3.0f));
             }
             if (backtrack.Value) {
                 for (int i = movePositions.Value.Count - 1; i >= 0; --i) {
-                    yield return StartCoroutine(MoveTo(isoObj, movePositions.Value[i], 3.0f));
+                    yield return _move = StartCoroutine(MoveTo(isoObj, movePositions.Value[i], 3.0f));
                 }
             }
             internalCount++;
@@ -48,6 +53,10 @@ public class MoveSequence : Action {
         while (distance > float.Epsilon) {
             var presentStep = Time.deltaTime / time;
             var distanceToGo = (Vector3.Lerp(from, to, presentStep) - from);
+            if (distanceToGo.magnitude >= distance) {
+                obj.Position = to;
+                yield break;
+            }
             obj.Position += distanceToGo;
             distance -= distanceToGo.magnitude;
             
