@@ -42,6 +42,7 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
 
         public void Update( )
         {
+            if ( anim == null ) return;
             if ( anim.IsPlaying( clipName ) == false )
             {
                 Debug.Log( "PlayAnimation End" );
