@@ -16,10 +16,13 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
         {
             Debug.Log( "UICameraFade" );
 
-            this._filter = GameObject.Find( "UICamera" ).GetComponent<UICameraFilter>( );
+            GameObject uiCamera = GameObject.Find( "UICamera" );
+            this._filter = uiCamera != null ? uiCamera.GetComponent<UICameraFilter>( ) : null;
             if ( _filter == null )
             {
                 Debug.LogError( "_filter is null" );
+                Stop( );
+                return;
             }
             string inOrOut = GetParameter( 0 );
             float fadeTime = float.Parse( GetParameter( 1 ) );
