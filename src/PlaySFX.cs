@@ -16,6 +16,7 @@ public class PlaySFX : Action {
          this.cmd.SoundName = this.sfxName.Value;
     }
     public override TaskStatus OnUpdate() {
+        this.cmd.SoundName = this.sfxName.Value;
         uFrameKernel.EventAggregator.Publish(this.cmd);
         return TaskStatus.Success;
     }
