@@ -18,19 +18,20 @@ public class SetBoneAnimationDirection : Action
            }
         }
        
-        if (direction.Value > 7 || direction.Value < 0) {
-            direction.Value = 0;
+        int dir = direction.Value;
+        if (dir > 7 || dir < 0) {
+            dir = 0;
         }
 
-        if(direction.Value > 4) {
+        if(dir > 4) {
             _characterAutoAction.flipToRight = true;
-            direction.Value = 8 - direction.Value;
+            dir = 8 - dir;
         } else {
             _characterAutoAction.flipToRight = false;
         }
 
-        _characterAutoAction.SetFlipToRight(direction.Value);
-        _characterAutoAction.animIndex = direction.Value;
+        _characterAutoAction.SetFlipToRight(dir);
+        _characterAutoAction.animIndex = dir;
 
        return TaskStatus.Success;
    }
