@@ -8,6 +8,7 @@ public class SetFakeAndRealFromList : Action {
     public ExternalBehavior fakeBehavior;
     public ExternalBehavior trueBehavior;
     public override TaskStatus OnUpdate() {
+        if (inputList.IsNone || inputList.Value == null) return TaskStatus.Failure;
         var randomIdx = Mathf.RoundToInt(Random.Range(0, inputList.Value.Count));
         for (int i = 0;  i< inputList.Value.Count; i++) {
             inputList.Value[i].AddComponent<BoxCollider2D>();
@@ -22,7 +23,6 @@ public class SetFakeAndRealFromList : Action {
             }
         }
 
-        if (inputList.IsNone) return TaskStatus.Failure;
         return TaskStatus.Success;
     }
 }
