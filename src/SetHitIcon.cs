@@ -18,7 +18,7 @@ public class SetHitIcon : Action {
     }
     public override void OnBehaviorComplete() {
         base.OnBehaviorComplete();
-        renderer.enabled = false;
+        if (renderer != null) renderer.enabled = false;
     }
 
 }
