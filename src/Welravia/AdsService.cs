@@ -28,8 +28,8 @@ namespace Welravia
         {
             base.RequestAdsCommandHandler(data);
 
-            RequestAd(data.CallbackOnSuccess);
             failCallback = data.CallbackOnFail;
+            RequestAd(data.CallbackOnSuccess);
         }
 
         private void InitAdPlugins()
@@ -39,9 +39,9 @@ namespace Welravia
 
         public void RequestAd(System.Action callbackOnSuccess)
         {
-            RequestAdFromUnityAds();
-
             successCallback = callbackOnSuccess;
+
+            RequestAdFromUnityAds();
         }
 
         private void AdSucceed()
@@ -88,6 +88,10 @@ namespace Welravia
             if (Advertisement.IsReady(zone))
             {
                 Advertisement.Show(zone, options);
+            }
+            else
+            {
+                AdFailed();
             }
         }
 
