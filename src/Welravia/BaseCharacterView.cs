@@ -118,6 +118,8 @@ namespace Welravia
 
             if (_polyNav != null)
             {
+                _polyNav.OnDestinationReached -= OnDestinationReached;
+                _polyNav.OnDestinationInvalid -= OnDestinationInvalid;
                 _polyNav.OnDestinationReached += OnDestinationReached;
                 _polyNav.OnDestinationInvalid += OnDestinationInvalid;
             }
@@ -339,6 +341,13 @@ namespace Welravia
             if (customObject == null)
             {
                 return;
+            }
+
+            Transform oldCustomSetting = transform.Find("CustomSetting");
+            if (oldCustomSetting != null)
+            {
+                oldCustomSetting.name = "CustomSettingOld";
+                Destroy(oldCustomSetting.gameObject);
             }
 
             // This local hides the component's gameObject property inside the method, so the two
