@@ -327,6 +327,11 @@ namespace Welravia
             }
             _gameMessageFadeOutCoroutine = null;
 
+            var gameMessageTaskEnumerator = _showingGameMessageTaskDic.GetEnumerator();
+            while(gameMessageTaskEnumerator.MoveNext()) {
+                gameMessageTaskEnumerator.Current.Value.Stop();
+            }
+
             _waitingGameMessageQueue.Clear();
             _showingGameMessageQueue.Clear();
             _showingGameMessageTaskDic.Clear();
