@@ -190,8 +190,10 @@ namespace Welravia
             Debug.Log("OnTriggerExit2D", transform.parent.gameObject);
             Debug.LogFormat(transform.parent.gameObject, "Object : {0}, targetObject : {1}", transform.parent.name, col.transform.parent.name);
 
-            if (col.CompareTag("PlayerTriggerBox") == true)
-                _isPlayerInTriggerBox = false;
+            if (col.CompareTag("PlayerTriggerBox") == false)
+                return;
+
+            _isPlayerInTriggerBox = false;
 
             RemoveObjectToPlayerTriggerBoxList();
             _triggerIconVC.SetTriggerIconActive(false, _isClosestTarget);
