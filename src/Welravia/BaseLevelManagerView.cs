@@ -427,7 +427,10 @@ namespace Welravia
                 return;
             }
 
-            PixelCrushers.DialogueSystem.DialogueLua.SetVariable("PrevSceneName", this._levelScene.Settings.prevSceneName);
+            if ((this._levelScene.Settings != null))
+            {
+                PixelCrushers.DialogueSystem.DialogueLua.SetVariable("PrevSceneName", this._levelScene.Settings.prevSceneName);
+            }
             PixelCrushers.DialogueSystem.DialogueLua.SetVariable("CurSceneName", this._levelScene.sceneName);
             PixelCrushers.DialogueSystem.DialogueLua.SetVariable("CurLevelName", this._levelScene.levelName);
             PixelCrushers.DialogueSystem.DialogueLua.SetVariable("CurLevelGroupName", PixelCrushers.DialogueSystem.DialogueLua.GetLocationField(this._levelScene.levelName, "LevelGroup").AsString);
@@ -501,8 +504,9 @@ namespace Welravia
                 }
             }
 
-            UnityEngine.Debug.Log((object)("entrance : " + entrance.name), (UnityEngine.Object)(base.gameObject));
-            return entrance.name;
+            string validEntranceName = (entrance != null) ? entrance.name : entranceName;
+            UnityEngine.Debug.Log((object)("entrance : " + validEntranceName), (UnityEngine.Object)(base.gameObject));
+            return validEntranceName;
         }
 
         private void OnLoadGameDataCompleted()
