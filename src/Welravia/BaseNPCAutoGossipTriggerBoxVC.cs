@@ -47,8 +47,10 @@ namespace Welravia
         {
             Debug.Log("[OnTriggerEnter2D]", this.transform.parent.gameObject);
 
-            if (col.CompareTag("PlayerTriggerBox") == true)
-                _isPlayerInTriggerBox = true;
+            if (col.CompareTag("PlayerTriggerBox") == false)
+                return;
+
+            _isPlayerInTriggerBox = true;
 
             if (_isInitialized == false)
                 return;
