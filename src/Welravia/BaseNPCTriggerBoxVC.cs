@@ -205,8 +205,11 @@ namespace Welravia
                 _isPlayerInTriggerBox = false;
             }            
 
-            RemoveObjectToPlayerTriggerBoxList();
-            _triggerIconVC.SetTriggerIconActive(false, _isClosestTarget);
+            if (!_isPlayerInTriggerBox)
+            {
+                RemoveObjectToPlayerTriggerBoxList();
+                _triggerIconVC.SetTriggerIconActive(false, _isClosestTarget);
+            }
         }
 
         private void RemoveObjectToPlayerTriggerBoxList()
