@@ -149,7 +149,7 @@ namespace Welravia
 
 				if (_baseNPCTriggerBoxVC.triggerBoxOffsetInfos != null && _baseNPCTriggerBoxVC.triggerBoxOffsetInfos.Length > 0)
 				{
-					for (int i = 0; i < BaseNPCTriggerBoxVC.triggerBoxOffsetInfos.Length; i++)
+					for (int i = 0; i < _baseNPCTriggerBoxVC.triggerBoxOffsetInfos.Length; i++)
 					{
 						if (_baseNPCTriggerBoxVC.triggerBoxOffsetInfos[i].objStatus == BaseNPC.ObjectStatus)
 						{
@@ -229,7 +229,8 @@ namespace Welravia
 					Destroy(trCustomSetting.gameObject);
 
 				_baseNPCTriggerBoxVC.Reset();
-				_baseNPCAutoGossipTriggerBoxVC.Reset();
+				if (_trAutoGossipTriggerBox != null)
+					_baseNPCAutoGossipTriggerBoxVC.Reset();
 			}
 		}
 	}
