@@ -140,7 +140,9 @@ namespace Welravia
             _basePlayerView.OnEvent<PlayerCharacterChangedEvent>()              // Player's character changed(team-up)
             .Subscribe(a =>
             {
-                _gossipAutoConversationTitle = "Gossip/" + a.nextPlayerName;
+                _gossipAutoConversationTitle = "GossipTouch/" + a.nextPlayerName;
+                _didCheckedEventExists = false;
+                _didCheckedValidGossipExists = false;
             })
             .DisposeWith(_basePlayerView);
 
@@ -192,6 +194,7 @@ namespace Welravia
         private void OnResetGameData()
         {
             ConversationInfo = null;
+            _usedGossipIDList.Clear();
             _didCheckedEventExists = false;
             _didCheckedValidGossipExists = false;
         }
