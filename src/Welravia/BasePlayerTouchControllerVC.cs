@@ -33,6 +33,10 @@ namespace Welravia
             HedgehogTeam.EasyTouch.EasyTouch.On_TouchUp -= OnTouchUp;
             HedgehogTeam.EasyTouch.EasyTouch.On_OverUIElement -= OnOverUIElement;
             HedgehogTeam.EasyTouch.EasyTouch.On_UIElementTouchUp -= OnUIElementTouchUp;
+            if (_goTouchPointerUI != null)
+            {
+                Destroy(_goTouchPointerUI);
+            }
         }
 
         public override void Awake()
