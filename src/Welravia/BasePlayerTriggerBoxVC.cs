@@ -164,7 +164,7 @@ namespace Welravia
                         bool isClosestTarget = _closestTargetInTriggerBox != null && _closestTargetInTriggerBox.name.Equals(a.target.name);
                         if (isClosestTarget == true)
                         {
-                            Debug.LogFormat(transform.parent.name, "closestTargetInTriggerBox : {0}, target : {1}", _closestTargetInTriggerBox.name, a.target.name);
+                            Debug.LogFormat(transform.parent, "closestTargetInTriggerBox : {0}, target : {1}", _closestTargetInTriggerBox.name, a.target.name);
                             // Clearing first makes the recompute compare against null, so any
                             // remaining target is published as the new nearest.
                             _closestTargetInTriggerBox = null;
