@@ -72,7 +72,7 @@ namespace Welravia
                 _isPortalUsed = true;
             }
 
-            Debug.LogFormat(BasePortal.Name, "isPortalUsed : {0}, IsUnlocked : {1}", _isPortalUsed, BasePortal.IsUnlocked);
+            Debug.LogFormat("{0} isPortalUsed : {1}, IsUnlocked : {2}", BasePortal.Name, _isPortalUsed, BasePortal.IsUnlocked);
         }
 
         private void OnTriggerStay2D(Collider2D col)
