@@ -129,13 +129,13 @@ namespace Welravia
         public override void OnQuestEnd()
         {
             base.OnQuestEnd();
-            BasePortal.IsUnlocked = Lua.IsTrue(DialogueLua.GetActorField(name, "PortalUnlockCondition").AsString);
+            BasePortal.IsUnlocked = Lua.IsTrue(DialogueLua.GetActorField(BasePortal.Name, "PortalUnlockCondition").AsString);
         }
 
         public override void OnMinigameConversationEnd()
         {
             base.OnMinigameConversationEnd();
-            BasePortal.IsUnlocked = Lua.IsTrue(DialogueLua.GetActorField(name, "PortalUnlockCondition").AsString);
+            BasePortal.IsUnlocked = Lua.IsTrue(DialogueLua.GetActorField(BasePortal.Name, "PortalUnlockCondition").AsString);
         }
     }
 }
