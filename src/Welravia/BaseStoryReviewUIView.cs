@@ -269,6 +269,8 @@ public class BaseStoryReviewUIView : BaseStoryReviewUIViewBase
         protected void GenerateStoneDialogueText()
         {
             // 스톤이 클리어 된 갯수 만 큼 대사 프리 텍스트가 만들어 진다.
+            if (_stoneDialogueArray.Length < _questElement.stoneCompletedCount)
+                _stoneDialogueArray = new string[_questElement.stoneCompletedCount];
             for (int i = 0; i < _questElement.stoneCompletedCount; ++i)
             {
                 // Previous line's speaker within this stone; it starts as null on every page, so
@@ -328,7 +330,9 @@ public class BaseStoryReviewUIView : BaseStoryReviewUIViewBase
         /// </summary>
         protected void ShowStoneDialogue(int pageIndex)
         {
-            _stoneDialogueText.text = _stoneDialogueArray[pageIndex - 1];
+            _stoneDialogueText.text = pageIndex <= _questElement.stoneCompletedCount
+                ? _stoneDialogueArray[pageIndex - 1]
+                : string.Empty;
             
             _textScrollRect.StopMovement();
             _textScrollRect.verticalNormalizedPosition = 1;
@@ -341,7 +345,7 @@ public class BaseStoryReviewUIView : BaseStoryReviewUIViewBase
             // Wraps around: stepping left from page 1 lands on the last page, so with 3 cleared
             // stones repeated clicks go 1, 3, 2, 1.
             if (_curPageIndex - 1 < 1)
-                _curPageIndex = _questElement.stoneCompletedCount;
+                _curPageIndex = Mathf.Max(1, _questElement.stoneCompletedCount);
             else
                 --_curPageIndex;
             _pageIndexText.text = $"{_curPageIndex}/{this._questElement.stoneCompletedCount}";
