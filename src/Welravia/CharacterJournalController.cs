@@ -48,7 +48,7 @@ namespace Welravia
 			// Merge with duplicate test.
 			string actorJournalField = DialogueLua.GetActorField(unlockedItem.CharacterName, "CharInfoID").AsString;
 
-			if (actorJournalField.Contains(charInfoId)) // Already exists.
+			if (actorJournalField.Split(',').Contains(charInfoId)) // Already exists.
 			{
 				return;
 			}
