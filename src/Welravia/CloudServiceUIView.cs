@@ -237,7 +237,7 @@ namespace Welravia
                         YesCallback = () => StopCoroutine(_connectCloudServiceCoroutine)
                     });
 
-            while (true)
+            while (Time.realtimeSinceStartup - startConnectionTime < _CONNECTION_TIME_OUT)
             {
                 if (NPBinding.GameServices.LocalUser.IsAuthenticated == true)
                 {
@@ -249,7 +249,7 @@ namespace Welravia
             }
 
            
-            while (CloudServiceUI.SyncResult == SyncResult.Default)
+            while (CloudServiceUI.SyncResult == SyncResult.Default && Time.realtimeSinceStartup - startConnectionTime < _CONNECTION_TIME_OUT)
             {
                 yield return null;
             }
