@@ -66,6 +66,7 @@ namespace Welravia
             this.OnEvent<GameStatusChangedEvent>()
                 .Where(_ => BaseUI.IsActive)
                 .Where(a => a.Status == GameStatus.Normal)
+                .Where(_ => _crownEventGDEData.didAchieveGoal == false)
                 .Subscribe(_ =>
                 {
                     StartTimer();
