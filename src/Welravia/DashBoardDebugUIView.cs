@@ -179,8 +179,8 @@ namespace Welravia
 		{
 			EventDetailInfo eventDetailInfo = gameManager.EventManager.QuestManager.CurQuestInfo;
 				
-			_textConversationTitle.text = gameManager.GameStatus != GameStatus.Event ? string.Empty : DialogueManager.MasterDatabase.GetConversation(DialogueManager.CurrentConversationState.subtitle.dialogueEntry.conversationID).Title;
-			_textDialogueID.text = gameManager.GameStatus != GameStatus.Event ? string.Empty : DialogueManager.CurrentConversationState.subtitle.dialogueEntry.id.ToString();
+			_textConversationTitle.text = gameManager.GameStatus != GameStatus.Event || DialogueManager.CurrentConversationState == null ? string.Empty : DialogueManager.MasterDatabase.GetConversation(DialogueManager.CurrentConversationState.subtitle.dialogueEntry.conversationID).Title;
+			_textDialogueID.text = gameManager.GameStatus != GameStatus.Event || DialogueManager.CurrentConversationState == null ? string.Empty : DialogueManager.CurrentConversationState.subtitle.dialogueEntry.id.ToString();
 			_textQuestType.text = eventDetailInfo == null ? string.Empty : eventDetailInfo.EventProgressType.ToString();
 			_textStoneSize.text = eventDetailInfo == null ? string.Empty : eventDetailInfo.EntrySize.ToString();
 			_textCompletedStoneCount.text = eventDetailInfo == null ? string.Empty : eventDetailInfo.GetCompletedEntryCount().ToString();
