@@ -138,7 +138,7 @@ namespace Welravia
 
         private IEnumerator ShowBackgroundImageInOrder()
         {
-            for (var i = 1; i < _backgroundImageNameArray.Length; i++)
+            for (var i = 0; i < _backgroundImageNameArray.Length; i++)
             {
                 _backgroundImage.sprite = AutoSingletonManager<ResourceManager>.Instance.GetSpriteByGDEKey(
                     "Sprite_Loading_" + _backgroundImageNameArray[i], ResourceManager.CacheLifeTime.None);
