@@ -53,7 +53,7 @@ namespace Welravia {
         }
 
         public bool IsEndingEvent() {
-            return string.Equals(MainName, "Quest_17") || string.Equals(MainName, "Quest_105") && IsCompleted();
+            return (string.Equals(MainName, "Quest_17") || string.Equals(MainName, "Quest_105")) && IsCompleted();
         }
 
         public PixelCrushers.DialogueSystem.QuestState GetEventState() {
