@@ -40,6 +40,7 @@ public class FieldCamControlView : FieldCamControlViewBase {
 	private GameObject _rainFx = null;
 	private ParticleSystem _rainParticle;
 	private ParticleSystem.EmissionModule _rainParticleEmitModule;
+	private Coroutine _rainEmitCoroutine;
 
 	private void Awake()
 	{
@@ -214,7 +215,11 @@ public class FieldCamControlView : FieldCamControlViewBase {
 		}
 
 		int fromEmitCount =  (int)_rainParticleEmitModule.rateOverTime.constant;
-		StartCoroutine (RainEmitControl (fromEmitCount, emitCount, duration));
+		if (_rainEmitCoroutine != null)
+		{
+			StopCoroutine (_rainEmitCoroutine);
+		}
+		_rainEmitCoroutine = StartCoroutine (RainEmitControl (fromEmitCount, emitCount, duration));
 	}
 
 	IEnumerator RainEmitControl(int from , int to , float duration)
