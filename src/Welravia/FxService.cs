@@ -154,7 +154,7 @@ namespace Welravia
             ParticleLooper looper = fx.GetComponent<ParticleLooper>();
             ParticleSystem system = fx.GetComponent<ParticleSystem>();
 
-            if (system.loop)
+            if (system != null && system.loop)
             {
 
             }
