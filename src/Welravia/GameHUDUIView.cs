@@ -227,6 +227,7 @@ namespace Welravia
 		{
 			_shouldShowJournalUINotice   = false;
 			_shouldShowAchievementNotice = false;
+			_shouldShowMapNewNotice      = false;
 			
 			_journalUINewNotice.SetActive(false);
 			_achievementUINewNotice.SetActive(false);
