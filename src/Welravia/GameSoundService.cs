@@ -427,6 +427,7 @@ namespace Welravia
             if (!result)
             {
                 Debug.LogError("no such channalName or parameter controlled by other side");
+                setVolumeEnd = true;
                 yield break;
             }
             while (elapsed < duration)
@@ -494,6 +495,7 @@ namespace Welravia
 
                 // Play picks the highest layer with content at this moment, so changes made during
                 // the fade-out are heard as well.
+                _needRefresh = false;
                 Play();
 
                 // The sources start while the mixer is still muted, and the default snapshot then
@@ -504,7 +506,6 @@ namespace Welravia
                 else
                     yield return new WaitForSeconds(_defaultFadeInDuration);
 
-                _needRefresh = false;
             }
             setMusicEnd = true;
         }
@@ -903,6 +904,10 @@ namespace Welravia
                 // The flag is cleared again inside LoadEnvBgm before this call returns.
                 _envBgmLoading = true;
                 LoadEnvBgm(_envBgmFile[playPoint], tempAudioClipList, tempRandomDelayRange);
+            }
+            else
+            {
+                ClearEnvBGM(soundLayer);
             }
         }
 
