@@ -504,6 +504,7 @@ namespace Welravia
                     _illustPopupCloseButton.gameObject.SetActive(false);
                     _animCoroutine = null;
                     this.Publish(new ShowCurrencyUICommand());
+                    this.Publish(new UIDepthChangeEvent(UIDepthChangeType.Pop, null));
                 });
             }
             else
