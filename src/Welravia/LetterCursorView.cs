@@ -226,7 +226,7 @@ namespace Welravia
 			_cursorRectTransform.DOKill(false);
 
 			_curPos = transform.localPosition;
-			_duration = (Mathf.Abs(_curPos.x - _targetPos.x) / (Time.deltaTime * _speed)) / 10;
+			_duration = (Mathf.Abs(_curPos.x - _targetPos.x) / ((1f / Application.targetFrameRate) * _speed)) / 10;
 
 			_cursorRectTransform.DOPunchScale(new Vector3(0.4f, 0.4f, 0.4f), 1f, 5, 0f).SetAutoKill(true);
 		}
@@ -287,7 +287,7 @@ namespace Welravia
 
 			_speed = DEFAULT_CURSOR_SPEED + (50 * int.Parse(_speedPerLine[_lineNum]));
 
-			_duration = (Mathf.Abs(_curPos.x - _targetPos.x) / (Time.deltaTime * _speed)) / 10;
+			_duration = (Mathf.Abs(_curPos.x - _targetPos.x) / ((1f / Application.targetFrameRate) * _speed)) / 10;
 		}
 
 		void SetCurrentKeywordBar(int index)
