@@ -17,7 +17,7 @@ namespace Welravia
         {
             base.Setup();
             this.OnEvent<ConversationEvent>().Where(a => a.EventType == EventType.LevelChange && a.State == ConversationEventState.PreEnd).Subscribe((_) => { this.OnLevelChangePreEnd(); }).DisposeWith(EventManager.LevelChangeManager); 
-            this.OnEvent<ConversationEvent>().Where(a => a.EventType == EventType.LevelChange && a.State == ConversationEventState.PostEnd).Subscribe((_) => { this.OnLevelChangePostEnd(); }).DisposeWith(EventManager.DirectionManager); 
+            this.OnEvent<ConversationEvent>().Where(a => a.EventType == EventType.LevelChange && a.State == ConversationEventState.PostEnd).Subscribe((_) => { this.OnLevelChangePostEnd(); }).DisposeWith(EventManager.LevelChangeManager); 
         }
         
         public override void SetupLevelChange(Welravia.LevelChangeManagerViewModel levelChangeManager, Welravia.EventDetailInfo levelChangeInfo)
