@@ -66,7 +66,13 @@ namespace Welravia
                 base.UnlockLondonJournalItem(londonJournal, cmd);
                 Debug.Log("[Unlock Item]");
 
-                int index = londonJournal.ItemCollection.ToList().FindIndex(a => string.Equals(cmd.ItemGDEKey.Split('_')[1], a.GDEData.name));
+                string[] keyParts = cmd.ItemGDEKey.Split('_');
+                int index = keyParts.Length > 1 ? londonJournal.ItemCollection.ToList().FindIndex(a => string.Equals(keyParts[1], a.GDEData.name)) : -1;
+                if (index == -1)
+                {
+                    Debug.LogWarningFormat("London journal item not found for key : {0}", cmd.ItemGDEKey);
+                    return;
+                }
                 londonJournal.ItemCollection[index].GDEData.isUnlocked = true;
 
                 Debug.LogFormat("Unlocked Item Name : {0}, Index : {1}", londonJournal.ItemCollection[index].GDEData.name, index);
