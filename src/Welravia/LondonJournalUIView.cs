@@ -119,6 +119,7 @@ namespace Welravia
                 OpenWithNewUnlockedItem();
                 _didOpenWithNewItem = false;
             }
+            _openThroughAchievement = false;
         }
 
         public override void OnInactive()
