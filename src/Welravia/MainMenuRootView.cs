@@ -56,7 +56,7 @@ namespace Welravia
                 return;
             }
             
-            Debug.Log("CurrentScreenTypeChanged " + value.Name);
+            Debug.Log("CurrentScreenTypeChanged " + (value == null ? "null" : value.Name));
             ChangeMainMenuScreen(value);
         }
 
