@@ -62,6 +62,12 @@ namespace Welravia
 
             Debug.Log("NextLevelName : " + nextLevelName);
 
+            if (string.IsNullOrEmpty(nextLevelName))
+            {
+                Debug.LogError("No gate location found for levelgroup " + mapPiece.LevelGroup);
+                return;
+            }
+
             Publish(new CloseMapUICommand() { });
 
             string unloadSceneName = "Level_" + curLevelName;
