@@ -120,13 +120,13 @@ namespace Welravia
             this.OnEvent<LanguageChangedEvent>().Subscribe(_ => LocalizeUI()).DisposeWith(this);
 
             // Subscribe To MinigameMessageCommand
-            this.OnEvent<MinigameMessageCommand>().Subscribe(a => ShowMessage(a.Message, _defaultDuration));
+            this.OnEvent<MinigameMessageCommand>().Subscribe(a => ShowMessage(a.Message, _defaultDuration)).DisposeWith(this);
 
             // Timer & Goal Event
-            this.OnEvent<SetMinigameTimerCommand>().Subscribe(a => StartMinigameTimer(a));     // 타이머 시작
-            this.OnEvent<SetMinigameGoalCommand>().Subscribe(a => SetMinigameGoalHandler(a)); // 목표 카운트 설정
-            this.OnEvent<MinigameTimeupEvent>().Subscribe(_ => EndMinigameTimer(false));       // 타이머 끝, 실패
-            this.OnEvent<FinishMinigameCommand>().Subscribe(_ => EndMinigameTimer(true));      // 타이머 끝, 성공
+            this.OnEvent<SetMinigameTimerCommand>().Subscribe(a => StartMinigameTimer(a)).DisposeWith(this);     // 타이머 시작
+            this.OnEvent<SetMinigameGoalCommand>().Subscribe(a => SetMinigameGoalHandler(a)).DisposeWith(this); // 목표 카운트 설정
+            this.OnEvent<MinigameTimeupEvent>().Subscribe(_ => EndMinigameTimer(false)).DisposeWith(this);       // 타이머 끝, 실패
+            this.OnEvent<FinishMinigameCommand>().Subscribe(_ => EndMinigameTimer(true)).DisposeWith(this);      // 타이머 끝, 성공
 
             // (Controller) PrepareMinigameCommand, MinigameOverEvent
             // (Channel) MinigameSuccessEvent
@@ -372,7 +372,7 @@ namespace Welravia
         {
             Color backColor = _uiBack.color;
             float from_back = backColor.a;
-            float to_back = fadeIn == true ? 1f : 0f;
+            float to_back = fadeIn == true ? _backAlphaMax : 0f;
 
             float from_text = _narrationText.color.a;
             float to_text = fadeIn == true ? 1f : 0f;
