@@ -76,7 +76,7 @@ namespace Welravia
 			this.OnEvent<OpenOptionUICommand>()
 				.Subscribe((_) => {
 					ExecuteShow();
-				});
+				}).DisposeWith(this);
 		}
 
 		protected override void Initialize()
