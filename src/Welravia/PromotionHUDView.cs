@@ -158,7 +158,7 @@ namespace Welravia
                 _updateTimerStringBuilder.Clear();
                 // Hours are unpadded, while minutes and seconds always take two digits; for
                 // example, 1 h 5 min 9 s shows as 1:05:09.
-                _updateTimerStringBuilder.AppendFormat("{0}:{1:D2}:{2:D2}", timespan.Hours, timespan.Minutes, timespan.Seconds);
+                _updateTimerStringBuilder.AppendFormat("{0}:{1:D2}:{2:D2}", (int)timespan.TotalHours, timespan.Minutes, timespan.Seconds);
 
                 _timeRemainingText.text = _updateTimerStringBuilder.ToString();
                 
