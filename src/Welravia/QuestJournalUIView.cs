@@ -269,7 +269,7 @@ namespace Welravia
         public override void OnActive()
         {
             base.OnActive();
-            if (!_shouldOpenWithQuestName)
+            if (!_shouldOpenWithQuestName && QuestJournal.UnlockedItemNumDict.Count > 0)
             {
                 int itemNum = QuestJournal.UnlockedItemNumDict.Values.ElementAt(QuestJournal.UnlockedItemNumDict.Count - 1);
                 _gameOrderDictIndex = QuestJournal.UnlockedItemNumDict.Count - 1;
@@ -464,7 +464,6 @@ namespace Welravia
         private void OpenWithQuestMainName(string questMainName)
         {
             Debug.LogFormat("OpenWithQuestMainName : {0}", questMainName);
-            _shouldOpenWithQuestName = true;
             var targetItem = QuestJournal.ItemCollection.FirstOrDefault(item => string.Equals(questMainName, item.QuestName));
             if (targetItem == null)
             {
@@ -474,8 +473,11 @@ namespace Welravia
                 return;
             }
 
+            _shouldOpenWithQuestName = true;
+
             if (QuestJournal.UnlockedItemNumDict.ContainsValue(targetItem.ItemNum))
             {
+                _gameOrderDictIndex = QuestJournal.UnlockedItemNumDict.Values.ToList().IndexOf(targetItem.ItemNum);
                 ChangePage(QuestJournal.ItemCollection.AsEnumerable()
                 .ToList()
                 .FindIndex(item => string.Equals(questMainName, item.QuestName)));
