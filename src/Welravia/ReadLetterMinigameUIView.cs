@@ -144,7 +144,7 @@ namespace Welravia {
                 {
                     MinigameMessageKey = string.Format("MinigameMessage_{0}", BASE_GAMEMESSAGE_NUMBER + _minigameNumber)
                 });
-            });
+            }).DisposeWith(this);
         }
 
         public void SetActive(bool active)
