@@ -157,10 +157,10 @@ namespace Welravia
 
         void OnQuestEnd(ConversationEvent data)
         {
-            // This clears the flag and enables the button without calling GDEDataManager.Save,
-            // unlike the two handlers below.
+            // This clears the flag, enables the button and saves, like the two handlers below.
             _gdeSaveData.isUsingTeatime = false;
             _hudButton.interactable = !_gdeSaveData.isUsingTeatime;
+            GDEDataManager.Save();
         }
 
         void OnIAPQuestEvent(IAPQuestEventEvent data)
