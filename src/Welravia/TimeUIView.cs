@@ -242,7 +242,7 @@ namespace Welravia
     {
       int nextQuestGameOrder = curQuestGameOrder + 1;
 
-      for (int a = nextQuestGameOrder; a < _questInOrderOfGameDict.Count; a++)
+      foreach (int a in _questInOrderOfGameDict.Keys.Where(k => k >= nextQuestGameOrder).OrderBy(k => k))
       {
         if (_questInOrderOfGameDict[a].LookupInt("Chapter") != 100)
         {
