@@ -184,6 +184,7 @@ namespace Welravia
                 _priceText = _timelineNode.Find("Price/TextPrice").GetComponent<TextMeshProUGUI>();
 
 
+                _iconButton.onClick.RemoveAllListeners();
                 _iconButton.onClick.AddListener(OnIconButtonClicked);
 
                 Setup();
