@@ -181,12 +181,20 @@ namespace Welravia
 			            .Join(target.DOFade(1f, 1f));
 
 			yield return tween.WaitForCompletion();
+			if (_blockAnyAction)
+			{
+				yield break;
+			}
 			_answerHitCount++;
 			if (_answerHitCount == _maxAnswerCount)
 			{
 				DoozyUI.UIManager.HideUiElement("SearchItem_Top", "Minigame");
 				Publish(new MinigameMessageCommand() { Message = string.Format("MinigameMessage_{0}", 53 + _minigameNumber) });
 				yield return new WaitForSeconds(2f);
+				if (_blockAnyAction)
+				{
+					yield break;
+				}
 				Publish(new FinishMinigameCommand());
 				_variableContollerTree.SendEvent("SearchingEnd");
 			}
