@@ -259,7 +259,7 @@ namespace Welravia
 		{
 			Debug.LogFormat("_lastSelectedChapterIndex : {0}, chatperNum : {1}", _lastSelectedChapterIndex, chapterNum);
 
-			if (_lastSelectedChapterIndex != chapterNum && _chapterDialogueDict.ContainsKey(chapterNum)) // Refresh questElementList
+			if (_lastSelectedChapterIndex != chapterNum) // Refresh questElementList
 			{
 				Debug.Log("Refresh quest element list");
 				_lastSelectedChapterIndex = chapterNum;
@@ -275,11 +275,11 @@ namespace Welravia
 					}
 				}
 
-				var questDialogueList = this._chapterDialogueDict[chapterNum].questDialogueList;
+				var questDialogueList = _chapterDialogueDict.ContainsKey(chapterNum) ? this._chapterDialogueDict[chapterNum].questDialogueList : null;
 
 				for (int i = 0; i < _questElementArray.Length; i++)
 				{
-					if (i < questMainNameByOrderList.Count)
+					if (questDialogueList != null && i < questMainNameByOrderList.Count)
 					{
 						_questElementArray[i].QuestDialogue = questDialogueList.Find(a => 
 						{
@@ -320,7 +320,7 @@ namespace Welravia
 				{
 					for (int i = 0; i < _questElementArray.Length; i++)
 					{
-						if (string.Equals(_questElementArray[i].QuestDialogue.questMainName, lastSavedQuestMainName))
+						if (_questElementArray[i].QuestDialogue != null && string.Equals(_questElementArray[i].QuestDialogue.questMainName, lastSavedQuestMainName))
 						{
 							_questElementArray[i]._elementToggle.isOn = true;
 							break;
