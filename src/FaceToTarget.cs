@@ -49,6 +49,7 @@ public class FaceToTarget : BehaviorDesigner.Runtime.Tasks.Action
 
 	private void GetComponentsFromTarget()
 	{
+		_charAction = null;
 		if (_oldTarget != null)
 		{
 			_charAction = _oldTarget.GetComponent<CharacterAutoAction>();

@@ -75,6 +75,8 @@ public class FadeIn : BehaviorDesigner.Runtime.Tasks.Action
 
 	private void GetComponentsFromTarget()
 	{
+		boneAnim = null;
+		renderer = null;
 		if (_oldTarget != null)
 		{
 			boneAnim = target.Value.GetComponent<BoneAnimation>();

@@ -66,6 +66,8 @@ public class FadeOut : Action
 
     void GetComponentsFromTarget()
     {
+        boneAnim = null;
+        renderer = null;
         if (_oldTarget != null)
         {
             boneAnim = target.Value.GetComponent<BoneAnimation>();

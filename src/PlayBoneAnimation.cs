@@ -32,6 +32,7 @@ public class PlayBoneAnimation : Action {
     }
 
     private void GetComponentsFromTarget() {
+        _anim = null;
         if (_oldTarget != null) {
             _anim = _oldTarget.GetComponent<CharacterAutoAction>();
             if (_anim == null)

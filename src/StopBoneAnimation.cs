@@ -28,6 +28,7 @@ public class StopBoneAnimation : Action {
     }
 
     private void GetComponentsFromTarget() {
+        _anim = null;
         if (_oldTarget != null) {
             _anim = _oldTarget.GetComponent<CharacterAutoAction>();
             if (_anim == null)

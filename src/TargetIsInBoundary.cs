@@ -43,6 +43,7 @@ using UnityEngine.AI;
 
 		private void GetComponentsFromTarget()
 		{
+			_iso = null;
 			if (_oldTarget != null)
 			{
 				_iso = _oldTarget.GetComponent<IsoObject>();
