@@ -219,7 +219,8 @@ namespace Welravia
 			
 			for (int i = 0; i < items.Count; ++i)
 			{
-				_questInOrderOfGameDict.Add(items[i].LookupInt("QuestGameOrder"), items[i]);
+				if (!_questInOrderOfGameDict.ContainsKey(items[i].LookupInt("QuestGameOrder")))
+					_questInOrderOfGameDict.Add(items[i].LookupInt("QuestGameOrder"), items[i]);
 			}
 			
 			Debug.Log("_questInOrderOfGameDict.count : " + _questInOrderOfGameDict.Count);

@@ -112,7 +112,8 @@ namespace Welravia
 
       for (int a = 0; a < questList.Count; a++)
       {
-        _questInOrderOfGameDict.Add(questList[a].LookupInt("QuestGameOrder"), questList[a]);
+        if (!_questInOrderOfGameDict.ContainsKey(questList[a].LookupInt("QuestGameOrder")))
+          _questInOrderOfGameDict.Add(questList[a].LookupInt("QuestGameOrder"), questList[a]);
       }
     }
     #endregion
