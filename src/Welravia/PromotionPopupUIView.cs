@@ -146,7 +146,7 @@ namespace Welravia
             while (timespan.TotalSeconds > double.Epsilon)
             {
                 _updateTimerStringBuilder.Clear();
-                _updateTimerStringBuilder.AppendFormat("{0}:{1:D2}:{2:D2}", timespan.Hours, timespan.Minutes, timespan.Seconds);
+                _updateTimerStringBuilder.AppendFormat("{0}:{1:D2}:{2:D2}", (int)timespan.TotalHours, timespan.Minutes, timespan.Seconds);
 
                 _timeRemainingText.text = _updateTimerStringBuilder.ToString();
                 

@@ -106,7 +106,7 @@ namespace Welravia
                 Debug.Log("TimeSpan gogo");
 
                 sb.Clear();
-                sb.AppendFormat("{0}:{1:D2}:{2:D2}", timespan.Hours, timespan.Minutes, timespan.Seconds);
+                sb.AppendFormat("{0}:{1:D2}:{2:D2}", (int)timespan.TotalHours, timespan.Minutes, timespan.Seconds);
                 this._promotionTimeRemainingText.text = sb.ToString();
 
                 yield return new WaitForSecondsRealtime(1f);
