@@ -6,6 +6,7 @@ namespace Welravia
 	using UnityEngine.UI;
 	using PixelCrushers.DialogueSystem;
 	using System.Collections.Generic;
+	using System.Linq;
 	using UniRx;
 	using uFrame.Kernel;
 	using uFrame.MVVM.Bindings;
@@ -150,7 +151,7 @@ namespace Welravia
 
 				string nextQuestName = null;
 				
-				for (int i = nextQuestGameOrder; i <= _questInOrderOfGameDict.Count; ++i)
+				foreach (int i in _questInOrderOfGameDict.Keys.Where(k => k >= nextQuestGameOrder).OrderBy(k => k))
 				{
 					Debug.Log("quset game order : " + i);
 					
