@@ -37,6 +37,15 @@ public class BehaviorTaskTests
         Assert.True(Vector3.Distance(new Vector3(3, 4, 0), host.GetComponent<IsoObject>().Position) < 0.01f);
     }
 
+    [Fact] // 9.1: AwayFromTarget runs its run distance, not its square
+    public void AwayFromTargetRunsItsDistanceFromTheTarget()
+    {
+        Boot();
+        var host = Iso(0, 0);
+        Assert.Equal(TaskStatus.Success, Run(host, new AwayFromTarget { target = new SharedGameObject { Value = Iso(-1, 0) }, speed = 6, runDistance = 3 }));
+        Assert.InRange(host.GetComponent<IsoObject>().Position.x, 2.9f, 3.3f);
+    }
+
     [Fact] // 9.2
     public void IsInBoundaryTellsWhetherItsObjectStandsInTheArea()
     {

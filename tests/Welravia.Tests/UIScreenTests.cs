@@ -451,8 +451,7 @@ public class UIScreenTests
         Yes(modal);
         UnityHost.RunFrames(3);
         Assert.Null(cloud.GetString("Key_SaveTime"));
-        cloud.SetString("Key_PurchasedProduct", "NC_IAP_Quest_2"); // as another device's backup left them
-        cloud.SetString("Key_GDEData", "{}");
+        cloud.SetString("Key_PurchasedProduct", "NC_IAP_Quest_2"); // as another device's backup left them, without GDE data
         Click(At<Button>(ui, "PnlPopupUI/BtnGroup/BtnRestore"));
         Yes(modal);
         UnityHost.RunFrames(2);
@@ -551,10 +550,11 @@ public class UIScreenTests
         JournalData();
         var character = Journal().GetComponent<CharacterJournalUIView>();
         var notices = Catch<ShowJournalUINewNoticeCommand>();
+        DialogueLua.SetActorField("Hyde", "CharInfoID", ",Hyde12"); // a later profile entry, unlocked first
         Pub(new UnlockCharacterJournalItemInfoCommand { ItemGDEKey = "CharacterJournalItem_Hyde_1" });
         Pub(new UnlockCharacterJournalItemInfoCommand { ItemGDEKey = "CharacterJournalItem_Hyde_1" });
         Assert.Single(notices);
-        Assert.Equal(",Hyde1", DialogueLua.GetActorField("Hyde", "CharInfoID").AsString);
+        Assert.Equal(",Hyde12,Hyde1", DialogueLua.GetActorField("Hyde", "CharInfoID").AsString);
         var hyde = At<Toggle>(character, "Description/CharacterToggle/ToggleHyde");
         Assert.True(hyde.gameObject.activeSelf && hyde.interactable);
         hyde.isOn = true;
