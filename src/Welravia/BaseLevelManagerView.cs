@@ -77,15 +77,15 @@ namespace Welravia
 
         private void LevelSceneRootLoaded(Welravia.LevelScene scene)
         {
-            UnityEngine.Debug.Log((object)"---- LevelSceneRootLoaded ----", (UnityEngine.Object)(base.gameObject));
+            UnityEngine.Debug.Log("---- LevelSceneRootLoaded ----", base.gameObject);
             // Settings can be null, so they are logged only when present; later steps make the
             // same null check before reading them.
             if ((scene.Settings != null))
             {
-                UnityEngine.Debug.Log((object)("scene.Settings.prevScene : " + scene.Settings.prevSceneName), (UnityEngine.Object)(base.gameObject));
-                UnityEngine.Debug.Log((object)("scene.Settings.nextScene : " + scene.Settings.nextSceneName), (UnityEngine.Object)(base.gameObject));
-                UnityEngine.Debug.Log((object)("scene.Settings.playerCharacterType : " + ((object)scene.Settings.playerCharacterType)), (UnityEngine.Object)(base.gameObject));
-                UnityEngine.Debug.Log((object)("scene.Settings.sceneParameter : " + scene.Settings.sceneParameter), (UnityEngine.Object)(base.gameObject));
+                UnityEngine.Debug.Log("scene.Settings.prevScene : " + scene.Settings.prevSceneName, base.gameObject);
+                UnityEngine.Debug.Log("scene.Settings.nextScene : " + scene.Settings.nextSceneName, base.gameObject);
+                UnityEngine.Debug.Log("scene.Settings.playerCharacterType : " + scene.Settings.playerCharacterType, base.gameObject);
+                UnityEngine.Debug.Log("scene.Settings.sceneParameter : " + scene.Settings.sceneParameter, base.gameObject);
             }
 
             // The scene must be stored before the coroutine starts, because every step of
@@ -96,19 +96,19 @@ namespace Welravia
 
         private System.Collections.IEnumerator SetupLevelScene()
         {
-            UnityEngine.Debug.Log((object)"---- SetupLevelScene ----", (UnityEngine.Object)(base.gameObject));
-            UnityEngine.Debug.Log((object)"---- SetupStart ----", (UnityEngine.Object)(base.gameObject));
+            UnityEngine.Debug.Log("---- SetupLevelScene ----", base.gameObject);
+            UnityEngine.Debug.Log("---- SetupStart ----", base.gameObject);
             Welravia.LevelSceneSetupEvent setupStartSceneEvent = new Welravia.LevelSceneSetupEvent();
             setupStartSceneEvent.State = LevelSceneSetupEventState.SetupStart;
             this.Publish(setupStartSceneEvent);
             // The Lua level variables are written between SetupStart and SetupEnd, so SetupEnd
             // listeners can already read CurLevelName and the related values.
             SetDialogueVariableAboutLevel();
-            UnityEngine.Debug.Log((object)"---- SetupEnd ----", (UnityEngine.Object)(base.gameObject));
+            UnityEngine.Debug.Log("---- SetupEnd ----", base.gameObject);
             setupStartSceneEvent = new Welravia.LevelSceneSetupEvent();
             setupStartSceneEvent.State = LevelSceneSetupEventState.SetupEnd;
             this.Publish(setupStartSceneEvent);
-            UnityEngine.Debug.Log((object)"---- Instantiating ----", (UnityEngine.Object)(base.gameObject));
+            UnityEngine.Debug.Log("---- Instantiating ----", base.gameObject);
             setupStartSceneEvent = new Welravia.LevelSceneSetupEvent();
             setupStartSceneEvent.State = LevelSceneSetupEventState.Instantiating;
             this.Publish(setupStartSceneEvent);
@@ -128,8 +128,8 @@ namespace Welravia
             setupStartSceneEvent.State = LevelSceneSetupEventState.Instantiated;
             setupStartSceneEvent.LevelScene = this._levelScene;
             this.Publish(setupStartSceneEvent);
-            UnityEngine.Debug.Log((object)"---- Instantiated ----", (UnityEngine.Object)(base.gameObject));
-            UnityEngine.Debug.Log((object)"---- SetupSceneEvent - End ----", (UnityEngine.Object)(base.gameObject));
+            UnityEngine.Debug.Log("---- Instantiated ----", base.gameObject);
+            UnityEngine.Debug.Log("---- SetupSceneEvent - End ----", base.gameObject);
             // SceneSetupEvent End is the last step of setup; the level itself starts only on the
             // separate LoadingEndEvent path.
             this.Publish(new SceneSetupEvent
@@ -157,7 +157,7 @@ namespace Welravia
         /// </summary>
         private void InstantiatePlayerAtStartingPosition()
         {
-            UnityEngine.Debug.Log((object)"---- InstantiatePlayerAtStartingPosition ----", (UnityEngine.Object)(base.gameObject));
+            UnityEngine.Debug.Log("---- InstantiatePlayerAtStartingPosition ----", base.gameObject);
             string lastSavedSceneName;
             PixelCrushers.DialogueSystem.Lua.Result result = PixelCrushers.DialogueSystem.DialogueLua.GetVariable("LastSavedSceneName");
             lastSavedSceneName = result.AsString;
@@ -214,13 +214,13 @@ namespace Welravia
         /// </summary>
         private void InstantiateCompanionAtLastPosition()
         {
-            UnityEngine.Debug.Log((object)"---- InstantiateCompanionAtLastPosition ----", (UnityEngine.Object)(base.gameObject));
+            UnityEngine.Debug.Log("---- InstantiateCompanionAtLastPosition ----", base.gameObject);
             string companionName;
             PixelCrushers.DialogueSystem.Lua.Result result = PixelCrushers.DialogueSystem.DialogueLua.GetVariable("LastCompanionName");
             companionName = result.AsString;
             if ((MMTools.IsNullOrEmptyOrNil(companionName) == true))
             {
-                UnityEngine.Debug.Log((object)"No companion to create.");
+                UnityEngine.Debug.Log("No companion to create.");
                 return;
             }
 
@@ -253,7 +253,7 @@ namespace Welravia
         /// </summary>
         private void InstantiateLevelObjectSetting()
         {
-            UnityEngine.Debug.Log((object)"---- InstantiateLevelObjectSetting ----", (UnityEngine.Object)(base.gameObject));
+            UnityEngine.Debug.Log("---- InstantiateLevelObjectSetting ----", base.gameObject);
             string curLevelName = this._levelScene.levelName;
             System.Collections.Generic.List<string> levelObjectSettingKeyList;
             GameDataEditor.GDEDataManager.GetAllDataKeysBySchema("Game_LevelObjectSetting", out levelObjectSettingKeyList);
@@ -264,12 +264,12 @@ namespace Welravia
             GameDataEditor.GDEGame_LevelObjectSettingData levelObjectSettingData;
             for (int i = 0; i < levelObjectSettingKeyList.Count; i++)
             {
-                UnityEngine.Debug.Log((object)("key : " + levelObjectSettingKeyList[i]), (UnityEngine.Object)(base.gameObject));
+                UnityEngine.Debug.Log("key : " + levelObjectSettingKeyList[i], base.gameObject);
                 levelObjectSettingData = AutoSingletonManager<GDEHelper>.Instance.GetData<GameDataEditor.GDEGame_LevelObjectSettingData>(levelObjectSettingKeyList[i]);
-                UnityEngine.Debug.Log((object)("condition : " + levelObjectSettingData.condition), (UnityEngine.Object)(base.gameObject));
+                UnityEngine.Debug.Log("condition : " + levelObjectSettingData.condition, base.gameObject);
                 if ((PixelCrushers.DialogueSystem.Lua.IsTrue(levelObjectSettingData.condition) == true))
                 {
-                    UnityEngine.Debug.Log((object)"condition == true", (UnityEngine.Object)(base.gameObject));
+                    UnityEngine.Debug.Log("condition == true", base.gameObject);
                     PixelCrushers.DialogueSystem.DialogueManager.PlaySequence(levelObjectSettingData.action);
                 }
             }
@@ -302,7 +302,7 @@ namespace Welravia
         /// </summary>
         protected virtual void ReadyToStartLevelScene()
         {
-            UnityEngine.Debug.Log((object)"---- ReadyToStartLevelScene ----", (UnityEngine.Object)(base.gameObject));
+            UnityEngine.Debug.Log("---- ReadyToStartLevelScene ----", base.gameObject);
             base.StartCoroutine(StartLevelScene());
         }
 
@@ -313,14 +313,14 @@ namespace Welravia
         /// </summary>
         protected virtual System.Collections.IEnumerator StartLevelScene()
         {
-            UnityEngine.Debug.Log((object)"---- StartLevelScene ----", (UnityEngine.Object)(base.gameObject));
-            UnityEngine.Debug.Log((object)"---- LevelStartReadyEvent - Start ----", (UnityEngine.Object)(base.gameObject));
+            UnityEngine.Debug.Log("---- StartLevelScene ----", base.gameObject);
+            UnityEngine.Debug.Log("---- LevelStartReadyEvent - Start ----", base.gameObject);
             this.Publish(new Welravia.LevelStartReadyEvent
             {
                 State = LevelStartReadyEventState.Start,
                 LevelScene = this._levelScene
             });
-            UnityEngine.Debug.Log((object)("_timeBetweenLevelReadyStartAndEnd : " + _timeBetweenLevelReadyStartAndEnd));
+            UnityEngine.Debug.Log("_timeBetweenLevelReadyStartAndEnd : " + _timeBetweenLevelReadyStartAndEnd);
             yield return new UnityEngine.WaitForSeconds(this._timeBetweenLevelReadyStartAndEnd);
             // When no conversation is running, sequence triggers are run and a frame is waited.
             // When a conversation is already active, the status is set to Event instead.
@@ -337,14 +337,14 @@ namespace Welravia
                 });
             }
 
-            UnityEngine.Debug.Log((object)"---- LevelStartReadyEvent - End ----", (UnityEngine.Object)(base.gameObject));
+            UnityEngine.Debug.Log("---- LevelStartReadyEvent - End ----", base.gameObject);
             this.Publish(new Welravia.LevelStartReadyEvent
             {
                 LevelScene = this._levelScene,
                 State = LevelStartReadyEventState.End,
                 IsFirstLevelSincePlay = this._isFirstLevelSincePlay
             });
-            UnityEngine.Debug.Log((object)("gameStatus : " + this.gameManager.GameStatus));
+            UnityEngine.Debug.Log("gameStatus : " + this.gameManager.GameStatus);
             // Normal is set only from LevelLoaded or EventEnd, so an Event status set above or by
             // a triggered sequence is kept.
             if ((this.gameManager.GameStatus == Welravia.GameStatus.LevelLoaded) || (this.gameManager.GameStatus == Welravia.GameStatus.EventEnd))
@@ -368,9 +368,9 @@ namespace Welravia
         /// </summary>
         private bool CheckAndPlayChapterDirection()
         {
-            UnityEngine.Debug.Log((object)"CheckAndPlayChapterDirection", (UnityEngine.Object)(base.gameObject));
+            UnityEngine.Debug.Log("CheckAndPlayChapterDirection", base.gameObject);
             bool isChapterChanged = PixelCrushers.DialogueSystem.DialogueLua.GetVariable("IsChapterChanged").AsBool;
-            UnityEngine.Debug.Log((object)("IsChapterChanged : " + isChapterChanged), (UnityEngine.Object)(base.gameObject));
+            UnityEngine.Debug.Log("IsChapterChanged : " + isChapterChanged, base.gameObject);
             if ((isChapterChanged == true))
             {
                 string selectedChapterDirectionKey = null;
@@ -388,7 +388,7 @@ namespace Welravia
                             chapterDirectionData.condition});
                         if ((PixelCrushers.DialogueSystem.Lua.IsTrue(chapterDirectionData.condition) == true))
                         {
-                            UnityEngine.Debug.Log((object)"condition == true", (UnityEngine.Object)(base.gameObject));
+                            UnityEngine.Debug.Log("condition == true", base.gameObject);
                             selectedChapterDirectionKey = chapterDirectionKeyList[i];
                             break;
                         }
@@ -419,7 +419,7 @@ namespace Welravia
         /// </summary>
         private void SetDialogueVariableAboutLevel()
         {
-            UnityEngine.Debug.Log((object)"SetDialogueVariableAboutLevel", (UnityEngine.Object)(base.gameObject));
+            UnityEngine.Debug.Log("SetDialogueVariableAboutLevel", base.gameObject);
             // A call that arrives before any level scene has loaded, such as a data load, returns
             // here and writes nothing.
             if ((this._levelScene == null))
@@ -444,15 +444,15 @@ namespace Welravia
         /// </summary>
         private string GetValidEntranceName()
         {
-            UnityEngine.Debug.Log((object)"GetValidEntranceName", (UnityEngine.Object)(base.gameObject));
+            UnityEngine.Debug.Log("GetValidEntranceName", base.gameObject);
             string entranceName = "Entrance_" + this._levelScene.levelName;
-            UnityEngine.Debug.Log((object)("entranceName : " + entranceName), (UnityEngine.Object)(base.gameObject));
+            UnityEngine.Debug.Log("entranceName : " + entranceName, base.gameObject);
             UnityEngine.GameObject entrance = null;
             UnityEngine.GameObject entrances = UnityEngine.GameObject.Find("_GameSceneRoot/Field/Positions/Entrances");
             // The previous-level lookup runs only when prevSceneName is set and contains "Level".
             if (((this._levelScene.Settings != null) && (string.IsNullOrEmpty(this._levelScene.Settings.prevSceneName) == false) && this._levelScene.Settings.prevSceneName.Contains("Level")))
             {
-                UnityEngine.Debug.Log((object)("prevLevel : " + this._levelScene.Settings.prevSceneName), (UnityEngine.Object)(base.gameObject));
+                UnityEngine.Debug.Log("prevLevel : " + this._levelScene.Settings.prevSceneName, base.gameObject);
                 for (int i = 0; i < entrances.transform.childCount; i++)
                 {
                     // Child names are split on underscores and the first two parts are dropped, so
@@ -484,28 +484,28 @@ namespace Welravia
                         entrance = entrances.transform.GetChild(0).gameObject;
                         if ((entrance == null))
                         {
-                            UnityEngine.Debug.LogError((object)"Should make entrance in this level as Entrance_xxxxx", (UnityEngine.Object)(base.gameObject));
+                            UnityEngine.Debug.LogError("Should make entrance in this level as Entrance_xxxxx", base.gameObject);
                         }
                     }
 
                     if ((entrance == null))
                     {
-                        UnityEngine.Debug.LogError((object)"Could not find valid entrance. this is DebugBuild code. please make correct entrance", (UnityEngine.Object)(base.gameObject));
+                        UnityEngine.Debug.LogError("Could not find valid entrance. this is DebugBuild code. please make correct entrance", base.gameObject);
                         entrance = entrances.transform.GetChild(0).gameObject;
                         if ((entrance == null))
                         {
-                            UnityEngine.Debug.LogError((object)"Should make entrance in this level as Entrance_xxxxx", (UnityEngine.Object)(base.gameObject));
+                            UnityEngine.Debug.LogError("Should make entrance in this level as Entrance_xxxxx", base.gameObject);
                         }
                     }
                 }
                 else
                 {
-                    UnityEngine.Debug.LogError((object)("Could not find valid entrance : " + entranceName), (UnityEngine.Object)(base.gameObject));
+                    UnityEngine.Debug.LogError("Could not find valid entrance : " + entranceName, base.gameObject);
                 }
             }
 
             string validEntranceName = (entrance != null) ? entrance.name : entranceName;
-            UnityEngine.Debug.Log((object)("entrance : " + validEntranceName), (UnityEngine.Object)(base.gameObject));
+            UnityEngine.Debug.Log("entrance : " + validEntranceName, base.gameObject);
             return validEntranceName;
         }
 
