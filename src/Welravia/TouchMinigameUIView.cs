@@ -135,7 +135,7 @@ namespace Welravia
 
     private void PrepareTouchMinigame(StartMinigameCommand cmd)
     {
-      Debug.Log((object) "Prepare Touch Minigame");
+      Debug.Log("Prepare Touch Minigame");
       // Set before initializing so the success and time-up filters in SubscribeEvent accept events
       // for this round.
       this._isTouchGameActive = true;
@@ -149,7 +149,7 @@ namespace Welravia
 
     private void InitializeTouchMinigame()
     {
-      Debug.Log((object) "Init Touch Minigame");
+      Debug.Log("Init Touch Minigame");
       this._touchGameDirection.SetActive(false);
       this._touchGameTouchGuide.SetActive(false);
       this.SetButtonSprite(false);
@@ -159,13 +159,13 @@ namespace Welravia
       this.Publish<PrepareMinigameCommand>(new PrepareMinigameCommand()
       {
         MinigameStartCallback = new System.Action(this.StartTouchMiniGame),
-        MessageAfterGameOver = string.Format("MinigameMessage_{0}", (object) (BASE_MINIGAME_MESSAGE_NUMBER + this._minigameNumber - 1))
+        MessageAfterGameOver = string.Format("MinigameMessage_{0}", BASE_MINIGAME_MESSAGE_NUMBER + this._minigameNumber - 1)
       });
     }
 
     private IEnumerator TouchGameOverHandler()
     {
-      Debug.Log((object) "Touch Game Over");
+      Debug.Log("Touch Game Over");
       // _isTouchGameActive stays true here, so the restarted round still reacts to success and
       // time-up events.
       ++this._trialCount;
@@ -174,7 +174,7 @@ namespace Welravia
       this._logicTree.DisableBehavior();
       TouchMinigameUI.ExecuteClose();
       // One frame passes between closing and re-showing the screen.
-      yield return (object) null;
+      yield return null;
       this.InitializeTouchMinigame();
     }
 
@@ -188,7 +188,7 @@ namespace Welravia
 
     private IEnumerator TouchMinigameSuccess()
     {
-      Debug.Log((object) "Touch Minigame Success");
+      Debug.Log("Touch Minigame Success");
       this.Publish<PlayEffectSoundCommand>(new PlayEffectSoundCommand()
       {
         SoundName = this.BreakingSound
@@ -201,14 +201,14 @@ namespace Welravia
       this._startTree.DisableBehavior();
       this._logicTree.DisableBehavior();
       // Keeps the broken sprite on screen for 1.5 seconds before closing and reporting the finish.
-      yield return (object) new WaitForSeconds(1.5f);
+      yield return new WaitForSeconds(1.5f);
       this.ExecuteClose();
       this.Publish<FinishMinigameCommand>(new FinishMinigameCommand());
     }
 
     private void StartTouchMiniGame()
     {
-      Debug.Log((object) "Start TouchMinigame");
+      Debug.Log("Start TouchMinigame");
       this.Publish<SetMinigameTimerCommand>(new SetMinigameTimerCommand()
       {
         Category = MinigameCategory.Touch,
@@ -223,7 +223,7 @@ namespace Welravia
       // The synchronizer runs every frame for exactly one frame and then returns to manual, so
       // variables are copied once before the start tree begins.
       this._syncronizer.UpdateInterval = UpdateIntervalType.EveryFrame;
-      yield return (object) null;
+      yield return null;
       this._syncronizer.UpdateInterval = UpdateIntervalType.Manual;
       this._startTree.enabled = true;
       this._startTree.EnableBehavior();
