@@ -55,7 +55,7 @@ namespace UniRx
     }
 }
 
-// In the global namespace so that it wins, without ambiguity, over System's in every file (see inventory "Clash risks").
+// In the global namespace so that it wins, without ambiguity, over System's in every file.
 public static class UniRxSubscribeExtensions
 {
     public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext) => System.ObservableExtensions.Subscribe(source, onNext);

@@ -229,7 +229,7 @@ namespace uFrame.MVVM.Events
     public class ViewCreatedEvent { public uFrame.MVVM.Views.ViewBase View { get; set; } }
 }
 
-// In the global namespace so that files importing no uFrame namespace still find them (see inventory "Clash risks").
+// In the global namespace so that files importing no uFrame namespace still find them.
 public static class uFrameGlobalExtensions
 {
     public static IDisposable DisposeWith(this IDisposable disposable, uFrame.Kernel.IDisposableContainer container) => uFrame.Kernel.DisposableContainerExtensions.DisposeWith(disposable, container);
