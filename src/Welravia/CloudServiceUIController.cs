@@ -182,9 +182,11 @@ namespace Welravia
             Debug.Log("Start RestoreGDEData");
             var modifiedData = MiniJson.Deserialize(NPBinding.CloudServices.GetString(KEY_GDE_DATA)) as Dictionary<string, object>;
             if (modifiedData != null)
-            foreach (KeyValuePair<string, object> kvp in modifiedData)
             {
-                GDEDataManager.ModifiedData[kvp.Key] = (kvp.Value as Dictionary<string, object>);
+                foreach (KeyValuePair<string, object> kvp in modifiedData)
+                {
+                    GDEDataManager.ModifiedData[kvp.Key] = (kvp.Value as Dictionary<string, object>);
+                }
             }
 
             MMTools.CheckAndUpdateVersion();

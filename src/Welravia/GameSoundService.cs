@@ -505,7 +505,6 @@ namespace Welravia
                     yield return new WaitForSeconds(cmd.FadeInDuration);
                 else
                     yield return new WaitForSeconds(_defaultFadeInDuration);
-
             }
             setMusicEnd = true;
         }
