@@ -49,12 +49,12 @@ namespace Welravia {
 
                     // update last version
                     gdeUserInfoData.prevVersion = gdeCurVersion;
+                    gdeUserInfoData.didRateApp = false;
                 }
             }
 
             // update cur version
             gdeUserInfoData.version = sourceVersion;
-            gdeUserInfoData.didRateApp = false;
 
             GDEDataManager.Save ();
         }

@@ -26,17 +26,17 @@ public class SceneFlowTests
         Assert.Empty(GM.CharacterCollection);
     }
 
-    [Theory] // 1.2: an upgrade keeps the old version; a first start or a newer record keeps no previous one
-    [InlineData("1.0.0", "1.0.0")]
-    [InlineData("", "")]
-    [InlineData("9.0.0", "")]
-    public void StartupRecordsTheRunningVersion(string recorded, string prev)
+    [Theory] // 1.2: an upgrade keeps the old version and asks for a rating again; a first start or a newer record keeps no previous one and the rating
+    [InlineData("1.0.0", "1.0.0", false)]
+    [InlineData("", "", true)]
+    [InlineData("9.0.0", "", true)]
+    public void StartupRecordsTheRunningVersion(string recorded, string prev, bool rated)
     {
         Boot(seed: () => PlayerPrefs.SetString("GDE_ModifiedData", "{\"User\":{\"version\":\"" + recorded + "\",\"didRateApp\":true}}"));
         var info = new GameDataEditor.GDEUser_InfoData(GameDataEditor.GDEItemKeys.User_Info_User);
         Assert.Equal(MMTools.GetGameVersion(), info.version);
         Assert.Equal(prev, info.prevVersion);
-        Assert.False(info.didRateApp);
+        Assert.Equal(rated, info.didRateApp);
         Assert.Equal(30, Application.targetFrameRate);
     }
 
