@@ -309,7 +309,7 @@ namespace Welravia
             pe.position = gesture.position;
             EventSystem.current.RaycastAll(pe, _hitResults);
 
-            if (_hitResults.Select(hit => hit.gameObject.name).Where(name => name.Contains("Question")).FirstOrDefault() != null)
+            if (!_blockAnyTouch && _hitResults.Select(hit => hit.gameObject.name).Where(name => name.Contains("Question")).FirstOrDefault() != null)
             {
                 SetQuickDragActive(false);
 

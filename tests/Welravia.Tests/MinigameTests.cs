@@ -180,6 +180,20 @@ public class MinigameTests
         Assert.Equal("MinigameMessage_48", Assert.Single(over).MinigameMessageKey);
     }
 
+    [Fact] // 5.4: once the time is up, a piece dropped on the question no longer counts
+    public void PuzzleTakesNoPieceAfterTheTimeIsUp()
+    {
+        Start();
+        var ui = Puzzle();
+        var done = Catch<FinishMinigameCommand>();
+        Pub(new StartMinigameCommand { MinigameCategory = MinigameCategory.Puzzle, Goal = 2 });
+        Click(At<Button>(ui, "PnlGuidePopup/ButtonStart"));
+        Pub(new MinigameTimeupEvent());
+        Place(ui, "ImageAnswer");
+        UnityHost.RunSeconds(5.5f);
+        Assert.Empty(done);
+    }
+
     static ReadLetterMinigameUIView Letter()
     {
         Frame();
