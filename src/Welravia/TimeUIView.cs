@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using System.Linq;
 using UnityEngine.UI;
@@ -179,7 +180,7 @@ namespace Welravia
         }
       }
 
-      return Convert.ToDateTime(nextQuestDate);
+      return Convert.ToDateTime(nextQuestDate, CultureInfo.InvariantCulture);
     }
 
     private string GetNextStoneLevelName()
@@ -322,7 +323,7 @@ namespace Welravia
       }
       else
       {
-        curQuestDateTime = Convert.ToDateTime(curQuestDate);
+        curQuestDateTime = Convert.ToDateTime(curQuestDate, CultureInfo.InvariantCulture);
       }
       return curQuestDateTime;
     }
@@ -331,7 +332,7 @@ namespace Welravia
     {
       _curQuestDateTime = datetime;
       //현재 스톤의 첫 엔트리 날짜로 셋팅
-      DialogueLua.SetVariable("CurQuestDate", _curQuestDateTime.ToShortDateString());
+      DialogueLua.SetVariable("CurQuestDate", _curQuestDateTime.ToString("d", CultureInfo.InvariantCulture));
     }
     #endregion
 
@@ -413,7 +414,7 @@ namespace Welravia
       string questDate = DialogueLua.GetQuestField(questMainName, "Entry_1_Date").AsString;
       UnityEngine.Debug.Log("questDate : " + questDate);
 
-      return Convert.ToDateTime(questDate);
+      return Convert.ToDateTime(questDate, CultureInfo.InvariantCulture);
     }
 
     private string GetStoneLevelName(string questMainName)
@@ -519,7 +520,7 @@ namespace Welravia
 
       UnityEngine.Debug.Log("curEventDate : " + curEventDate);
 
-      DateTime eventDateTime = Convert.ToDateTime(curEventDate);
+      DateTime eventDateTime = Convert.ToDateTime(curEventDate, CultureInfo.InvariantCulture);
       SetCurQuestDateTime(eventDateTime);
       _questDate.text = GetLocalizedQuestDate(_curQuestDateTime);
 

@@ -183,9 +183,10 @@ public class FieldTests
         Assert.Equal((Vector2)Player.transform.position, (Vector2)Camera.main.transform.position);
     }
 
-    [Fact] // 2.11
+    [Fact] // 2.11: on any device the story date is read and kept month first, as the dialogue database writes it
     public void TheTimeBannerShowsTheStoryDateAndPlaceOnLevelStart()
     {
+        using var culture = DayFirstCulture();
         Boot();
         DialogueLua.SetVariable("CurLevelName", "Study");
         var go = new GameObject("TimeUI");
@@ -206,7 +207,7 @@ public class FieldTests
         Assert.Contains("25", date.text);
         Assert.Equal("Utterson's Study", place.text);
         Assert.EndsWith("Utterson's Study", banner.Single().Message);
-        Assert.Equal(new System.DateTime(1885, 10, 25).ToShortDateString(), DialogueLua.GetVariable("CurQuestDate").AsString);
+        Assert.Equal("10/25/1885", DialogueLua.GetVariable("CurQuestDate").AsString);
     }
 
     static AudioSource Bgm => Object.FindObjectOfType<GameSoundService>().GetComponents<AudioSource>()[0];

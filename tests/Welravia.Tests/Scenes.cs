@@ -2,6 +2,7 @@
 // logged, the player's tap, GDE records and object paths.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using GameDataEditor;
@@ -33,6 +34,14 @@ static class Scenes
     public static GameManagerViewModel GM => uFrameKernel.Container.Resolve<GameManagerViewModel>("GameManager");
 
     public static string Crowns => EncryptedStorage.Instance.GetCurrency();
+
+    /// <summary>Gives the thread the culture of a device that writes the day first, until the result is disposed.</summary>
+    public static IDisposable DayFirstCulture()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("en-GB");
+        return System.Reactive.Disposables.Disposable.Create(() => CultureInfo.CurrentCulture = culture);
+    }
 
     /// <summary>Records every T published from now on.</summary>
     public static List<T> Catch<T>()

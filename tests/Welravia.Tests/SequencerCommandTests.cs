@@ -85,6 +85,7 @@ public class SequencerCommandTests
     [Fact] // 10.5
     public void ChangeTimeDarkensTheScreenShowsTheNewDateAndLightsItAgain()
     {
+        using var culture = DayFirstCulture(); // the date parameter is month first on any device
         Boot();
         var next = Catch<SetNextQuestDateCommand>();
         var banner = Catch<StartShowTimeMessageCommand>();

@@ -17,7 +17,7 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
         {
             string nextQuestDateString = GetParameter(0);
 
-            Publish(new SetNextQuestDateCommand() { NextQuestDateTime = Convert.ToDateTime(nextQuestDateString) });
+            Publish(new SetNextQuestDateCommand() { NextQuestDateTime = Convert.ToDateTime(nextQuestDateString, System.Globalization.CultureInfo.InvariantCulture) });
             Publish(new CameraFilterCommand() { Color = Color.black, Duration = 1.5f });
 
             // Each wait matches the filter duration, so the next step begins once the transition

@@ -20,9 +20,9 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
             string nextQuestDateString = GetParameter(0);
             Debug.Log("nextQuestDateString : " + nextQuestDateString);
 
-            // Convert.ToDateTime parses with the current culture and throws FormatException on a
-            // string it can't read.
-            Publish(new SetNextQuestDateCommand(){ NextQuestDateTime = Convert.ToDateTime(nextQuestDateString)});
+            // The date is read month first, as the database writes it, whatever the device's culture;
+            // Convert.ToDateTime throws FormatException on a string it can't read.
+            Publish(new SetNextQuestDateCommand(){ NextQuestDateTime = Convert.ToDateTime(nextQuestDateString, System.Globalization.CultureInfo.InvariantCulture)});
 
             Stop();
         }
